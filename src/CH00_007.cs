@@ -1,0 +1,72 @@
+/*
+ * Runs the shared map-2 talk with character 9 using dialogue table 72. The player's position is
+ * saved before the event map loads, and the two are placed at (15, 26) and (14, 26). After the
+ * talk, the character is released and the player is returned to the saved spot.
+ */
+using System;
+using UnityEngine;
+
+public class CH00_007 : CH00_Common
+{
+	private Vector2 m_playerPos;
+
+	private BlgCharController m_chara;
+
+	public CH00_007()
+	{
+	}
+
+	protected override void _Start()
+	{
+		base.SetScriptAction(new Action(this.FadeOut), false);
+		base.SetScriptAction(new Action(this.SetInitialise), false);
+	}
+
+	private void SetInitialise()
+	{
+		base.SetScriptAction(new Action(this.SetStartData), false);
+		base.SetScriptAction(new Action(this.SetEventAct), false);
+	}
+
+	private void SetStartData()
+	{
+		this.m_playerPos = this.m_player.GetPos();
+		base.SB_LoadEventMapData(2, delegate
+		{
+			this.m_chara = SB_LoadChara(9, true);
+			SB_SetChara(this.m_chara, new Vector2(15f, 26f), 90);
+			SB_SetChara(this.m_player, new Vector2(14f, 26f), -90);
+			base.SB_SetEventCamera(true, new Vector2(15f, 27f), true, true, true);
+		});
+	}
+
+	private void SetEventAct()
+	{
+		base.SetScriptAction(new Action(this.FadeIn), false);
+		base.SetScriptAction(new Action(this.Action_00), false);
+		base.SetScriptAction(new Action(this.Talk_00), false);
+		base.SetScriptAction(new Action(this.FadeOut), false);
+		base.SetScriptAction(new Action(this.SetEndEvent), false);
+		base.SetScriptAction(new Action(this.FadeIn), false);
+	}
+
+	private void Action_00()
+	{
+	}
+
+	private void Talk_00()
+	{
+		base.SetEvenTable(72);
+	}
+
+	private void SetEndEvent()
+	{
+		// Release comes before SB_EndEventdMapData, so the callback touches only the player and
+		// the camera.
+		this.m_chara.Release();
+		base.SB_EndEventdMapData(new Action(() =>{
+			this.m_player.SetPos(this.m_playerPos, true);
+			base.SB_ResetEventCamera(false);
+		}));
+	}
+}
