@@ -443,3 +443,33 @@ public class HUDRsltWndTitle : HUDRsltWnd
         return ret;
     }
 }
+
+/// <summary>
+/// Base of every window result: how the window finished, set once by the factories above.
+/// </summary>
+public class HUDRsltWnd
+{
+    public enum eFinishStatus
+    {
+        decide,
+        cancel,
+        shutdown,
+    };
+    public eFinishStatus m_finishStatus;
+
+    public void setStatus(eFinishStatus in_status)
+    {
+        m_finishStatus = in_status;
+    }
+
+    private static HUDRsltWnd create(eFinishStatus in_status)
+    {
+        HUDRsltWnd ret = new HUDRsltWnd();
+        ret.setStatus(in_status);
+        return ret;
+    }
+
+    public static HUDRsltWnd createDecide() { return create(eFinishStatus.decide); }
+    public static HUDRsltWnd createCancel() { return create(eFinishStatus.cancel); }
+    public static HUDRsltWnd createShutdown() { return create(eFinishStatus.shutdown); }
+}

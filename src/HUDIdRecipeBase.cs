@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of the recipe ids of the crafting windows.
+/// </summary>
+public class HUDIdRecipeBase : HUDId
+{
+}

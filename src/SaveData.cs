@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Everything a save slot holds.
+/// </summary>
+[Serializable]
+public class SaveData
+{
+}

@@ -1,0 +1,187 @@
+// Stand-in for the Unity player program: it loads the start scene, runs the frames, turns typed
+// lines into input and prints what changed on the screen (texts, buttons, focus, log lines, sounds).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class GamePlayer
+{
+    public const string StartScene = "MainMenu";
+
+    private readonly List<string> m_log = new List<string>();
+    private Dictionary<string, string> m_screen = new Dictionary<string, string>();
+    private string m_focus;
+
+    public GamePlayer()
+    {
+        EngineLoop.Reset();
+        Application.logMessageReceived += onLog;
+        SceneManager.sceneBuilder = BuildScene;
+        BuildScene(StartScene);
+    }
+
+    /// <summary>
+    /// Builds a scene: the start scene is one object with the game's boot.
+    /// </summary>
+    public static void BuildScene(string in_name)
+    {
+        if (in_name == StartScene)
+        {
+            new GameObject(StartScene).AddComponent<GameBoot>();
+        }
+        else
+        {
+            Debug.LogError("Unknown scene: " + in_name);
+        }
+    }
+
+    private void onLog(string in_condition, string in_stackTrace, LogType in_type)
+    {
+        m_log.Add(in_type == LogType.Log ? in_condition : in_type + ": " + in_condition);
+    }
+
+    /// <summary>
+    /// Runs one command line and returns what changed on the screen; null after quit.
+    /// </summary>
+    public string Execute(string in_line)
+    {
+        string[] words = in_line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
+        {
+            return "";
+        }
+        switch (words[0])
+        {
+            case "quit":
+                return null;
+            case "frames":
+                RunFrames(words.Length > 1 ? int.Parse(words[1]) : 1);
+                break;
+            case "key":
+                KeyCode key;
+                if (words.Length < 2 || !Enum.TryParse(words[1], out key))
+                {
+                    return "unknown key\n";
+                }
+                Input.PressKey(key);
+                RunFrames(2);
+                break;
+            case "click":
+                Button button = FindButton(words.Length > 1 ? words[1] : "");
+                if (button == null)
+                {
+                    return "no button " + (words.Length > 1 ? words[1] : "") + "\n";
+                }
+                button.OnPointerClick(new PointerEventData(EventSystem.current));
+                RunFrames(2);
+                break;
+            default:
+                return "unknown command " + words[0] + "\n";
+        }
+        return TakeChanges();
+    }
+
+    public void RunFrames(int in_count)
+    {
+        for (int i = 0; i < in_count; i++)
+        {
+            EngineLoop.Step();
+        }
+    }
+
+    /// <summary>
+    /// The visible, interactable button of that object name.
+    /// </summary>
+    public static Button FindButton(string in_name)
+    {
+        foreach (Button button in UnityEngine.Object.FindObjectsOfType<Button>())
+        {
+            if (button.name == in_name && button.gameObject.activeInHierarchy && button.IsInteractable())
+            {
+                return button;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// What the screen shows now: each visible text by its object name, and each visible button.
+    /// </summary>
+    public static Dictionary<string, string> Screen()
+    {
+        Dictionary<string, string> screen = new Dictionary<string, string>();
+        foreach (Button button in UnityEngine.Object.FindObjectsOfType<Button>())
+        {
+            screen["button " + button.name] = button.IsInteractable() ? "" : " (disabled)";
+        }
+        foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
+        {
+            if (!string.IsNullOrEmpty(text.text))
+            {
+                screen["text " + text.name] = ": " + text.text.Replace("\n", " / ");
+            }
+        }
+        return screen;
+    }
+
+    /// <summary>
+    /// The lines that changed since the last call: texts and buttons shown or gone, the focus,
+    /// and the log lines (sounds among them).
+    /// </summary>
+    public string TakeChanges()
+    {
+        StringBuilder sb = new StringBuilder();
+        Dictionary<string, string> screen = Screen();
+        foreach (KeyValuePair<string, string> entry in screen)
+        {
+            string before;
+            if (!m_screen.TryGetValue(entry.Key, out before) || before != entry.Value)
+            {
+                sb.Append(entry.Key).Append(entry.Value).Append('\n');
+            }
+        }
+        foreach (string key in m_screen.Keys)
+        {
+            if (!screen.ContainsKey(key))
+            {
+                sb.Append("gone ").Append(key).Append('\n');
+            }
+        }
+        m_screen = screen;
+        GameObject selected = EventSystem.current != null ? EventSystem.current.currentSelectedGameObject : null;
+        string focus = selected != null ? selected.name : null;
+        if (focus != m_focus)
+        {
+            sb.Append("focus ").Append(focus ?? "(none)").Append('\n');
+            m_focus = focus;
+        }
+        foreach (string line in m_log)
+        {
+            sb.Append("log ").Append(line).Append('\n');
+        }
+        m_log.Clear();
+        return sb.ToString();
+    }
+
+    public static void Main()
+    {
+        GamePlayer player = new GamePlayer();
+        player.RunFrames(1);
+        Console.Write(player.TakeChanges());
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string output = player.Execute(line);
+            if (output == null)
+            {
+                break;
+            }
+            Console.Write(output);
+        }
+    }
+}
