@@ -6,4 +6,10 @@ using System;
 [Serializable]
 public class SaveData
 {
+    public PlayerData m_PlayerData = new PlayerData();
+    public StatusData m_statusData = new StatusData();
+    public EquipData m_equipData = new EquipData();
+    public FlagData m_flagData = new FlagData();
+    public UserData m_userData = new UserData();
+    public EventParamData m_eventParamData = new EventParamData();
 }

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// The game's flags.
+/// </summary>
+[Serializable]
+public class FlagData
+{
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// The player's bag and holdings.
+/// </summary>
+[Serializable]
+public class PlayerData
+{
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// The player's profile.
+/// </summary>
+[Serializable]
+public class UserData
+{
+}
