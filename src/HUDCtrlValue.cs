@@ -1,21 +1,21 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// The value panel of a window: refreshed by HUDWndValueBase every frame, fully when dirty.
-/// Child controls that show values implement IValueItem and are refreshed through it.
+/// Shows the id of the HUDCtrlIdContainer on the same object in its text; redrawn when dirty.
 /// </summary>
 public class HUDCtrlValue : MonoBehaviour
 {
-    public interface IValueItem
-    {
-        void updateValue(bool in_isDirty);
-    }
+    [SerializeField, Tooltip("idの内容を表示するテキスト")]
+    private Text m_text = null;
 
     public void updateItem(bool in_isDirty)
     {
-        foreach (IValueItem item in GetComponentsInChildren<IValueItem>())
+        HUDCtrlIdContainer container = GetComponent<HUDCtrlIdContainer>();
+        if (!in_isDirty || m_text == null || container == null || container.getHUDId() == null)
         {
-            item.updateValue(in_isDirty);
+            return;
         }
+        m_text.text = container.getHUDId().getText();
     }
 }

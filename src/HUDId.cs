@@ -1,5 +1,6 @@
 /// <summary>
-/// Base of the ids that HUD lists and panels show.
+/// Base of the ids that HUD lists and panels show. A list row is named by getKey() and
+/// HUDCtrlValue shows getText().
 /// </summary>
 public class HUDId
 {
@@ -8,4 +9,14 @@ public class HUDId
         shipItem,
         shipItemAnimal,
     };
+
+    public virtual string getKey()
+    {
+        return GetType().Name;
+    }
+
+    public virtual string getText()
+    {
+        return "";
+    }
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// An item held in one of the storages.
 /// </summary>
-public class HUDIdItemInStorage : HUDId
+public class HUDIdItemInStorage : HUDIdItem
 {
     public enum eStorageId
     {

@@ -4,13 +4,33 @@ using UnityEngine.EventSystems;
 
 /// <summary>
 /// Opens the HUD windows from their views (Resources/HUD/&lt;eHUD name&gt;), keeps them in opening
-/// order, routes the buttons to them each frame and owns the focus (the EventSystem selection).
+/// order, routes the buttons to them each frame and owns the focus (the EventSystem selection)
+/// and the input occupation (a window that takes the input from the windows below it).
 /// </summary>
 public class HUDManager : MonoBehaviour
 {
     public enum eHUD
     {
         title,
+        mainMenuShortcut,
+        status,
+        mainMenu,
+        bagList,
+        dlgItemInfo,
+        dlgHaveUse,
+        dlgNotice,
+        loadSave,
+        dlgSaveLoadSelect,
+        miniMap,
+        credit,
+        dlgWinL,
+        livestockViewList,
+        animalInfo,
+        assetsSheet,
+        pictureBookList,
+        npcViewList,
+        questList,
+        option,
     };
 
     public enum eTargetSurface
@@ -23,8 +43,11 @@ public class HUDManager : MonoBehaviour
     private List<HUDWndBase> m_windows = new List<HUDWndBase>();
     private HUDInputSwitcher m_inputSwitcher = new HUDInputSwitcher();
     private HashSet<HUDWndBase> m_noCursorWindows = new HashSet<HUDWndBase>();
+    private List<HUDWndBase> m_occupyWindows = new List<HUDWndBase>();
+    private HUDGameParameterCache m_gameParameterCache = new HUDGameParameterCache();
     private EventSystem m_eventSystem;
     private Camera m_camera;
+    private Canvas m_canvas;
 
     public static HUDManager GetInstance()
     {
@@ -38,7 +61,9 @@ public class HUDManager : MonoBehaviour
     private void Awake()
     {
         s_instance = this;
+        gameObject.AddComponent<RectTransform>();
         m_camera = gameObject.AddComponent<Camera>();
+        m_canvas = gameObject.AddComponent<Canvas>();
         GameObject eventSystem = new GameObject("EventSystem");
         eventSystem.transform.SetParent(transform, false);
         m_eventSystem = eventSystem.AddComponent<EventSystem>();
@@ -85,14 +110,16 @@ public class HUDManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Called by a window when its close starts: it leaves the input order and drops the focus.
+    /// Called by a window when its close starts: it leaves the input order and the occupation,
+    /// and drops the focus.
     /// </summary>
     public void onWindowClosing(HUDWndBase in_window)
     {
         m_windows.Remove(in_window);
         m_noCursorWindows.Remove(in_window);
+        m_occupyWindows.Remove(in_window);
         GameObject focused = GetFocusedControl();
-        if (focused != null && isChildGameObject(focused, in_window.gameObject))
+        if (focused != null && isChildGameObject(in_window.gameObject, focused))
         {
             SetFocusControl(null);
         }
@@ -110,7 +137,24 @@ public class HUDManager : MonoBehaviour
         m_eventSystem.SetSelectedGameObject(in_target);
     }
 
-    public static bool isChildGameObject(GameObject in_child, GameObject in_parent)
+    /// <summary>
+    /// The focused object when it belongs to the same window as in_object, else null.
+    /// </summary>
+    public GameObject GetFocusedControlInBelongedWndBase(GameObject in_object)
+    {
+        GameObject focused = GetFocusedControl();
+        HUDWndBase window = in_object.GetComponentInParent<HUDWndBase>();
+        if (focused == null || window == null || !isChildGameObject(window.gameObject, focused))
+        {
+            return null;
+        }
+        return focused;
+    }
+
+    /// <summary>
+    /// True when in_child is in_parent or below it.
+    /// </summary>
+    public static bool isChildGameObject(GameObject in_parent, GameObject in_child)
     {
         for (Transform t = in_child.transform; t != null; t = t.parent)
         {
@@ -127,6 +171,21 @@ public class HUDManager : MonoBehaviour
         return m_camera;
     }
 
+    public Canvas getCanvas()
+    {
+        return m_canvas;
+    }
+
+    public float getTickTime()
+    {
+        return Time.time;
+    }
+
+    public HUDGameParameterCache getGameParameterCache()
+    {
+        return m_gameParameterCache;
+    }
+
     /// <summary>
     /// The window draws its own focus highlight, so the HUD draws no cursor over it.
     /// </summary>
@@ -135,6 +194,58 @@ public class HUDManager : MonoBehaviour
         m_noCursorWindows.Add(in_window);
     }
 
+    //----------
+
+    /// <summary>
+    /// A window takes (or gives back) the input: while any window holds it, the field shortcuts
+    /// stay closed.
+    /// </summary>
+    public void inputFocusSetOccupy(HUDWndValueBase in_window, bool in_occupy)
+    {
+        m_occupyWindows.Remove(in_window);
+        if (in_occupy)
+        {
+            m_occupyWindows.Add(in_window);
+        }
+    }
+
+    public bool isOccupyInput()
+    {
+        return m_occupyWindows.Count > 0;
+    }
+
+    /// <summary>
+    /// True when in_window is the last window that took the input.
+    /// </summary>
+    public bool inputFocusIsTopLevelOccupy(HUDWndBase in_window)
+    {
+        return m_occupyWindows.Count > 0 && m_occupyWindows[m_occupyWindows.Count - 1] == in_window;
+    }
+
+    /// <summary>
+    /// True when the window takes input now: it is not stopped and no other window holds the input.
+    /// </summary>
+    public static bool isInputable(HUDWndBase in_window)
+    {
+        HUDManager hudm = GetInstance();
+        return in_window.isInputActive() && (!hudm.isOccupyInput() || hudm.inputFocusIsTopLevelOccupy(in_window));
+    }
+
+    /// <summary>
+    /// True while an event script runs.
+    /// </summary>
+    public static bool isScriptActive()
+    {
+        return GameScriptManager.GetInstance().IsActive();
+    }
+
+    /// <summary>
+    /// The field shortcuts work while the field takes the input.
+    /// </summary>
+    public static bool isAbleToUseFieldShortcut()
+    {
+        return InputController.GetInstance().IsCheckLevel(InputController.Level.Field);
+    }
 
     //----------
 
@@ -147,4 +258,7 @@ public class HUDManager : MonoBehaviour
     public static void PlaySECancel() { playSE("SE_CANCEL"); }
     public static void PlaySEAlert() { playSE("SE_ALERT"); }
     public static void PlaySESelect() { playSE("SE_SELECT"); }
+    public static void PlaySEOpen() { playSE("SE_OPEN"); }
+    public static void PlaySEClose() { playSE("SE_CLOSE"); }
+    public static void PlaySEUse() { playSE("SE_USE"); }
 }

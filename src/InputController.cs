@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -18,6 +19,17 @@ public class InputController
         BagMenu,
         MapMenu,
         QuestMenu,
+        Info,
+    };
+
+    /// <summary>
+    /// Who takes the input now: the field (the player walks), a message window or nobody.
+    /// </summary>
+    public enum Level
+    {
+        None,
+        Field,
+        MessageWin,
     };
 
     public class ButtonState
@@ -45,6 +57,7 @@ public class InputController
         new KeyCode[] { KeyCode.B },
         new KeyCode[] { KeyCode.M },
         new KeyCode[] { KeyCode.J },
+        new KeyCode[] { KeyCode.I },
     };
 
     private static InputController s_instance;
@@ -52,6 +65,9 @@ public class InputController
     private ButtonState[] m_states = new ButtonState[s_keys.Length];
     private int[] m_heldFrames = new int[s_keys.Length];
     private int m_frame = -1;
+    private List<Level> m_levels = new List<Level>() { Level.Field };
+    private int m_levelPopRequest;
+    private float m_zoomRatio = 0.5f;
 
     public static InputController GetInstance()
     {
@@ -72,8 +88,62 @@ public class InputController
         return m_states[(int)in_button];
     }
 
+    /// <summary>
+    /// Gives the input to in_level until LevelPop; returns the level that had it.
+    /// </summary>
+    public Level LevelPush(Level in_level, bool in_clearInput, string in_name)
+    {
+        Level before = m_levels[m_levels.Count - 1];
+        m_levels.Add(in_level);
+        return before;
+    }
+
+    /// <summary>
+    /// The top level leaves at the next frame (until then a pop request is stacked).
+    /// </summary>
+    public void LevelPop(Level in_level)
+    {
+        m_levelPopRequest++;
+    }
+
+    public bool IsStackedLevelPopRequest()
+    {
+        return m_levelPopRequest > 0;
+    }
+
+    public bool IsCheckLevel(Level in_level)
+    {
+        return m_levels[m_levels.Count - 1] == in_level;
+    }
+
+    /// <summary>
+    /// The field camera's zoom, 0 to 1.
+    /// </summary>
+    public float GetZoomRatio()
+    {
+        return m_zoomRatio;
+    }
+
+    public void SetZoomRatio(float in_ratio)
+    {
+        m_zoomRatio = Mathf.Clamp01(in_ratio);
+    }
+
+    /// <summary>
+    /// True when the camera zoom can be changed (it always can with keys and mouse).
+    /// </summary>
+    public bool IsPinchi()
+    {
+        return true;
+    }
+
     private void readInput()
     {
+        for (; m_levelPopRequest > 0 && m_levels.Count > 1; m_levelPopRequest--)
+        {
+            m_levels.RemoveAt(m_levels.Count - 1);
+        }
+        m_levelPopRequest = 0;
         for (int i = 0; i < s_keys.Length; i++)
         {
             ButtonState state = new ButtonState();

@@ -5,4 +5,6 @@ using DBaccessor;
 /// </summary>
 public static class g_db
 {
+    public static DBTable<ITEMINFO> ItemInfo = new DBTable<ITEMINFO>("ItemInfo");
+    public static DBTable<FOODITEM> FoodItem = new DBTable<FOODITEM>("FoodItem");
 }

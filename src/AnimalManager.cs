@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The animals the player keeps.
+/// </summary>
+public class AnimalManager
+{
+    /// <summary>
+    /// One kept animal.
+    /// </summary>
+    public class Animal
+    {
+        public uint m_uid;
+        public string m_name;
+        public bool m_isBird;
+    }
+
+    private static AnimalManager s_instance;
+
+    private List<Animal> m_animals = new List<Animal>();
+
+    public static AnimalManager GetInstance()
+    {
+        if (s_instance == null)
+        {
+            s_instance = new AnimalManager();
+        }
+        return s_instance;
+    }
+
+    public int GetAnimalNum()
+    {
+        return m_animals.Count;
+    }
+
+    public Animal GetAnimalIdx(int in_index)
+    {
+        return m_animals[in_index];
+    }
+}
