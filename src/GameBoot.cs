@@ -1,11 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// Boot of the start scene MainMenu: opens the title and starts what the player chose.
+/// Boot of the start scene MainMenu: opens the title and starts what the player chose. Load game
+/// opens the load/save window for loading (saving is not offered there); a loaded slot shows
+/// the field HUD.
 /// </summary>
 public class GameBoot : MonoBehaviour
 {
     private void Start()
+    {
+        openTitle();
+    }
+
+    private void openTitle()
     {
         HUDManager.GetInstance().openHUD(HUDManager.eHUD.title, HUDManager.eTargetSurface.HUD, onTitleFinish);
     }
@@ -14,5 +21,20 @@ public class GameBoot : MonoBehaviour
     {
         HUDRsltWndTitle result = (HUDRsltWndTitle)in_result;
         Debug.Log("Title: " + result.m_selected);
+        if (result.m_selected == HUDRsltWndTitle.eSelected.loadGame)
+        {
+            HUDManager.GetInstance().loadSaveActive(() => false, onLoadFinish);
+        }
+    }
+
+    private void onLoadFinish(HUDRsltWnd in_result)
+    {
+        if (in_result.m_finishStatus != HUDRsltWnd.eFinishStatus.shutdown)
+        {
+            openTitle();
+            return;
+        }
+        HUDManager.GetInstance().statusActive(true, false);
+        HUDManager.GetInstance().mainMenuShortcutActive(HUDWndMainMenuShortcut.DIParams.create(), null);
     }
 }

@@ -1,5 +1,8 @@
+using System.Collections.Generic;
+
 /// <summary>
-/// What the HUD keeps between windows: the tab sets of the item menus and the save slot in use.
+/// What the HUD keeps between windows: the tab sets of the item menus, the item last chosen for
+/// each use and the save slot in use.
 /// </summary>
 public class HUDGameParameterCache
 {
@@ -19,9 +22,25 @@ public class HUDGameParameterCache
     /// <summary>The slot the game was loaded from or last saved to; -1 = none.</summary>
     private int m_dataSlotUsed = -1;
 
+    private Dictionary<HUDWndSelectSeed.eTargetType, int> m_itemInfoIdLastSelection = new Dictionary<HUDWndSelectSeed.eTargetType, int>();
+
     public HUDIdTab.eType[] getTabAryByMenuType(HUDManager.eHUD in_hud)
     {
         return s_bagTabs;
+    }
+
+    /// <summary>
+    /// The item last chosen for in_targetType; 0 = none.
+    /// </summary>
+    public int getItemInfoIdLastSelection(HUDWndSelectSeed.eTargetType in_targetType)
+    {
+        int itemInfoId;
+        return m_itemInfoIdLastSelection.TryGetValue(in_targetType, out itemInfoId) ? itemInfoId : 0;
+    }
+
+    public void setItemInfoIdLastSelection(HUDWndSelectSeed.eTargetType in_targetType, int in_itemInfoId)
+    {
+        m_itemInfoIdLastSelection[in_targetType] = in_itemInfoId;
     }
 
     public void setDataSlotUsed(int in_slot)

@@ -44,6 +44,21 @@ public class HUDInputSwitcher
             }
             return InputController.GetInstance().getButtonState(in_button);
         }
+
+        /// <summary>
+        /// True when a button of the field (any button) is pressed this frame and not used.
+        /// </summary>
+        public bool isUseFieldKey()
+        {
+            foreach (InputController.ButtonType button in System.Enum.GetValues(typeof(InputController.ButtonType)))
+            {
+                if (getButtonState(button).m_trigger)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
     }
 
     /// <summary>

@@ -48,6 +48,14 @@ public class HUDManager : MonoBehaviour
     private EventSystem m_eventSystem;
     private Camera m_camera;
     private Canvas m_canvas;
+    private bool m_selectNowShow = true;
+
+    // The field HUD windows, and the last window of each kind that is addressed after opening.
+    private HUDWndMainMenuShortcut m_mainMenuShortcut;
+    private HUDWndStatus m_status;
+    private HUDWndDlgWinL m_dlgWinL;
+    private HUDWndDlgItemInfo m_dlgItemInfo;
+    private HUDWndAnimalInfo m_animalInfo;
 
     public static HUDManager GetInstance()
     {
@@ -223,6 +231,14 @@ public class HUDManager : MonoBehaviour
     }
 
     /// <summary>
+    /// True when a window other than in_window holds the input.
+    /// </summary>
+    public bool inputFocusHasOccupyTarget(HUDWndBase in_window)
+    {
+        return m_occupyWindows.Exists(window => window != in_window);
+    }
+
+    /// <summary>
     /// True when the window takes input now: it is not stopped and no other window holds the input.
     /// </summary>
     public static bool isInputable(HUDWndBase in_window)
@@ -245,6 +261,182 @@ public class HUDManager : MonoBehaviour
     public static bool isAbleToUseFieldShortcut()
     {
         return InputController.GetInstance().IsCheckLevel(InputController.Level.Field);
+    }
+
+    //---------- the windows, opened as their callers ask
+
+    public void mainMenuShortcutActive(HUDWndMainMenuShortcut.DIParams in_diParams, HUDWndBase.FinishDelegate in_cb)
+    {
+        if (m_mainMenuShortcut == null)
+        {
+            m_mainMenuShortcut = (HUDWndMainMenuShortcut)openHUD(eHUD.mainMenuShortcut, eTargetSurface.HUD, in_cb);
+        }
+        m_mainMenuShortcut.setup(in_diParams);
+    }
+
+    public void mainMenuShortcutInactive(bool in_immediate)
+    {
+        if (m_mainMenuShortcut != null)
+        {
+            m_mainMenuShortcut.closeHUD(in_immediate, HUDRsltWnd.createShutdown());
+            m_mainMenuShortcut = null;
+        }
+    }
+
+    public void statusActive(bool in_show, bool in_immediate)
+    {
+        if (in_show && m_status == null)
+        {
+            m_status = (HUDWndStatus)openHUD(eHUD.status, eTargetSurface.HUD);
+        }
+        else if (!in_show && m_status != null)
+        {
+            m_status.closeHUD(in_immediate, HUDRsltWnd.createShutdown());
+            m_status = null;
+        }
+    }
+
+    public void mainMenuActive(HUDWndMainMenu.DIParams in_diParams, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndMainMenu)openHUD(eHUD.mainMenu, eTargetSurface.HUD, in_cb)).setup(in_diParams);
+    }
+
+    public void bagListActive(HUDWndBagList.DIParams in_diParams, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndBagList)openHUD(eHUD.bagList, eTargetSurface.HUD, in_cb)).setup(in_diParams);
+    }
+
+    public void dlgItemInfoActive(HUDIdItem in_id, HUDWndBase.FinishDelegate in_cb)
+    {
+        m_dlgItemInfo = (HUDWndDlgItemInfo)openHUD(eHUD.dlgItemInfo, eTargetSurface.HUD, in_cb);
+        m_dlgItemInfo.setup(in_id);
+    }
+
+    public void dlgItemInfoActive(int in_itemInfoId, HUDWndBase.FinishDelegate in_cb)
+    {
+        dlgItemInfoActive(HUDIdItem.create(in_itemInfoId), in_cb);
+    }
+
+    public void dlgItemInfoCentering()
+    {
+        m_dlgItemInfo.centering();
+    }
+
+    public void dlgItemInfoCorpView()
+    {
+        m_dlgItemInfo.corpView();
+    }
+
+    public void dlgItemInfoInactive()
+    {
+        if (m_dlgItemInfo != null)
+        {
+            m_dlgItemInfo.closeHUD(true, HUDRsltWnd.createShutdown());
+        }
+    }
+
+    public void animalInfoActive(HUDIdCharaLivestock in_id, HUDWndBase.FinishDelegate in_cb)
+    {
+        m_animalInfo = (HUDWndAnimalInfo)openHUD(eHUD.animalInfo, eTargetSurface.HUD, in_cb);
+        m_animalInfo.setup(in_id);
+    }
+
+    public void animalInfoCentering()
+    {
+        m_animalInfo.centering();
+    }
+
+    public void animalInfoCorpView()
+    {
+        m_animalInfo.corpView();
+    }
+
+    public void animalInfoInactive()
+    {
+        if (m_animalInfo != null)
+        {
+            m_animalInfo.closeHUD(true, HUDRsltWnd.createShutdown());
+        }
+    }
+
+    public void loadSaveActive(HUDWndLoadSave.DIEnableSaveDelegate in_enableSave, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndLoadSave)openHUD(eHUD.loadSave, eTargetSurface.HUD, in_cb)).setup(in_enableSave);
+    }
+
+    public void dlgSaveLoadSelectActive(bool in_isSave, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndDlgSaveLoadSelect)openHUD(eHUD.dlgSaveLoadSelect, eTargetSurface.HUD, in_cb)).setup(in_isSave);
+    }
+
+    public void miniMapActive(HUDWndMiniMap.eArea in_area, HUDWndMiniMap.DIParams in_diParams, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndMiniMap)openHUD(eHUD.miniMap, eTargetSurface.HUD, in_cb)).setup(in_area, in_diParams);
+    }
+
+    public void creditActive(HUDWndBase.FinishDelegate in_cb, HUDWndCredit.CloseDelegate in_closeDelegate)
+    {
+        ((HUDWndCredit)openHUD(eHUD.credit, eTargetSurface.HUD, in_cb)).setCloseDelegate(in_closeDelegate);
+    }
+
+    public void dlgWinLActive(HUDWndDlgWinL.eMode in_mode, string[] in_msgIdAry, HUDWndBase.FinishDelegate in_cb)
+    {
+        m_dlgWinL = (HUDWndDlgWinL)openHUD(eHUD.dlgWinL, eTargetSurface.HUD, in_cb);
+        m_dlgWinL.setup(in_mode, in_msgIdAry, false);
+    }
+
+    public void dlgWinLActiveWithCancelButton(HUDWndDlgWinL.eMode in_mode, string[] in_msgIdAry, HUDWndBase.FinishDelegate in_cb)
+    {
+        m_dlgWinL = (HUDWndDlgWinL)openHUD(eHUD.dlgWinL, eTargetSurface.HUD, in_cb);
+        m_dlgWinL.setup(in_mode, in_msgIdAry, true);
+    }
+
+    public void dlgWinLSetIgnoreInputTime(float in_time)
+    {
+        m_dlgWinL.setIgnoreInputTime(in_time);
+    }
+
+    public void livestockViewListActive(HUDWndLivestockViewList.eMode in_mode, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndLivestockViewList)openHUD(eHUD.livestockViewList, eTargetSurface.HUD, in_cb)).setup(in_mode);
+    }
+
+    public void assetsSheetListActive(HUDWndBase.FinishDelegate in_cb)
+    {
+        openHUD(eHUD.assetsSheet, eTargetSurface.HUD, in_cb);
+    }
+
+    public void pictureBookListActive(HUDWndBase.FinishDelegate in_cb)
+    {
+        openHUD(eHUD.pictureBookList, eTargetSurface.HUD, in_cb);
+    }
+
+    public void npcViewListActive(HUDWndBase.FinishDelegate in_cb)
+    {
+        openHUD(eHUD.npcViewList, eTargetSurface.HUD, in_cb);
+    }
+
+    public void questListActive(HUDWndBase.FinishDelegate in_cb)
+    {
+        openHUD(eHUD.questList, eTargetSurface.HUD, in_cb);
+    }
+
+    public void optionActive(HUDWndBase.FinishDelegate in_cb)
+    {
+        openHUD(eHUD.option, eTargetSurface.HUD, in_cb);
+    }
+
+    /// <summary>
+    /// Shows (or hides) the mark of the item in use while a chooser replaces it.
+    /// </summary>
+    public void selectNowShow(bool in_show)
+    {
+        m_selectNowShow = in_show;
+    }
+
+    public static string replaceCRToSpace(string in_text)
+    {
+        return in_text.Replace("\r\n", " ").Replace('\n', ' ').Replace('\r', ' ');
     }
 
     //----------

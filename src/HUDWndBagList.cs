@@ -221,10 +221,10 @@ public class HUDWndBagList : HUDWndValueBase, HUDCtrlScrollList.IScrollListHandl
     {
         switch(in_result.m_finishStatus)
         {
-        case eFinishStatus.cancel:
+        case HUDRsltWnd.eFinishStatus.cancel:
             resumeInput();
             break;
-        case eFinishStatus.decide:
+        case HUDRsltWnd.eFinishStatus.decide:
             HUDRsltWndDlgHaveUse result = (HUDRsltWndDlgHaveUse)in_result;
             switch(result.m_haveUse)
             {

@@ -41,6 +41,25 @@ public class HUDWndBase : MonoBehaviour
     {
         m_isStarted = true;
         StartImpl();
+
+        // A window that set no focus of its own gets it on its first control.
+        GameObject focused = HUDManager.GetInstance().GetFocusedControl();
+        if (isInputActive() && (focused == null || !HUDManager.isChildGameObject(gameObject, focused)))
+        {
+            focusFirstControl();
+        }
+    }
+
+    private void focusFirstControl()
+    {
+        foreach (Selectable selectable in GetComponentsInChildren<Selectable>())
+        {
+            if (selectable.IsInteractable())
+            {
+                HUDManager.GetInstance().SetFocusControl(selectable.gameObject);
+                break;
+            }
+        }
     }
 
     private void Update()
@@ -164,7 +183,8 @@ public class HUDWndBase : MonoBehaviour
     }
 
     /// <summary>
-    /// Gives input back; in_restoreFocus puts the focus back where it was at stopInput.
+    /// Gives input back; in_restoreFocus puts the focus back where it was at stopInput, or on the
+    /// window's first control when that one can't take it now.
     /// </summary>
     public void resumeInput(bool in_restoreFocus)
     {
@@ -174,9 +194,17 @@ public class HUDWndBase : MonoBehaviour
         }
         m_isInputStopped = false;
         changeDisableInputInteractableToEnabled();
-        if (in_restoreFocus && m_focusBeforeStop != null)
+        if (in_restoreFocus)
         {
-            HUDManager.GetInstance().SetFocusControl(m_focusBeforeStop);
+            Selectable selectable = m_focusBeforeStop != null ? m_focusBeforeStop.GetComponent<Selectable>() : null;
+            if (selectable != null && selectable.IsInteractable() && selectable.gameObject.activeInHierarchy)
+            {
+                HUDManager.GetInstance().SetFocusControl(m_focusBeforeStop);
+            }
+            else
+            {
+                focusFirstControl();
+            }
         }
     }
 

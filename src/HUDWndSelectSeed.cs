@@ -465,20 +465,20 @@ public class HUDWndSelectSeed : HUDWndValueBase
 		EquipData save_equip = SaveDataManager.GetInstance().GetSaveData().m_equipData;
 		// m_Select and the last-selection cache are written for every mode, before the switch,
 		// even when the switch returns false.
-		save_equip.m_Select = (ItemTable.eId)in_itemInfoId;
+		save_equip.m_Select = in_itemInfoId;
 		// The cache slot is chosen from the item's classification, not from m_targetType.
 		HUDWndSelectSeed.setLastEquipmentItemInfoId(in_itemInfoId);
 		switch ( m_targetType )
 		{
 		case eTargetType.sowing:
-			save_equip.m_seed = (ItemTable.eId)in_itemInfoId;
+			save_equip.m_seed = in_itemInfoId;
 			return true;
 		case eTargetType.composting:
-			save_equip.m_compost = (ItemTable.eId)in_itemInfoId;
+			save_equip.m_compost = in_itemInfoId;
 			return true;
 		case eTargetType.feeding_fish:
 		case eTargetType.feeding_animal:
-			save_equip.m_feed = (ItemTable.eId)in_itemInfoId;
+			save_equip.m_feed = in_itemInfoId;
 			return true;
 		default:
 			//----------

@@ -7,4 +7,9 @@ public static class g_db
 {
     public static DBTable<ITEMINFO> ItemInfo = new DBTable<ITEMINFO>("ItemInfo");
     public static DBTable<FOODITEM> FoodItem = new DBTable<FOODITEM>("FoodItem");
+    public static DBTable<DBSerializerItemBaitItem.BAITITEM> BaitItem = new DBTable<DBSerializerItemBaitItem.BAITITEM>("BaitItem");
+    public static DBTable<SHOPINFO> ShopInfo = new DBTable<SHOPINFO>("ShopInfo");
+    public static DBTable<CHARDEFINE> CharDefine = new DBTable<CHARDEFINE>("CharDefine");
+    public static DBTable<MINIMAPDATA> MiniMapData = new DBTable<MINIMAPDATA>("MiniMapData");
+    public static DBTable<MINIMAPSUBAREA> MiniMapSubArea = new DBTable<MINIMAPSUBAREA>("MiniMapSubArea");
 }

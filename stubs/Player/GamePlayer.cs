@@ -17,6 +17,28 @@ public class GamePlayer
     private Dictionary<string, string> m_screen = new Dictionary<string, string>();
     private string m_focus;
 
+    /// <summary>
+    /// The windows that `window NAME` opens, each as its opener does.
+    /// </summary>
+    private static readonly Dictionary<string, Action> s_windows = new Dictionary<string, Action>
+    {
+        { "mainMenuShortcut", () => HUDManager.GetInstance().mainMenuShortcutActive(HUDWndMainMenuShortcut.DIParams.create(), null) },
+        { "status", () => HUDManager.GetInstance().statusActive(true, false) },
+        { "mainMenu", () => HUDManager.GetInstance().mainMenuActive(null, null) },
+        { "bagList", () => HUDManager.GetInstance().bagListActive(null, null) },
+        { "dlgHaveUse", () => HUDManager.GetInstance().openHUD(HUDManager.eHUD.dlgHaveUse, HUDManager.eTargetSurface.HUD, null) },
+        { "loadSave", () => HUDManager.GetInstance().loadSaveActive(null, null) },
+        { "miniMap", () => HUDManager.GetInstance().miniMapActive(HUDWndMiniMap.getPlayerCurrentArea(), null, null) },
+        { "credit", () => HUDManager.GetInstance().creditActive(null, null) },
+        { "dlgWinL", () => HUDManager.GetInstance().dlgWinLActive(HUDWndDlgWinL.eMode.yesNoDefNo, new string[] { "MakePC_BUCK_TITLE" }, null) },
+        { "livestockViewList", () => HUDManager.GetInstance().livestockViewListActive(HUDWndLivestockViewList.eMode.All, null) },
+        { "assetsSheet", () => HUDManager.GetInstance().assetsSheetListActive(null) },
+        { "pictureBookList", () => HUDManager.GetInstance().pictureBookListActive(null) },
+        { "npcViewList", () => HUDManager.GetInstance().npcViewListActive(null) },
+        { "questList", () => HUDManager.GetInstance().questListActive(null) },
+        { "option", () => HUDManager.GetInstance().optionActive(null) },
+    };
+
     public GamePlayer()
     {
         EngineLoop.Reset();
@@ -78,6 +100,15 @@ public class GamePlayer
                     return "no button " + (words.Length > 1 ? words[1] : "") + "\n";
                 }
                 button.OnPointerClick(new PointerEventData(EventSystem.current));
+                RunFrames(2);
+                break;
+            case "window":
+                Action open;
+                if (words.Length < 2 || !s_windows.TryGetValue(words[1], out open))
+                {
+                    return "unknown window\n";
+                }
+                open();
                 RunFrames(2);
                 break;
             default:

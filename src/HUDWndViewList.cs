@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// A list to look at (picture book, NPCs, quests): the HUDCtrlScrollList on the same object
+/// shows the list of m_listType; cancel closes it.
+/// </summary>
+public class HUDWndViewList : HUDWndValueBase, HUDCtrlScrollList.IScrollListHandler
+{
+    [SerializeField, Tooltip("表示するリスト")]
+    private HUDCtrlScrollList.eListType m_listType = HUDCtrlScrollList.eListType.NONE;
+
+    private HUDCtrlScrollList m_scrollList;
+
+    protected override void AwakeImpl()
+    {
+        m_scrollList = GetComponent<HUDCtrlScrollList>();
+        m_scrollList.setEventReceiver(gameObject);
+        m_scrollList.setup(m_listType, 0);
+    }
+
+    public void OnCancelButton()
+    {
+        HUDManager.PlaySECancel();
+        closeHUD(false, HUDRsltWnd.createCancel());
+    }
+
+    public void OnDecide(HUDId in_id)
+    {
+    }
+
+    public void OnInfo(HUDId in_id)
+    {
+    }
+
+    protected override bool enableReceiveInputImpl()
+    {
+        return true;
+    }
+
+    protected override bool receiveInputImpl(HUDInputSwitcher.UseResponse io_response, HUDInputSwitcher.InputState in_state)
+    {
+        return m_scrollList.receiveInput(io_response, in_state);
+    }
+}

@@ -1,0 +1,214 @@
+using System.IO;
+using Xunit;
+
+/// <summary>
+/// The field HUD, the main menu and the windows it opens, driven from a save in slot 0 that
+/// holds turnips (crop, not edible), potatoes (crop, edible) and 1200 G.
+/// </summary>
+public class HudTests
+{
+    private const string SAVE0 = "{\"m_PlayerData\":{\"m_haveItem\":[{\"m_itemInfoId\":1,\"m_num\":3},{\"m_itemInfoId\":2,\"m_num\":5}]},"
+        + "\"m_statusData\":{\"m_money\":1200,\"m_life\":3000,\"m_maxlife\":6000}}";
+
+    private static GamePlayer startWithSave()
+    {
+        return TestGame.Start(dir => File.WriteAllText(Path.Combine(dir, "save0.json"), SAVE0));
+    }
+
+    /// <summary>Title, Load game, slot 0: the field HUD.</summary>
+    private static GamePlayer loadToField()
+    {
+        GamePlayer player = startWithSave();
+        player.Execute("click LoadGame");
+        player.Execute("click Load");
+        player.Execute("click Slot0");
+        return player;
+    }
+
+    /// <summary>The field HUD, then the shortcut panel's menu button: the main menu.</summary>
+    private static GamePlayer openMainMenu()
+    {
+        GamePlayer player = loadToField();
+        player.Execute("key Return");
+        player.Execute("key Return");
+        return player;
+    }
+
+    private static PlayerData bag()
+    {
+        return SaveDataManager.GetInstance().GetSaveData().m_PlayerData;
+    }
+
+    [Fact]
+    public void LoadingSlot0ShowsTheFieldHud()
+    {
+        GamePlayer player = startWithSave();
+        string loadSave = player.Execute("click LoadGame");
+        Assert.Contains("button Save (disabled)", loadSave);
+
+        player.Execute("click Load");
+        string field = player.Execute("click Slot0");
+
+        Assert.Contains("button ShowHide", field);
+        Assert.Equal("ShowHide", TestGame.Focus());
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<HUDWndStatus>());
+        Assert.Equal(1200, SaveDataManager.GetInstance().GetSaveData().m_statusData.m_money);
+        Assert.Equal(5, bag().GetHaveItem(2));
+    }
+
+    [Fact]
+    public void LoadingAnEmptySlotOnlyAlerts()
+    {
+        GamePlayer player = startWithSave();
+        player.Execute("click LoadGame");
+        player.Execute("click Load");
+
+        Assert.Equal("log [sound] SE_ALERT\n", player.Execute("click Slot2"));
+    }
+
+    [Fact]
+    public void MenuButtonOpensTheMainMenuAndCancelClosesBack()
+    {
+        GamePlayer player = loadToField();
+        Assert.Contains("focus MainMenu", player.Execute("key Return"));
+
+        string menu = player.Execute("key Return");
+        Assert.Contains("text bag: Bag", menu);
+        Assert.Contains("text toTitle: Back to title", menu);
+        Assert.Equal("bag", TestGame.Focus());
+
+        string back = player.Execute("key Escape");
+        Assert.Contains("gone button bag", back);
+        Assert.Equal("ShowHide", TestGame.Focus());
+    }
+
+    [Fact]
+    public void TheBagListsItsItemsAndShowsTheChosenItemsInfo()
+    {
+        GamePlayer player = openMainMenu();
+        string bagList = player.Execute("key Return");
+        Assert.Contains("text Item1: Turnip x3", bagList);
+        Assert.Contains("text Item2: Potato x5", bagList);
+
+        player.Execute("key DownArrow");
+        Assert.Contains("text ItemInfo: Potato x5", player.Execute("key I"));
+
+        Assert.Contains("gone text ItemInfo", player.Execute("key Escape"));
+        Assert.Equal("Item2", TestGame.Focus());
+        Assert.Contains("text Empty: Nothing in this pocket.", player.Execute("key E"));
+        player.Execute("key Escape");
+        Assert.Equal("bag", TestGame.Focus());
+    }
+
+    [Fact]
+    public void EatingFromTheBagUsesTheItemAndRecoversLife()
+    {
+        GamePlayer player = openMainMenu();
+        player.Execute("key Return");
+        player.Execute("key DownArrow");
+        player.Execute("key Return");
+
+        string notice = player.Execute("click Use");
+        Assert.Contains("text Notice: You ate the Potato.", notice);
+        Assert.Contains("log [sound] SE_USE", notice);
+        Assert.Equal(4, bag().GetHaveItem(2));
+        Assert.Equal(4000, SaveDataManager.GetInstance().GetSaveData().m_statusData.m_life);
+
+        Assert.Contains("text Item2: Potato x4", player.Execute("click OK"));
+    }
+
+    [Fact]
+    public void HoldingAnItemClosesTheBagAndTheMenu()
+    {
+        GamePlayer player = openMainMenu();
+        player.Execute("key Return");
+
+        string field = player.Execute("key Return");
+
+        Assert.Contains("gone button Item1", field);
+        Assert.Contains("gone button bag", field);
+        Assert.Equal(1, SaveDataManager.GetInstance().GetSaveData().m_equipData.m_present);
+    }
+
+    [Fact]
+    public void SavingWritesTheSlotAndANewStartOffersLoad()
+    {
+        GamePlayer player = openMainMenu();
+        player.Execute("click saveLoad");
+        Assert.Contains("text Slot1: Slot 2 (empty)", player.Execute("click Save"));
+
+        string menu = player.Execute("click Slot1");
+        Assert.Contains("gone button Slot1", menu);
+        Assert.Contains("button saveLoad\n", menu);
+        string saved = File.ReadAllText(Path.Combine(TestGame.SaveDir, "save1.json"));
+
+        TestGame.Start(dir => File.WriteAllText(Path.Combine(dir, "save1.json"), saved));
+        Assert.True(GamePlayer.Screen().ContainsKey("button LoadGame"));
+    }
+
+    [Fact]
+    public void TitleInTheLoadSaveWindowReturnsToTheTitle()
+    {
+        GamePlayer player = openMainMenu();
+        player.Execute("click saveLoad");
+        Assert.Contains("focus No", player.Execute("click Title"));
+
+        player.Execute("click Yes");
+        player.Execute("frames 30");
+
+        Assert.True(GamePlayer.Screen().ContainsKey("button NewGame"));
+        Assert.False(GamePlayer.Screen().ContainsKey("button ShowHide"));
+    }
+
+    [Fact]
+    public void CancelInTheTitleQuestionAnswersNo()
+    {
+        GamePlayer player = openMainMenu();
+        player.Execute("click toTitle");
+
+        string menu = player.Execute("key Escape");
+
+        Assert.Contains("gone text Message", menu);
+        Assert.Contains("button toTitle\n", menu);
+    }
+
+    [Theory]
+    [InlineData("pictureBook", "text Item3: Cake")]
+    [InlineData("npc", "text Empty: You have met nobody yet.")]
+    [InlineData("quest", "text Empty: No quests.")]
+    [InlineData("map", "text MapName: West ranch")]
+    [InlineData("animal", "text Empty: No animals.")]
+    [InlineData("option", "text Options: Options")]
+    public void EachMenuEntryOpensItsWindowAndCancelClosesIt(string in_entry, string in_shown)
+    {
+        GamePlayer player = openMainMenu();
+
+        Assert.Contains(in_shown, player.Execute("click " + in_entry));
+
+        string menu = player.Execute("key Escape");
+        Assert.Contains("button " + in_entry + "\n", menu);
+        Assert.False(GamePlayer.Screen().ContainsKey(in_shown.Split(':')[0]));
+    }
+
+    [Fact]
+    public void TheCreditsPlayTheirMusicAndCloseOnAFreshPress()
+    {
+        GamePlayer player = openMainMenu();
+        Assert.Contains("log [sound] BGM 25", player.Execute("click credit"));
+
+        string menu = player.Execute("key Return");
+
+        Assert.Contains("gone text Credits", menu);
+        Assert.True(SoundScheduleManager.GetInstance().IsEnableBgmSchedule());
+        Assert.Contains("button credit\n", menu);
+    }
+
+    [Fact]
+    public void TheAssetsSheetShowsTheMoney()
+    {
+        GamePlayer player = loadToField();
+
+        Assert.Contains("text money: Money 1,200 G", player.Execute("window assetsSheet"));
+        Assert.Equal("unknown window\n", player.Execute("window nothing"));
+    }
+}
