@@ -6,4 +6,8 @@ using System;
 [Serializable]
 public class EquipData
 {
+    /// <summary>
+    /// The equipment slot selected.
+    /// </summary>
+    public int m_Select;
 }

@@ -14,5 +14,9 @@ public class GameBoot : MonoBehaviour
     {
         HUDRsltWndTitle result = (HUDRsltWndTitle)in_result;
         Debug.Log("Title: " + result.m_selected);
+        if (result.m_selected == HUDRsltWndTitle.eSelected.newGame)
+        {
+            GameTask.GetInstance().StartNewGame();
+        }
     }
 }

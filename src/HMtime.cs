@@ -10,4 +10,18 @@ public class HMtime
         Autumn,
         Winter,
     };
+
+    public Season m_season = Season.Spring;
+    public int m_hour = 6;
+    public int m_minute = 0;
+
+    public Season GetSeason()
+    {
+        return m_season;
+    }
+
+    public int GetHour()
+    {
+        return m_hour;
+    }
 }

@@ -11,6 +11,9 @@ public class HUDManager : MonoBehaviour
     public enum eHUD
     {
         title,
+        infoPicture,
+        dlgQuestOrder,
+        questCompleted,
     };
 
     public enum eTargetSurface
@@ -147,4 +150,47 @@ public class HUDManager : MonoBehaviour
     public static void PlaySECancel() { playSE("SE_CANCEL"); }
     public static void PlaySEAlert() { playSE("SE_ALERT"); }
     public static void PlaySESelect() { playSE("SE_SELECT"); }
+
+    // Opened by the event scripts
+
+    /// <summary>
+    /// The quest order dialog of in_questId; in_cb gets its result when it closes.
+    /// </summary>
+    public void dlgQuestOrderActive(int in_questId, HUDWndBase.FinishDelegate in_cb)
+    {
+        HUDWndDlgQuestOrder window = (HUDWndDlgQuestOrder)openHUD(eHUD.dlgQuestOrder, eTargetSurface.HUD, in_cb);
+        window.setup(in_questId);
+    }
+
+    /// <summary>
+    /// The quest completed notice of in_questId with its reward item.
+    /// </summary>
+    public void questCompletedActive(int in_questId, int in_rewardItemId, HUDWndBase.FinishDelegate in_cb)
+    {
+        HUDWndQuestCompleted window = (HUDWndQuestCompleted)openHUD(eHUD.questCompleted, eTargetSurface.HUD, in_cb);
+        window.setup(in_questId, in_rewardItemId);
+    }
+
+    // Opened by the event scripts, written by the HUD branch (this branch keeps their callers
+    // going: the field windows are not in it, and the credits end at once).
+    public void statusActive(bool in_active, bool in_immediate) { }
+    public void progressActive(bool in_active, bool in_immediate) { }
+    public void fishingPointActive(bool in_active, int in_point) { }
+    public void bagShortcutActive(HUDWndBagShortcut.DIParams in_params, HUDWndBase.FinishDelegate in_cb) { }
+    public void bagShortcutInactive(bool in_immediate) { }
+    public void mainMenuShortcutActive(HUDWndMainMenuShortcut.DIParams in_params, HUDWndBase.FinishDelegate in_cb) { }
+    public void mainMenuShortcutInactive(bool in_immediate) { }
+    public void dlgWinLActive(HUDWndDlgWinL.eMode in_mode, string[] in_texts, HUDWndBase.FinishDelegate in_cb) { }
+    public void dlgWinLActiveWithCancelButton(HUDWndDlgWinL.eMode in_mode, string[] in_texts, HUDWndBase.FinishDelegate in_cb) { }
+    public void dlgWinLSetIgnoreInputTime(float in_time) { }
+    public void dlgSettingNameActive(HUDWndDlgSettingName.eTarget in_target, string in_name, HUDWndBase.FinishDelegate in_cb) { }
+    public void dlgMiniScrollListActive(string in_title, HUDCtrlScrollList.eListType in_type, int in_index, HUDWndBase.FinishDelegate in_cb) { }
+    public void strobeMessagePendCreatingByScript(bool in_pend) { }
+
+    public void creditActive(HUDWndBase.FinishDelegate in_onFinished, System.Action in_onClose)
+    {
+        Debug.Log("Staff roll");
+        in_onClose();
+        in_onFinished(HUDRsltWnd.createDecide());
+    }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -18,6 +19,16 @@ public class InputController
         BagMenu,
         MapMenu,
         QuestMenu,
+    };
+
+    /// <summary>
+    /// Who takes the input: the top of the level stack.
+    /// </summary>
+    public enum Level
+    {
+        None,
+        Field,
+        MessageWin,
     };
 
     public class ButtonState
@@ -52,6 +63,15 @@ public class InputController
     private ButtonState[] m_states = new ButtonState[s_keys.Length];
     private int[] m_heldFrames = new int[s_keys.Length];
     private int m_frame = -1;
+    private List<Level> m_levels = new List<Level>();
+
+    // Zoom: cells shown across the screen, between the min and max (an event may zoom in closer).
+    private const float ZOOM_DEFAULT = 10f;
+    private const float ZOOM_MIN = 6f;
+    private const float ZOOM_MIN_EVENT = 3f;
+    private const float ZOOM_MAX = 16f;
+    private float m_zoomCell = ZOOM_DEFAULT;
+    private bool m_isEventZoomMin = false;
 
     public static InputController GetInstance()
     {
@@ -88,5 +108,46 @@ public class InputController
             state.m_repeat = state.m_trigger || (held >= 0 && held % REPEAT_INTERVAL == 0);
             m_states[i] = state;
         }
+    }
+
+    //---------- levels
+
+    /// <summary>
+    /// Gives the input to in_level until it is popped; returns the level to pop.
+    /// </summary>
+    public Level LevelPush(Level in_level, bool in_isStack, string in_name)
+    {
+        m_levels.Add(in_level);
+        return in_level;
+    }
+
+    public void LevelPop(Level in_level)
+    {
+        m_levels.Remove(in_level);
+    }
+
+    //---------- zoom
+
+    public float GetZoomCell()
+    {
+        return m_zoomCell;
+    }
+
+    public void SetZoomCell(float in_cell)
+    {
+        m_zoomCell = GetZoomMaxMinCell(in_cell);
+    }
+
+    public void SetResizeEventZoomMinCell(bool in_isEvent)
+    {
+        m_isEventZoomMin = in_isEvent;
+    }
+
+    /// <summary>
+    /// The zoom clamped to what is allowed now.
+    /// </summary>
+    public float GetZoomMaxMinCell(float in_cell)
+    {
+        return Mathf.Clamp(in_cell, m_isEventZoomMin ? ZOOM_MIN_EVENT : ZOOM_MIN, ZOOM_MAX);
     }
 }

@@ -257,7 +257,7 @@ public class ScriptBase : BaseBehaviour
    }
 
    //Protected
-   protected void SetScriptAction(System.Action scriptact)
+   protected void SetScriptAction(System.Action scriptact, bool isInterrupt = false)
    {
       this.m_actionList.Add(scriptact);
    }
@@ -728,7 +728,7 @@ public class ScriptBase : BaseBehaviour
    /// 指定キャラ非表示切り替え
    /// </summary>
    /// <param name="isHide"></param>
-   public void SB_SetHide(BlgCharController bcc, bool isHide, bool isHideShadow)
+   public void SB_SetHide(BlgCharController bcc, bool isHide, bool isHideShadow = false)
    {
       if(isHide)
       {
@@ -959,7 +959,7 @@ public class ScriptBase : BaseBehaviour
       }
    }
 
-   public void SB_CharaCtrl_TURN(BlgCharController charCtrl, BlgCharController target, float frame, bool isStop = true)
+   public void SB_CharaCtrl_TURN(BlgCharController charCtrl, BlgCharController target, float frame = 0f, bool isStop = true)
    {
       if (frame > 0)
       {
@@ -1183,7 +1183,7 @@ public class ScriptBase : BaseBehaviour
       charCtrl.ChangeFace(face_id);
    }
 
-   protected void SB_PresentActionEx(BlgCharController sender, BlgCharController receiver, int itamId, int num, bool isRecivePlayer, int reciverEmotion = 24, bool isEnd = true, bool isContinue = false)
+   protected void SB_PresentActionEx(BlgCharController sender, BlgCharController receiver, int itamId, int num, bool isRecivePlayer = true, int reciverEmotion = 24, bool isEnd = true, bool isContinue = false)
    {
       this.SetWaitFlag(SB_WaitType.act);
       m_sender = sender;
@@ -1599,7 +1599,7 @@ public class ScriptBase : BaseBehaviour
    }
    //カメラズームコントロール
 
-   protected void SB_SetEventCamera(bool isCameraModeChange, Vector2 target, bool isCell, bool isUp = false , bool isUIHide = false )
+   protected void SB_SetEventCamera(bool isCameraModeChange, Vector2 target = default(Vector2), bool isCell = false, bool isUp = false , bool isUIHide = false )
    {
       // The zoom from before the event is captured only on the first call, so SB_ResetEventCamera
       // returns to it after several camera changes.
@@ -1955,7 +1955,7 @@ public class ScriptBase : BaseBehaviour
    }
 
    //アイテム取得（物々交換とか演出上アイテムを貰う時有り
-   protected void SB_AddItem(int itemId, int num, bool isViewMessage, bool isUpDateRecord = false)
+   protected void SB_AddItem(int itemId, int num = 1, bool isViewMessage = true, bool isUpDateRecord = false)
    {
 		// Without a message the item goes straight into the save data, and isUpDateRecord is not
 		// used.
@@ -2529,7 +2529,7 @@ public class ScriptBase : BaseBehaviour
    /// </summary>
    /// <param name="spriteId"></param>
    /// <param name="spriteNo"></param>
-   public MapObjRenderer SB_CreateMapObj(int posX, int posY, int objId ,bool isActive)
+   public MapObjRenderer SB_CreateMapObj(int posX, int posY, int objId ,bool isActive = true)
    {
       MapObjRenderer ret = null;
       ObjData setObj = null;

@@ -6,4 +6,10 @@ using System;
 [Serializable]
 public class StatusData
 {
+    public int m_money;
+
+    public void AddMoney(int in_money)
+    {
+        m_money += in_money;
+    }
 }

@@ -6,4 +6,12 @@ using System;
 [Serializable]
 public class UserData
 {
+    public string m_name = "";
+    public int m_sex = DBaccessor.COMMONDEF.COMMONDEF_SEX_BOY;
+    public int m_cloth;
+
+    public void SetPlayerCloth(int in_cloth)
+    {
+        m_cloth = in_cloth;
+    }
 }

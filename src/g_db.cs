@@ -5,4 +5,22 @@ using DBaccessor;
 /// </summary>
 public static class g_db
 {
+    public static DBTable<EVENTTABLESYSTEM> EventTableSystem = new DBTable<EVENTTABLESYSTEM>("EventTableSystem");
+    public static DBTable<EVENTTABLEDEAR> EventTableDear = new DBTable<EVENTTABLEDEAR>("EventTableDear");
+    public static DBTable<EVENTTABLECHAPTER00> EventTableChapter00 = new DBTable<EVENTTABLECHAPTER00>("EventTableChapter00");
+    public static DBTable<EVENTTABLECHAPTER01> EventTableChapter01 = new DBTable<EVENTTABLECHAPTER01>("EventTableChapter01");
+    public static DBTable<EVENTTABLECHAPTER02> EventTableChapter02 = new DBTable<EVENTTABLECHAPTER02>("EventTableChapter02");
+    public static DBTable<EVENTTABLECHAPTER03> EventTableChapter03 = new DBTable<EVENTTABLECHAPTER03>("EventTableChapter03");
+    public static DBTable<EVENTTABLECHAPTER04> EventTableChapter04 = new DBTable<EVENTTABLECHAPTER04>("EventTableChapter04");
+    public static DBTable<EVENTTABLECHAPTER05> EventTableChapter05 = new DBTable<EVENTTABLECHAPTER05>("EventTableChapter05");
+    public static DBTable<EVENTTABLECHAPTER06> EventTableChapter06 = new DBTable<EVENTTABLECHAPTER06>("EventTableChapter06");
+    public static DBTable<EVENTCHARAPOSITION> EventCharaPosition = new DBTable<EVENTCHARAPOSITION>("EventCharaPosition");
+    public static DBTable<EFFECTEMOTIONDATA> EffectEmotionData = new DBTable<EFFECTEMOTIONDATA>("EffectEmotionData");
+    public static DBTable<CHARDEFINE> CharDefine = new DBTable<CHARDEFINE>("CharDefine");
+    public static DBTable<CHARANIMEDATA> CharAnimeData = new DBTable<CHARANIMEDATA>("CharAnimeData");
+    public static DBTable<ITEMINFO> ItemInfo = new DBTable<ITEMINFO>("ItemInfo");
+    public static DBTable<MAPINFO> MapInfo = new DBTable<MAPINFO>("MapInfo");
+    public static DBTable<ANNIVERSARYINFO> AnniversaryInfo = new DBTable<ANNIVERSARYINFO>("AnniversaryInfo");
+    public static DBTable<MAPSPRITESET> MapSpriteSet = new DBTable<MAPSPRITESET>("MapSpriteSet");
+    public static DBTable<FOODRECIPE> FoodRecipe = new DBTable<FOODRECIPE>("FoodRecipe");
 }

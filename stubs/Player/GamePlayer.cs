@@ -80,10 +80,32 @@ public class GamePlayer
                 button.OnPointerClick(new PointerEventData(EventSystem.current));
                 RunFrames(2);
                 break;
+            case "event":
+                StartEvent(words);
+                break;
             default:
                 return "unknown command " + words[0] + "\n";
         }
         return TakeChanges();
+    }
+
+    /// <summary>
+    /// event NAME [a b c d e f]: starts the event script as the game's triggers do, and runs two
+    /// frames.
+    /// </summary>
+    private void StartEvent(string[] in_words)
+    {
+        int[] args = new int[6];
+        for (int i = 2; i < in_words.Length && i < 8; i++)
+        {
+            args[i - 2] = int.Parse(in_words[i]);
+        }
+        ScriptBase script = EventManager.GetInstance().StartEventScript(in_words.Length > 1 ? in_words[1] : "");
+        if (script != null)
+        {
+            script.SetArg(args[0], args[1], args[2], args[3], args[4], args[5]);
+        }
+        RunFrames(2);
     }
 
     public void RunFrames(int in_count)

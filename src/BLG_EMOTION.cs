@@ -1,0 +1,7 @@
+/// <summary>
+/// Emotion balloons (rows of g_db.EffectEmotionData).
+/// </summary>
+public enum BLG_EMOTION
+{
+    EXCLAMATION = 2,
+};

@@ -1,0 +1,13 @@
+namespace DBaccessor
+{
+    public class CharDefineData
+    {
+        /// <summary>
+        /// Character ids.
+        /// </summary>
+        public enum Define
+        {
+            ANA = 9,
+        };
+    }
+}

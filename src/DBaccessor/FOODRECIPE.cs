@@ -1,0 +1,10 @@
+namespace DBaccessor
+{
+    /// <summary>
+    /// A recipe: its name.
+    /// </summary>
+    public struct FOODRECIPE
+    {
+        public string name_msg_id;
+    }
+}

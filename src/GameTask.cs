@@ -1,0 +1,75 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The game in play: new game, map jumps and the field.
+/// </summary>
+public class GameTask
+{
+    public enum GamePhase
+    {
+        None,
+    };
+
+    private const string OPENING_EVENT = "CH00_001";
+
+    private static GameTask s_instance;
+
+    public MapDistribute m_mapDistribute = new MapDistribute();
+    private bool m_isInGame = false;
+
+    public static GameTask GetInstance()
+    {
+        if (s_instance == null)
+        {
+            s_instance = new GameTask();
+        }
+        return s_instance;
+    }
+
+    public bool IsInGame()
+    {
+        return m_isInGame;
+    }
+
+    /// <summary>
+    /// A new game: everyone is met for the first time, and the opening plays.
+    /// </summary>
+    public void StartNewGame()
+    {
+        m_isInGame = true;
+        SaveDataManager.GetInstance().GetSaveData().m_eventParamData.InitNPC();
+        EventManager.GetInstance().StartEventScript(OPENING_EVENT);
+    }
+
+    /// <summary>
+    /// The player is on the field (the events are over).
+    /// </summary>
+    public void StartField()
+    {
+        m_isInGame = true;
+        Debug.Log("field");
+    }
+
+    public MapDistribute.Info? GetMapDistribute()
+    {
+        return m_mapDistribute.m_info;
+    }
+
+    /// <summary>
+    /// Loads the map (flag 5 set: in event mode) with the player at the table's position, then
+    /// in_cb gives the phase to go on with.
+    /// </summary>
+    public void MapJump(MapJumpTable in_table, Func<GameTask, GamePhase> in_cb)
+    {
+        MapManager.GetInstance().LoadMap(in_table.mapID);
+        Debug.Log("Map " + in_table.mapID + (EventManager.GetInstance().CheckFlag(5) ? " (event)" : ""));
+        BlgCharController player = CharManager.GetInstance().Get(PlayerController.GetInstance().GetCharID());
+        if (player != null)
+        {
+            player.SetPos(in_table.pos != null ? MapRenderer.GetInstance().GetCellCenter(in_table.pos) : in_table.position);
+            player.SetDirection(in_table.dir, false);
+        }
+        in_cb(this);
+    }
+}
