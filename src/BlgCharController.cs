@@ -41,8 +41,6 @@ public class BlgCharController : MonoBehaviour
     // Map units in a cell: a speed in cells per second moves CELL_SIZE times that.
     private const float CELL_SIZE = 64f;
 
-    private static bool s_isSystemUpdate = true;
-
     public int m_charId;
     private CharDefine m_def;
     private CharSchedule m_schedule = new CharSchedule();
@@ -83,9 +81,12 @@ public class BlgCharController : MonoBehaviour
     private float m_animeTime;
     private Action<BlgCharController> m_animeCallback;
 
+    /// <summary>
+    /// Stops or restarts every character (they stand still while a talk window is open).
+    /// </summary>
     public static void SetSystemUpdate(bool in_isUpdate)
     {
-        s_isSystemUpdate = in_isUpdate;
+        CharManager.GetInstance().m_isSystemUpdate = in_isUpdate;
     }
 
     public void Setup(CharDefine in_def)
@@ -96,7 +97,7 @@ public class BlgCharController : MonoBehaviour
 
     private void Update()
     {
-        if (!s_isSystemUpdate)
+        if (!CharManager.GetInstance().m_isSystemUpdate)
         {
             return;
         }

@@ -8,6 +8,7 @@ public class CharManager
 {
     private static CharManager s_instance;
 
+    public bool m_isSystemUpdate = true;
     private Dictionary<int, BlgCharController> m_chars = new Dictionary<int, BlgCharController>();
 
     public static CharManager GetInstance()
