@@ -37,4 +37,12 @@ public class AnimalManager
     {
         return m_animals[in_index];
     }
+
+    /// <summary>
+    /// The animal's character on the map; kept animals have none here.
+    /// </summary>
+    public BlgCharController GetAnimal(uint in_uid)
+    {
+        return null;
+    }
 }

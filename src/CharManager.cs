@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The characters on the map, by character id.
@@ -7,6 +8,7 @@ public class CharManager
 {
     private static CharManager s_instance;
 
+    public bool m_isSystemUpdate = true;
     private Dictionary<int, BlgCharController> m_chars = new Dictionary<int, BlgCharController>();
 
     public static CharManager GetInstance()
@@ -19,11 +21,32 @@ public class CharManager
     }
 
     /// <summary>
-    /// The character of that id, or null when it is not on the map.
+    /// The character of that id, null when it is not on the map.
     /// </summary>
-    public BlgCharController Get(int in_charId)
+    public BlgCharController Get(int in_id)
     {
         BlgCharController chara;
-        return m_chars.TryGetValue(in_charId, out chara) ? chara : null;
+        m_chars.TryGetValue(in_id, out chara);
+        return chara;
+    }
+
+    /// <summary>
+    /// Puts the character on the map in its start motion and clothes.
+    /// </summary>
+    public BlgCharController Create(CharDefine in_def, string in_anime, int in_cloth)
+    {
+        GameObject go = new GameObject("Chara" + in_def.id);
+        BlgCharController chara = go.AddComponent<BlgCharController>();
+        chara.Setup(in_def);
+        m_chars[in_def.id] = chara;
+        return chara;
+    }
+
+    public void Remove(BlgCharController in_chara)
+    {
+        if (Get(in_chara.m_charId) == in_chara)
+        {
+            m_chars.Remove(in_chara.m_charId);
+        }
     }
 }

@@ -21,7 +21,11 @@ public class GameBoot : MonoBehaviour
     {
         HUDRsltWndTitle result = (HUDRsltWndTitle)in_result;
         Debug.Log("Title: " + result.m_selected);
-        if (result.m_selected == HUDRsltWndTitle.eSelected.loadGame)
+        if (result.m_selected == HUDRsltWndTitle.eSelected.newGame)
+        {
+            GameTask.GetInstance().StartNewGame();
+        }
+        else
         {
             HUDManager.GetInstance().loadSaveActive(() => false, onLoadFinish);
         }
@@ -34,7 +38,6 @@ public class GameBoot : MonoBehaviour
             openTitle();
             return;
         }
-        HUDManager.GetInstance().statusActive(true, false);
-        HUDManager.GetInstance().mainMenuShortcutActive(HUDWndMainMenuShortcut.DIParams.create(), null);
+        GameTask.GetInstance().StartField();
     }
 }

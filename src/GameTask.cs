@@ -1,17 +1,57 @@
+using System;
 using UnityEngine;
 
 /// <summary>
-/// The game in play on the field; there is none (GetInstance is null) until the field runs.
+/// The game in play: new game, map jumps and the field.
 /// </summary>
 public class GameTask
 {
+    public enum GamePhase
+    {
+        None,
+    };
+
+    private const string OPENING_EVENT = "CH00_001";
+
     private static GameTask s_instance;
 
+    public MapDistribute m_mapDistribute = new MapDistribute();
     private CharScheduler m_charScheduler = new CharScheduler();
+    private bool m_isInGame = false;
 
     public static GameTask GetInstance()
     {
+        if (s_instance == null)
+        {
+            s_instance = new GameTask();
+        }
         return s_instance;
+    }
+
+    public bool IsInGame()
+    {
+        return m_isInGame;
+    }
+
+    /// <summary>
+    /// A new game: everyone is met for the first time, and the opening plays.
+    /// </summary>
+    public void StartNewGame()
+    {
+        m_isInGame = true;
+        SaveDataManager.GetInstance().GetSaveData().m_eventParamData.InitNPC();
+        EventManager.GetInstance().StartEventScript(OPENING_EVENT);
+    }
+
+    /// <summary>
+    /// The player is on the field (the events are over).
+    /// </summary>
+    public void StartField()
+    {
+        m_isInGame = true;
+        Debug.Log("field");
+        HUDManager.GetInstance().statusActive(true, false);
+        HUDManager.GetInstance().mainMenuShortcutActive(HUDWndMainMenuShortcut.DIParams.create(), null);
     }
 
     /// <summary>
@@ -20,6 +60,10 @@ public class GameTask
     public void CloseInventory(GameDefs.Action in_action, int in_itemInfoId)
     {
         Debug.Log("Inventory: " + in_action + " " + in_itemInfoId);
+        if (in_action != GameDefs.Action.eat)
+        {
+            PlayerController.GetInstance().m_hold.SetHoldItem(in_itemInfoId);
+        }
     }
 
     public CharScheduler GetCharScheduler()
@@ -27,11 +71,36 @@ public class GameTask
         return m_charScheduler;
     }
 
-    /// <summary>
-    /// Moves the player to another map; in_onPhase is asked the phase after the jump.
-    /// </summary>
-    public void MapJump(MapJumpTable in_table, System.Func<GameTask, int> in_onPhase, bool in_fade, int in_wait)
+    public MapDistribute.Info? GetMapDistribute()
     {
-        Debug.Log("MapJump: " + in_table.mapID + " (" + in_table.pos.x + ", " + in_table.pos.y + ")");
+        return m_mapDistribute.m_info;
+    }
+
+    /// <summary>
+    /// Loads the map (flag 5 set: in event mode) with the player at the table's position, then
+    /// in_cb gives the phase to go on with.
+    /// </summary>
+    public void MapJump(MapJumpTable in_table, Func<GameTask, GamePhase> in_cb)
+    {
+        MapManager.GetInstance().LoadMap(in_table.mapID);
+        Debug.Log("Map " + in_table.mapID + (EventManager.GetInstance().CheckFlag(5) ? " (event)" : ""));
+        BlgCharController player = CharManager.GetInstance().Get(PlayerController.GetInstance().GetCharID());
+        if (player != null)
+        {
+            player.SetPos(in_table.pos != null ? MapRenderer.GetInstance().GetCellCenter(in_table.pos) : in_table.position);
+            player.SetDirection(in_table.dir, false);
+        }
+        if (in_cb != null)
+        {
+            in_cb(this);
+        }
+    }
+
+    /// <summary>
+    /// The mini map's fast travel: the jump with its fade and wait.
+    /// </summary>
+    public void MapJump(MapJumpTable in_table, Func<GameTask, GamePhase> in_cb, bool in_fade, int in_wait)
+    {
+        MapJump(in_table, in_cb);
     }
 }

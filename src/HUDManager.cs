@@ -31,6 +31,9 @@ public class HUDManager : MonoBehaviour
         npcViewList,
         questList,
         option,
+        infoPicture,
+        dlgQuestOrder,
+        questCompleted,
     };
 
     public enum eTargetSurface
@@ -453,4 +456,33 @@ public class HUDManager : MonoBehaviour
     public static void PlaySEOpen() { playSE("SE_OPEN"); }
     public static void PlaySEClose() { playSE("SE_CLOSE"); }
     public static void PlaySEUse() { playSE("SE_USE"); }
+
+    // Opened by the event scripts
+
+    /// <summary>
+    /// The quest order dialog of in_questId; in_cb gets its result when it closes.
+    /// </summary>
+    public void dlgQuestOrderActive(int in_questId, HUDWndBase.FinishDelegate in_cb)
+    {
+        HUDWndDlgQuestOrder window = (HUDWndDlgQuestOrder)openHUD(eHUD.dlgQuestOrder, eTargetSurface.HUD, in_cb);
+        window.setup(in_questId);
+    }
+
+    /// <summary>
+    /// The quest completed notice of in_questId with its reward item.
+    /// </summary>
+    public void questCompletedActive(int in_questId, int in_rewardItemId, HUDWndBase.FinishDelegate in_cb)
+    {
+        HUDWndQuestCompleted window = (HUDWndQuestCompleted)openHUD(eHUD.questCompleted, eTargetSurface.HUD, in_cb);
+        window.setup(in_questId, in_rewardItemId);
+    }
+
+    // Opened by the event scripts: windows of the field overlays, not written yet.
+    public void progressActive(bool in_active, bool in_immediate) { }
+    public void fishingPointActive(bool in_active, int in_point) { }
+    public void bagShortcutActive(HUDWndBagShortcut.DIParams in_params, HUDWndBase.FinishDelegate in_cb) { }
+    public void bagShortcutInactive(bool in_immediate) { }
+    public void dlgSettingNameActive(HUDWndDlgSettingName.eTarget in_target, string in_name, HUDWndBase.FinishDelegate in_cb) { }
+    public void dlgMiniScrollListActive(string in_title, HUDCtrlScrollList.eListType in_type, int in_index, HUDWndBase.FinishDelegate in_cb) { }
+    public void strobeMessagePendCreatingByScript(bool in_pend) { }
 }

@@ -69,6 +69,14 @@ public class InputController
     private int m_levelPopRequest;
     private float m_zoomRatio = 0.5f;
 
+    // Zoom: cells shown across the screen, between the min and max (an event may zoom in closer).
+    private const float ZOOM_DEFAULT = 10f;
+    private const float ZOOM_MIN = 6f;
+    private const float ZOOM_MIN_EVENT = 3f;
+    private const float ZOOM_MAX = 16f;
+    private float m_zoomCell = ZOOM_DEFAULT;
+    private bool m_isEventZoomMin = false;
+
     public static InputController GetInstance()
     {
         if (s_instance == null)
@@ -158,5 +166,30 @@ public class InputController
             state.m_repeat = state.m_trigger || (held >= 0 && held % REPEAT_INTERVAL == 0);
             m_states[i] = state;
         }
+    }
+
+    //---------- zoom
+
+    public float GetZoomCell()
+    {
+        return m_zoomCell;
+    }
+
+    public void SetZoomCell(float in_cell)
+    {
+        m_zoomCell = GetZoomMaxMinCell(in_cell);
+    }
+
+    public void SetResizeEventZoomMinCell(bool in_isEvent)
+    {
+        m_isEventZoomMin = in_isEvent;
+    }
+
+    /// <summary>
+    /// The zoom clamped to what is allowed now.
+    /// </summary>
+    public float GetZoomMaxMinCell(float in_cell)
+    {
+        return Mathf.Clamp(in_cell, m_isEventZoomMin ? ZOOM_MIN_EVENT : ZOOM_MIN, ZOOM_MAX);
     }
 }

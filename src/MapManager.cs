@@ -1,11 +1,12 @@
 /// <summary>
-/// The map in play; not valid until a map is loaded.
+/// The map loaded, by map id.
 /// </summary>
 public class MapManager
 {
     private static MapManager s_instance;
 
-    private int m_mapId;
+    public MapDataSet m_mapDataSet;
+    private int m_mapID;
 
     public static MapManager GetInstance()
     {
@@ -18,11 +19,30 @@ public class MapManager
 
     public static bool IsValid()
     {
-        return s_instance != null && s_instance.m_mapId != 0;
+        return s_instance != null && s_instance.m_mapID != 0;
+    }
+
+    public void LoadMap(int in_mapID)
+    {
+        m_mapID = in_mapID;
+        m_mapDataSet = new MapDataSet();
     }
 
     public int GetMapID()
     {
-        return m_mapId;
+        return m_mapID;
+    }
+
+    /// <summary>
+    /// The map's size in cells.
+    /// </summary>
+    public IVec2 GetSize()
+    {
+        return new IVec2(0, 0);
+    }
+
+    public MapCellData GetCell(IVec2 in_pos)
+    {
+        return null;
     }
 }

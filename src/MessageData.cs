@@ -1,24 +1,18 @@
-using System.Collections.Generic;
-using System.Text.Json;
-using UnityEngine;
-
 /// <summary>
-/// The game's UI text, read on first use from Resources/Message/MessageData.json: one JSON object
-/// from message id to text. An id that is not there comes back unchanged, so text that is
-/// already localised passes through.
+/// The game's text by message key (see Message.MessageTable). A key with no text is passed
+/// through as it is.
 /// </summary>
 public static class MessageData
 {
-    private static Dictionary<string, string> s_messages;
+    private static Message.MessageTable s_table;
 
-    public static string GetLocal(string in_id)
+    public static string GetLocal(string in_key)
     {
-        if (s_messages == null)
+        if (s_table == null)
         {
-            TextAsset asset = Resources.Load<TextAsset>("Message/MessageData");
-            s_messages = asset != null ? JsonSerializer.Deserialize<Dictionary<string, string>>(asset.text) : new Dictionary<string, string>();
+            s_table = new Message.MessageTable();
         }
         string text;
-        return in_id != null && s_messages.TryGetValue(in_id, out text) ? text : in_id;
+        return in_key != null && s_table.TryGet(in_key, out text) ? text : in_key;
     }
 }

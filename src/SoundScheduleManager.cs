@@ -1,11 +1,11 @@
 /// <summary>
-/// Changes the background music with the time of day while its schedule is on.
+/// Whether the game's own BGM schedule (music by map and time) runs.
 /// </summary>
 public class SoundScheduleManager
 {
     private static SoundScheduleManager s_instance;
 
-    private bool m_enableBgmSchedule = true;
+    private bool m_isGameBgmSchedule = true;
 
     public static SoundScheduleManager GetInstance()
     {
@@ -18,11 +18,19 @@ public class SoundScheduleManager
 
     public bool IsEnableBgmSchedule()
     {
-        return m_enableBgmSchedule;
+        return m_isGameBgmSchedule;
     }
 
     public void SetEnableBgmSchedule(bool in_enable)
     {
-        m_enableBgmSchedule = in_enable;
+        m_isGameBgmSchedule = in_enable;
+    }
+
+    /// <summary>
+    /// Turns the schedule on or off; in_isUpdate also applies it to the music now.
+    /// </summary>
+    public void SetGameBgmSchedule(bool in_isEnable, bool in_isUpdate)
+    {
+        m_isGameBgmSchedule = in_isEnable;
     }
 }

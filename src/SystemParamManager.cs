@@ -1,5 +1,7 @@
+using UnityEngine;
+
 /// <summary>
-/// Changes to the player's items made by the game's systems.
+/// Item gain and use with their messages.
 /// </summary>
 public class SystemParamManager
 {
@@ -14,12 +16,15 @@ public class SystemParamManager
         return s_instance;
     }
 
-    /// <summary>
-    /// The player uses in_num of the item: they leave the bag.
-    /// </summary>
-    public void UseItem(int in_itemInfoId, int in_num)
+    public void AddItem(int in_itemId, int in_num, bool in_isUpdateRecord)
     {
-        PlayerData playerData = SaveDataManager.GetInstance().GetSaveData().m_PlayerData;
-        playerData.SetHaveItem(in_itemInfoId, playerData.GetHaveItem(in_itemInfoId) - in_num, false);
+        SaveDataManager.GetInstance().GetSaveData().m_PlayerData.SetHaveItem(in_itemId, SaveDataManager.GetInstance().GetSaveData().m_PlayerData.GetHaveItem(in_itemId) + in_num, true);
+        Debug.Log("Got item " + in_itemId + " x" + in_num);
+    }
+
+    public void UseItem(int in_itemId, int in_num)
+    {
+        SaveDataManager.GetInstance().GetSaveData().m_PlayerData.SetHaveItem(in_itemId, SaveDataManager.GetInstance().GetSaveData().m_PlayerData.GetHaveItem(in_itemId) - in_num, false);
+        Debug.Log("Used item " + in_itemId + " x" + in_num);
     }
 }
