@@ -7,6 +7,7 @@ public class GameBoot : MonoBehaviour
 {
     private void Start()
     {
+        ModelRender.AnimationManager.LoadTools();
         HUDManager.GetInstance().openHUD(HUDManager.eHUD.title, HUDManager.eTargetSurface.HUD, onTitleFinish);
     }
 

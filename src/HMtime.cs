@@ -10,4 +10,20 @@ public class HMtime
         Autumn,
         Winter,
     };
+
+    public Season m_season;
+    /// <summary>
+    /// Minutes since 0:00.
+    /// </summary>
+    public int m_minute;
+
+    public Season GetSeason()
+    {
+        return m_season;
+    }
+
+    public int GetTime()
+    {
+        return m_minute;
+    }
 }

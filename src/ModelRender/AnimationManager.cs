@@ -433,8 +433,8 @@ namespace ModelRender
                         if (texname == null || texname.Length <= 0) {
                         }
                         else {
-                            Object tex1 = m_assetBundle.LoadAsset(m_folderName + texname);
-                            m_FaceTexture[i] = tex1 as Texture;
+                            Object tex1a = m_assetBundle.LoadAsset(m_folderName + texname);
+                            m_FaceTexture[i] = tex1a as Texture;
                         } // if
                     }
                     string texname01 = cad.Value.facetex;

@@ -212,13 +212,16 @@ namespace UnityEngine
 
     public sealed class AssetBundle : Object
     {
+        string m_folder;
+
         AssetBundle() { }
 
-        /// <summary>Null when the file is absent. The stand-in holds no assets inside a bundle.</summary>
+        /// <summary>Null when the file is absent. A bundle is a folder: its assets load from it as Resources load
+        /// from theirs (a file without assets holds none).</summary>
         public static AssetBundle LoadFromFile(string path)
         {
-            if (string.IsNullOrEmpty(path) || !File.Exists(path)) return null;
-            return new AssetBundle { name = Path.GetFileNameWithoutExtension(path) };
+            if (string.IsNullOrEmpty(path) || !(File.Exists(path) || Directory.Exists(path))) return null;
+            return new AssetBundle { name = Path.GetFileNameWithoutExtension(path), m_folder = Directory.Exists(path) ? path : null };
         }
 
         public static AssetBundleCreateRequest LoadFromFileAsync(string path)
@@ -234,7 +237,8 @@ namespace UnityEngine
         public Object LoadAsset(string name, Type type)
         {
             if (name == null) throw new NullReferenceException("The input asset name cannot be null.");
-            return null;
+            if (m_folder == null) return null;
+            return Resources.Load(Path.GetRelativePath(Resources.Root, Path.Combine(m_folder, name)), type);
         }
 
         public AssetBundleRequest LoadAssetAsync(string name) => LoadAssetAsync(name, typeof(Object));

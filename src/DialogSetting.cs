@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a character model is shown beside a dialog window.
+/// </summary>
+public enum DialogSetting
+{
+    OFF,
+    ON,
+}

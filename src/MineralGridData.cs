@@ -1,0 +1,6 @@
+/// <summary>
+/// A mineral lying on a map cell.
+/// </summary>
+public class MineralGridData
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A tree standing on a map cell.
+/// </summary>
+public class TreeGridData
+{
+}
