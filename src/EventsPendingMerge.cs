@@ -38,13 +38,3 @@ public class HUDWndBagShortcut : HUDWndBase
         }
     }
 }
-
-public class MapCellData
-{
-    public int m_eventID;
-}
-
-public class MapDataSet
-{
-    public ObjDataSet m_objSet = new ObjDataSet();
-}

@@ -9,6 +9,7 @@ public class GameBoot : MonoBehaviour
 {
     private void Start()
     {
+        ModelRender.AnimationManager.LoadTools();
         openTitle();
     }
 

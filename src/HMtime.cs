@@ -24,4 +24,12 @@ public class HMtime
     {
         return m_hour;
     }
+
+    /// <summary>
+    /// Minutes since 0:00.
+    /// </summary>
+    public int GetTime()
+    {
+        return m_hour * 60 + m_minute;
+    }
 }

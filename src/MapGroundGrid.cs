@@ -1,24 +1,27 @@
-using System.Collections.Generic;
-
 /// <summary>
-/// The ground type of each map cell (0 bare, 5 grass); changes show once applied.
+/// The ground of each map cell (0 bare, 5 thick grass, ...) as the map renderer draws it.
+/// SetGround changes a cell; ApplyGrid makes the changes drawn.
 /// </summary>
 public class MapGroundGrid
 {
-    private Dictionary<long, int> m_ground = new Dictionary<long, int>();
-    private Dictionary<long, int> m_pending = new Dictionary<long, int>();
+    private int m_width;
+    private int[] m_ground;
+    public int[] m_drawnGround;
 
-    public void SetGround(int in_x, int in_y, int in_type)
+    public MapGroundGrid(int in_width, int in_height)
     {
-        m_pending[((long)in_y << 32) | (uint)in_x] = in_type;
+        m_width = in_width;
+        m_ground = new int[in_width * in_height];
+        m_drawnGround = new int[in_width * in_height];
+    }
+
+    public void SetGround(int in_x, int in_y, int in_ground)
+    {
+        m_ground[in_y * m_width + in_x] = in_ground;
     }
 
     public void ApplyGrid()
     {
-        foreach (KeyValuePair<long, int> cell in m_pending)
-        {
-            m_ground[cell.Key] = cell.Value;
-        }
-        m_pending.Clear();
+        m_ground.CopyTo(m_drawnGround, 0);
     }
 }

@@ -28,4 +28,6 @@ public static class g_db
     public static DBTable<ANNIVERSARYINFO> AnniversaryInfo = new DBTable<ANNIVERSARYINFO>("AnniversaryInfo");
     public static DBTable<MAPSPRITESET> MapSpriteSet = new DBTable<MAPSPRITESET>("MapSpriteSet");
     public static DBTable<FOODRECIPE> FoodRecipe = new DBTable<FOODRECIPE>("FoodRecipe");
+    public static readonly DBTable<ANIMESETNAME> AnimeSetName = new DBTable<ANIMESETNAME>("AnimeSetName");
+    public static readonly WeatherInfoTable WeatherInfo = new WeatherInfoTable();
 }

@@ -1,26 +1,30 @@
+using System.Runtime.InteropServices;
+
 namespace DBaccessor
 {
     /// <summary>
-    /// A character: name, sex, talk sound, motions, and the flags the events keep for it.
+    /// One character: kind, name, flags, and its anime data per outfit.
     /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode, Pack=1)]
     public struct CHARDEFINE
     {
-        public string nameID;
+        public int type;
         public int sex;
-        public int talkSE;
-        public int charAnimeId;
-        public int isPresentAction;
-        public int marriage;
-        public int picturebook_flag;
+        public string nameID;
         public int nameDisp;
+        public int icondataId;
+        public int talkSE;
+        public int orderQuestId;
+        public int isQuestReceive;
+        public int isQuesting;
+        public int partherevent;
+        public int marriage;
+        public int isAct;
+        public int picturebook_flag;
         public int isDailyTalk;
         public int noTalkDay;
-        public int isQuesting;
-        public int isQuestReceive;
-        public int orderQuestId;
-        public int partherevent;
-        public int icondataId;
-        public int isAct;
-        public int type;
+        public int charAnimeId;
+        public int isPresentAction;
+        public int[] charAnimeDataID;
     }
 }

@@ -65,6 +65,10 @@ public class GamePlayer
     private void onLog(string in_condition, string in_stackTrace, LogType in_type)
     {
         m_log.Add(in_type == LogType.Log ? in_condition : in_type + ": " + in_condition);
+        if (in_type == LogType.Exception && Environment.GetEnvironmentVariable("PLAYER_TRACE") != null)
+        {
+            m_log.Add(in_stackTrace);
+        }
     }
 
     /// <summary>
