@@ -23,22 +23,22 @@ public class SeManager
     /// </summary>
     public int PlayTBT(int in_id, bool in_isLoop = false, float in_volume = 1.0f)
     {
-        Debug.Log("[se] " + in_id);
+        Debug.Log("[sound] SE " + in_id);
         return ++m_channel;
     }
 
     public void StopAll()
     {
-        Debug.Log("[se] stop all");
+        Debug.Log("[sound] SE stop all");
     }
 
     public void Stop(int in_channel)
     {
-        Debug.Log("[se] stop channel " + in_channel);
+        Debug.Log("[sound] SE stop channel " + in_channel);
     }
 
     public void SetFadeOut(int in_channel, float in_time)
     {
-        Debug.Log("[se] fade out channel " + in_channel);
+        Debug.Log("[sound] SE fade out channel " + in_channel);
     }
 }
