@@ -7,11 +7,11 @@ using UnityEngine;
 /// </summary>
 public class C101_000 : Dear_Common
 {
-	private TornenorCharController m_elma;
+	private BlgCharController m_elma;
 
 	private int m_nSelect;
 
-	private TornenorSprite m_holditem;
+	private BlgSprite m_holditem;
 
 	protected override void _Start()
 	{

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class C101_001 : Dear_Common
 {
-	private TornenorCharController m_elma;
+	private BlgCharController m_elma;
 
 	private int m_nSelect;
 

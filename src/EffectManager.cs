@@ -29,6 +29,14 @@ public class EffectManager
         return handle;
     }
 
+    /// <summary>
+    /// An effect at in_pos under in_parent (in_loop and in_scale are drawing settings).
+    /// </summary>
+    public EffectHandle SetEffectV3(Vector3 in_pos, int in_type, GameObject in_parent, int in_layer, bool in_loop = false, float in_scale = 1f)
+    {
+        return SetEffect(in_pos, in_type, in_parent, in_layer, in_pos.z);
+    }
+
     public EffectHandle SetEffectUI(Vector2 in_pos, int in_type, GameObject in_camera)
     {
         return SetEffect(in_pos, in_type, in_camera, -1, 0f);

@@ -79,6 +79,23 @@ public class EventManager
         return script;
     }
 
+    /// <summary>
+    /// Starts the system script whose ScriptAttribute has that id; an unknown id is reported.
+    /// </summary>
+    public ScriptBase StartEventScript(int in_id, bool in_isMapJump = false)
+    {
+        foreach (Type type in typeof(ScriptBase).Assembly.GetTypes())
+        {
+            ScriptAttribute attribute = (ScriptAttribute)Attribute.GetCustomAttribute(type, typeof(ScriptAttribute));
+            if (attribute != null && attribute.m_id == in_id)
+            {
+                return StartEventScript(type.FullName, in_isMapJump);
+            }
+        }
+        Debug.LogWarning("Unknown event script: " + in_id);
+        return null;
+    }
+
     public void EndEventScript(string in_name)
     {
         Debug.Log("Event end: " + in_name);
@@ -112,6 +129,11 @@ public class EventManager
             }
         }
         return 0;
+    }
+
+    public bool CheckMarriage()
+    {
+        return GetPartnerID() != 0;
     }
 
     public bool CheckPlayerSexBoy()
@@ -166,6 +188,34 @@ public class EventManager
         return save().m_eventParamData.m_fishingPoint;
     }
 
+    /// <summary>
+    /// The anniversary the player has promised to spend with someone (the invitation type).
+    /// </summary>
+    public void SetPromiseAnniversaryId(int in_type)
+    {
+        save().m_eventParamData.m_promiseAnniversaryId = in_type;
+    }
+
+    /// <summary>
+    /// The fishing contest starts: its points count from 0.
+    /// </summary>
+    public void ResetFishingPoint()
+    {
+        save().m_eventParamData.m_fishingPoint = 0;
+    }
+
+    /// <summary>
+    /// The dog race starts at the rank with the player (character, dog, level) and three rivals
+    /// (character, AI, dog, level); the race itself is not among the scripts.
+    /// </summary>
+    public void DogRaceInit(int in_rank, int in_playerId, int in_playerDog, int in_playerDogLv,
+                            int in_rival1Id, int in_rival1Ai, int in_rival1Dog, int in_rival1DogLv,
+                            int in_rival2Id, int in_rival2Ai, int in_rival2Dog, int in_rival2DogLv,
+                            int in_rival3Id, int in_rival3Ai, int in_rival3Dog, int in_rival3DogLv)
+    {
+        Debug.Log("Dog race rank " + in_rank + ": " + in_rival1Id + " " + in_rival2Id + " " + in_rival3Id);
+    }
+
     //---------- quests
 
     public void SetQuestReceivedOrder(int in_questId)
@@ -191,6 +241,21 @@ public class EventManager
     public bool Check_ClearQuest(int in_charaId, PlayerData in_playerData)
     {
         return save().m_eventParamData.m_questCleared.Contains(in_charaId);
+    }
+
+    /// <summary>
+    /// The quest the board posts next: the one after the last ordered.
+    /// </summary>
+    public int GetNewQuest()
+    {
+        return save().m_eventParamData.m_questOrder + 1;
+    }
+
+    /// <summary>
+    /// The tips list reads the tips and which are read when it opens: nothing to prepare.
+    /// </summary>
+    public void UpDataTipsDisplay()
+    {
     }
 
     public void UpDataIrisShopState(int in_state)

@@ -17,6 +17,7 @@ public class EventParamData
     public int m_anniversaryTime;
     public int m_anniversaryEvent;
     public int m_fishingPoint;
+    public int m_promiseAnniversaryId;
     public int m_questOrder;
     public List<int> m_questCleared = new List<int>();
     public int m_irisShopState;

@@ -48,3 +48,28 @@ public class MapDataSet
 {
     public ObjDataSet m_objSet = new ObjDataSet();
 }
+
+public class HUDWndRaceSign : HUDWndBase
+{
+    public enum eAnimation { readyGo };
+
+    public void playAnimation(eAnimation in_animation)
+    {
+        setAnimatorTrigger(in_animation.ToString());
+    }
+}
+
+public class HUDWndRetireButton : HUDWndBase
+{
+    private System.Action m_onPressed;
+
+    public void setup(System.Action in_onPressed)
+    {
+        m_onPressed = in_onPressed;
+    }
+
+    public void OnRetireButton()
+    {
+        m_onPressed();
+    }
+}

@@ -19,6 +19,11 @@ public class GameTask
     private CharScheduler m_charScheduler = new CharScheduler();
     private bool m_isInGame = false;
 
+    // The mine: its floors (from 1 down) are on the mine's map, its entrance on the mountain's.
+    private const int MINE_MAP_ID = 12;
+    private const int MINE_ENTRANCE_MAP_ID = 5;
+    private int m_mineFloor = 0;
+
     public static GameTask GetInstance()
     {
         if (s_instance == null)
@@ -102,5 +107,33 @@ public class GameTask
     public void MapJump(MapJumpTable in_table, Func<GameTask, GamePhase> in_cb, bool in_fade, int in_wait)
     {
         MapJump(in_table, in_cb);
+    }
+
+    /// <summary>
+    /// The mine's stairs down: the next floor.
+    /// </summary>
+    public void OnDownMine()
+    {
+        m_mineFloor++;
+        Debug.Log("Mine floor " + m_mineFloor);
+        mineJump(MINE_MAP_ID);
+    }
+
+    /// <summary>
+    /// Out of the mine, to its entrance.
+    /// </summary>
+    public void OnExitMine()
+    {
+        m_mineFloor = 0;
+        Debug.Log("Mine exit");
+        mineJump(MINE_ENTRANCE_MAP_ID);
+    }
+
+    private void mineJump(int in_mapID)
+    {
+        MapJumpTable table = new MapJumpTable();
+        table.mapID = in_mapID;
+        table.dir = BlgCharController.CharDirection.front;
+        MapJump(table, null);
     }
 }

@@ -34,6 +34,13 @@ public class HUDManager : MonoBehaviour
         infoPicture,
         dlgQuestOrder,
         questCompleted,
+        // Opened by the system scripts
+        storageList,
+        recipeList,
+        dlgBuildingInfoMaterial,
+        dlgNormalScrollList,
+        raceSign,
+        retireButton,
     };
 
     public enum eTargetSurface
@@ -485,4 +492,42 @@ public class HUDManager : MonoBehaviour
     public void dlgSettingNameActive(HUDWndDlgSettingName.eTarget in_target, string in_name, HUDWndBase.FinishDelegate in_cb) { }
     public void dlgMiniScrollListActive(string in_title, HUDCtrlScrollList.eListType in_type, int in_index, HUDWndBase.FinishDelegate in_cb) { }
     public void strobeMessagePendCreatingByScript(bool in_pend) { }
+
+    // Opened by the system scripts
+    private HUDWndRaceSign m_raceSign;
+
+    public void storageListActive(HUDIdItemInStorage.eStorageId in_storageId, bool in_readOnly, HUDWndBase.FinishDelegate in_cb)
+    {
+        openHUD(eHUD.storageList, eTargetSurface.HUD, in_cb);
+    }
+
+    public void recipeListActive(HUDIdRecipeTradeItem.eRecipeTradeItemType in_type, HUDWndBase.FinishDelegate in_cb)
+    {
+        openHUD(eHUD.recipeList, eTargetSurface.HUD, in_cb);
+    }
+
+    public void craftBuildingActive(int in_recipe, HUDWndBase.FinishDelegate in_cb)
+    {
+        openHUD(eHUD.dlgBuildingInfoMaterial, eTargetSurface.HUD, in_cb);
+    }
+
+    public void dlgNormalScrollListActive(string in_title, HUDCtrlScrollList.eListType in_type, int in_subId, HUDWndBase.FinishDelegate in_cb)
+    {
+        openHUD(eHUD.dlgNormalScrollList, eTargetSurface.HUD, in_cb);
+    }
+
+    public void raceSignActive(HUDWndBase.FinishDelegate in_cb)
+    {
+        m_raceSign = (HUDWndRaceSign)openHUD(eHUD.raceSign, eTargetSurface.HUD, in_cb);
+    }
+
+    public void raceSignPlayAnimation(HUDWndRaceSign.eAnimation in_animation)
+    {
+        m_raceSign.playAnimation(in_animation);
+    }
+
+    public void retireButtonActive(System.Action in_onPressed, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndRetireButton)openHUD(eHUD.retireButton, eTargetSurface.HUD, in_cb)).setup(in_onPressed);
+    }
 }

@@ -121,8 +121,8 @@ public class GamePlayer
     }
 
     /// <summary>
-    /// event NAME [a b c d e f]: starts the event script as the game's triggers do, and runs two
-    /// frames.
+    /// event NAME [a b c d e f]: starts the event script (NAME a class name, or a system script's
+    /// id) as the game's triggers do, and runs two frames.
     /// </summary>
     private void StartEvent(string[] in_words)
     {
@@ -131,7 +131,9 @@ public class GamePlayer
         {
             args[i - 2] = int.Parse(in_words[i]);
         }
-        ScriptBase script = EventManager.GetInstance().StartEventScript(in_words.Length > 1 ? in_words[1] : "");
+        string name = in_words.Length > 1 ? in_words[1] : "";
+        int id;
+        ScriptBase script = int.TryParse(name, out id) ? EventManager.GetInstance().StartEventScript(id) : EventManager.GetInstance().StartEventScript(name);
         if (script != null)
         {
             script.SetArg(args[0], args[1], args[2], args[3], args[4], args[5]);
