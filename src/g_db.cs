@@ -29,7 +29,6 @@ public static class g_db
     public static DBTable<MAPSPRITESET> MapSpriteSet = new DBTable<MAPSPRITESET>("MapSpriteSet");
     public static DBTable<FOODRECIPE> FoodRecipe = new DBTable<FOODRECIPE>("FoodRecipe");
     // The calendar events' tables
-    public static DBTable<EVENTTABLECALENDAR> EventTableCalendar = new DBTable<EVENTTABLECALENDAR>("EventTableCalendar");
     public static EventEachPartnerTable EventEachPartner = new EventEachPartnerTable("EventEachPartner");
     public static DBTable<FESTIVALINFO> FestivalInfo = new DBTable<FESTIVALINFO>("FestivalInfo");
     public static DBTable<DOGRACEANIMAL> DogRaceAnimal = new DBTable<DOGRACEANIMAL>("DogRaceAnimal");

@@ -8,14 +8,14 @@ public class EventTests
     /// Runs the events on, pressing decide on each talk line shown, until the events end on the
     /// field (or a dialog asks); returns all that changed and the talk lines in order.
     /// </summary>
-    private static string PlayThrough(GamePlayer in_player, List<string> out_lines = null, string in_command = "frames 1")
+    internal static string PlayThrough(GamePlayer in_player, List<string> out_lines = null, string in_command = "frames 1")
     {
         StringBuilder output = new StringBuilder(in_player.Execute(in_command));
         for (int i = 0; i < 400 && !output.ToString().Contains("log field"); i++)
         {
             output.Append(in_player.Execute("frames 10"));
             Dictionary<string, string> screen = GamePlayer.Screen();
-            if (screen.ContainsKey("button DialogYes"))
+            if (screen.ContainsKey("button DialogYes") || screen.ContainsKey("button Item1"))
             {
                 break;
             }
@@ -35,7 +35,7 @@ public class EventTests
     /// <summary>
     /// A new game played through its opening: the player is on the field.
     /// </summary>
-    private static GamePlayer StartOnField()
+    internal static GamePlayer StartOnField()
     {
         GamePlayer player = TestGame.Start();
         PlayThrough(player, null, "key Return");
