@@ -30,4 +30,8 @@ public static class g_db
     public static DBTable<FOODRECIPE> FoodRecipe = new DBTable<FOODRECIPE>("FoodRecipe");
     public static readonly DBTable<ANIMESETNAME> AnimeSetName = new DBTable<ANIMESETNAME>("AnimeSetName");
     public static readonly WeatherInfoTable WeatherInfo = new WeatherInfoTable();
+    // The calendar events' tables
+    public static EventEachPartnerTable EventEachPartner = new EventEachPartnerTable("EventEachPartner");
+    public static DBTable<FESTIVALINFO> FestivalInfo = new DBTable<FESTIVALINFO>("FestivalInfo");
+    public static DBTable<DOGRACEANIMAL> DogRaceAnimal = new DBTable<DOGRACEANIMAL>("DogRaceAnimal");
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of the calendar and festival scripts (their talks are rows of g_db.EventTableSystem).
+/// </summary>
+public class CalendarEvent_Common : ScriptBase
+{
+}
