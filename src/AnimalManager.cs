@@ -37,4 +37,12 @@ public class AnimalManager
     {
         return m_animals[in_index];
     }
+
+    /// <summary>
+    /// The animal of that uid leaves (sold).
+    /// </summary>
+    public void RemoveAnimal(uint in_uid)
+    {
+        m_animals.RemoveAll(animal => animal.m_uid == in_uid);
+    }
 }

@@ -24,6 +24,9 @@ public class HUDCtrlScrollList : MonoBehaviour
         tipsContent,
         tips,
         mazeLevelPer5,
+        shipItem,
+        itemInStorage,
+        recipe,
     };
 
     public interface IScrollListHandler

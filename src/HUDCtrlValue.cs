@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows the id of the HUDCtrlIdContainer on the same object in its text; redrawn when dirty.
+/// Shows the id of the HUDCtrlIdContainer on the same object in its text; redrawn when dirty,
+/// with the HUDCtrlValues below it (a dialog's buttons that each show their own id).
 /// </summary>
 public class HUDCtrlValue : MonoBehaviour
 {
@@ -11,11 +12,17 @@ public class HUDCtrlValue : MonoBehaviour
 
     public void updateItem(bool in_isDirty)
     {
-        HUDCtrlIdContainer container = GetComponent<HUDCtrlIdContainer>();
-        if (!in_isDirty || m_text == null || container == null || container.getHUDId() == null)
+        if (!in_isDirty)
         {
             return;
         }
-        m_text.text = container.getHUDId().getText();
+        foreach (HUDCtrlValue value in GetComponentsInChildren<HUDCtrlValue>())
+        {
+            HUDCtrlIdContainer container = value.GetComponent<HUDCtrlIdContainer>();
+            if (value.m_text != null && container != null && container.getHUDId() != null)
+            {
+                value.m_text.text = container.getHUDId().getText();
+            }
+        }
     }
 }

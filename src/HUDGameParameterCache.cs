@@ -43,6 +43,36 @@ public class HUDGameParameterCache
         m_itemInfoIdLastSelection[in_targetType] = in_itemInfoId;
     }
 
+    // The tabs of each storage (HUDIdItemInStorage.eStorageId order).
+    private static readonly HUDIdTab.eType[][] s_storageTabs = new HUDIdTab.eType[][]
+    {
+        new HUDIdTab.eType[] { HUDIdTab.eType.material, HUDIdTab.eType.tool, HUDIdTab.eType.building },
+        new HUDIdTab.eType[] { HUDIdTab.eType.fertilizer },
+        new HUDIdTab.eType[] { HUDIdTab.eType.crop, HUDIdTab.eType.food, HUDIdTab.eType.fish },
+        new HUDIdTab.eType[] { HUDIdTab.eType.crop, HUDIdTab.eType.material },
+    };
+
+    /// <summary>
+    /// The tabs of a storage (storageList, in_subId = storage id) or of a trader's shop rows
+    /// (shipList, in_subId = trader id, in the rows' order).
+    /// </summary>
+    public HUDIdTab.eType[] getTabAryByMenuType(HUDManager.eHUD in_hud, int in_subId)
+    {
+        if (in_hud == HUDManager.eHUD.storageList)
+        {
+            return s_storageTabs[in_subId];
+        }
+        List<HUDIdTab.eType> tabs = new List<HUDIdTab.eType>();
+        foreach (int shopInfoId in HUDIdSetShip.getShopInfoIds((HUDIdProduct.eTraderId)in_subId))
+        {
+            if (!tabs.Contains(HUDIdSetShip.getTab(shopInfoId)))
+            {
+                tabs.Add(HUDIdSetShip.getTab(shopInfoId));
+            }
+        }
+        return tabs.ToArray();
+    }
+
     public void setDataSlotUsed(int in_slot)
     {
         m_dataSlotUsed = in_slot;

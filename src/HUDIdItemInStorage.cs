@@ -1,5 +1,5 @@
 /// <summary>
-/// An item held in one of the storages.
+/// An item held in the bag or in the storages, shown with both counts.
 /// </summary>
 public class HUDIdItemInStorage : HUDIdItem
 {
@@ -10,4 +10,15 @@ public class HUDIdItemInStorage : HUDIdItem
         refrigerator,
         windmill,
     };
+
+    public static new HUDIdItemInStorage create(int in_itemInfoId)
+    {
+        return new HUDIdItemInStorage() { m_itemInfoId = in_itemInfoId };
+    }
+
+    public override string getText()
+    {
+        PlayerData playerData = SaveDataManager.GetInstance().GetSaveData().m_PlayerData;
+        return base.getText() + " bag " + playerData.GetHaveItem(m_itemInfoId) + " / stored " + playerData.GetStockItem(m_itemInfoId);
+    }
 }

@@ -3,8 +3,12 @@
 /// </summary>
 public class HUDIdProduct
 {
+    /// <summary>
+    /// The traders (SHOPINFO.trader); none is the shipping box, which pays nothing at once.
+    /// </summary>
     public enum eTraderId
     {
         none,
+        general,
     };
 }

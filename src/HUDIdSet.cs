@@ -39,6 +39,24 @@ public class HUDIdSet
             case HUDCtrlScrollList.eListType.pictureBook:
                 set = new HUDIdSetPictureBook();
                 break;
+            case HUDCtrlScrollList.eListType.shipItem:
+                set = new HUDIdSetShip(in_subId, in_tab);
+                break;
+            case HUDCtrlScrollList.eListType.itemInStorage:
+                set = new HUDIdSetItemInStorage(in_tab);
+                break;
+            case HUDCtrlScrollList.eListType.recipe:
+                set = new HUDIdSetRecipe(in_subId);
+                break;
+            case HUDCtrlScrollList.eListType.tips:
+                set = new HUDIdSetTips(0);
+                break;
+            case HUDCtrlScrollList.eListType.tipsContent:
+                set = new HUDIdSetTips(in_subId);
+                break;
+            case HUDCtrlScrollList.eListType.mazeLevelPer5:
+                set = new HUDIdSetMazeLevel();
+                break;
             default:
                 set = new HUDIdSet();
                 break;

@@ -14,6 +14,7 @@ public static class HUDIdTab
         fish,
         building,
         tool,
+        animal,     // the kept animals (ship list)
     };
 
     // The tab of each ItemInfo.classification_type (see DataDefineEnumItemClassification).

@@ -31,6 +31,39 @@ public class HUDManager : MonoBehaviour
         npcViewList,
         questList,
         option,
+        // Shop, storage, crafting, field overlays and dialogs
+        shipList,
+        storageList,
+        money,
+        dlgItemSelectShop,
+        dlgItemSelectStorage,
+        dlgItemConfirmShop,
+        foodSelectList,
+        recipeList,
+        dlgTradeItem,
+        dlgBuildingInfoMaterial,
+        dlgCraftMaterialSelect,
+        selectSeed,
+        targetInfo,
+        strobeMessage,
+        infoPicture,
+        progress,
+        selectNow,
+        bagShortcut,
+        fishSlider,
+        fishingPoint,
+        loadingSlider,
+        waiting,
+        tipsWin,
+        dlgChoiceABorCancel,
+        dlgNormalScrollList,
+        dlgMiniScrollList,
+        dlgQuestOrder,
+        questCompleted,
+        dlgSettingName,
+        dlgSettingGender,
+        raceSign,
+        retireButton,
     };
 
     public enum eTargetSurface
@@ -453,4 +486,234 @@ public class HUDManager : MonoBehaviour
     public static void PlaySEOpen() { playSE("SE_OPEN"); }
     public static void PlaySEClose() { playSE("SE_CLOSE"); }
     public static void PlaySEUse() { playSE("SE_USE"); }
+
+    // Shop, storage, crafting, field overlays and dialogs
+
+    /// <summary>Seconds a strobe message stays while the HUD is free (not while occupied).</summary>
+    private const float STROBE_MESSAGE_TIME = 2.0f;
+
+    private HUDWndMoney m_money;
+    private HUDWndDlgItemConfirmShop m_dlgItemConfirmShop;
+    private HUDWndProgress m_progress;
+    private HUDWndBagShortcut m_bagShortcut;
+    private HUDWndFishingPoint m_fishingPoint;
+    private HUDWndRaceSign m_raceSign;
+    private bool m_strobeMessagePend;
+    private List<System.Action<HUDWndStrobeMessage>> m_strobeMessagePending = new List<System.Action<HUDWndStrobeMessage>>();
+
+    public void storageListActive(HUDIdItemInStorage.eStorageId in_storageId, bool in_readOnly, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndStorageList)openHUD(eHUD.storageList, eTargetSurface.HUD, in_cb)).setup(in_storageId, in_readOnly);
+    }
+
+    public void dlgItemSelectStorageActive(int in_itemInfoId, int in_initNum, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndDlgItemSelectStorage)openHUD(eHUD.dlgItemSelectStorage, eTargetSurface.HUD, in_cb)).setup(in_itemInfoId, in_initNum);
+    }
+
+    public void dlgItemSelectShopActive(int in_init, int in_min, int in_max, int in_step, int in_unitPrice, bool in_useConvertMoney, bool in_showRightMoney, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndDlgItemSelectShop)openHUD(eHUD.dlgItemSelectShop, eTargetSurface.HUD, in_cb)).setup(in_init, in_min, in_max, in_step, in_unitPrice, in_useConvertMoney, in_showRightMoney);
+    }
+
+    public void dlgItemConfirmShopActive(string in_title, int in_price, bool in_selectable, HUDWndBase.FinishDelegate in_cb)
+    {
+        m_dlgItemConfirmShop = (HUDWndDlgItemConfirmShop)openHUD(eHUD.dlgItemConfirmShop, eTargetSurface.HUD, in_cb);
+        m_dlgItemConfirmShop.setup(in_title, in_price, in_selectable);
+    }
+
+    public void dlgItemConfirmShopRighting()
+    {
+        m_dlgItemConfirmShop.rightAdjust();
+    }
+
+    /// <summary>
+    /// Shows (or closes) the money window of the shop.
+    /// </summary>
+    public void moneyActive(bool in_show)
+    {
+        if (in_show && m_money == null)
+        {
+            m_money = (HUDWndMoney)openHUD(eHUD.money, eTargetSurface.HUD);
+            m_money.setup(true);
+        }
+        else if (!in_show && m_money != null)
+        {
+            m_money.closeHUD(true, HUDRsltWnd.createShutdown());
+            m_money = null;
+        }
+    }
+
+    public void moneySetDirty()
+    {
+        if (m_money != null)
+        {
+            m_money.updateItem();
+        }
+    }
+
+    public void recipeListActive(HUDIdRecipeTradeItem.eRecipeTradeItemType in_type, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndRecipeList)openHUD(eHUD.recipeList, eTargetSurface.HUD, in_cb)).setup(in_type);
+    }
+
+    public void craftBuildingActive(int in_recipe, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndDlgBuildingInfoMaterial)openHUD(eHUD.dlgBuildingInfoMaterial, eTargetSurface.HUD, in_cb)).setup(in_recipe);
+    }
+
+    public void craftMaterialSelectActive(HUDIdRecipeMaterialSet in_materialSet, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndDlgCraftMaterialSelect)openHUD(eHUD.dlgCraftMaterialSelect, eTargetSurface.HUD, in_cb)).setup(in_materialSet);
+    }
+
+    public void progressActive(bool in_show, bool in_immediate)
+    {
+        if (in_show && m_progress == null)
+        {
+            m_progress = (HUDWndProgress)openHUD(eHUD.progress, eTargetSurface.HUD);
+        }
+        else if (!in_show && m_progress != null)
+        {
+            m_progress.closeHUD(in_immediate, HUDRsltWnd.createShutdown());
+            m_progress = null;
+        }
+    }
+
+    public bool isSelectNowShow()
+    {
+        return m_selectNowShow;
+    }
+
+    public void bagShortcutActive(HUDWndBagShortcut.DIParams in_diParams, HUDWndBase.FinishDelegate in_cb)
+    {
+        if (m_bagShortcut == null)
+        {
+            m_bagShortcut = (HUDWndBagShortcut)openHUD(eHUD.bagShortcut, eTargetSurface.HUD, in_cb);
+        }
+        m_bagShortcut.setup(in_diParams);
+    }
+
+    public void bagShortcutInactive(bool in_immediate)
+    {
+        if (m_bagShortcut != null)
+        {
+            m_bagShortcut.closeHUD(in_immediate, HUDRsltWnd.createShutdown());
+            m_bagShortcut = null;
+        }
+    }
+
+    public void fishingPointActive(bool in_show, int in_point)
+    {
+        if (in_show && m_fishingPoint == null)
+        {
+            m_fishingPoint = (HUDWndFishingPoint)openHUD(eHUD.fishingPoint, eTargetSurface.HUD);
+        }
+        else if (!in_show && m_fishingPoint != null)
+        {
+            m_fishingPoint.closeHUD(true, HUDRsltWnd.createShutdown());
+            m_fishingPoint = null;
+        }
+        if (m_fishingPoint != null)
+        {
+            m_fishingPoint.setFishingPoint(in_point);
+        }
+    }
+
+    public void dlgNormalScrollListActive(string in_title, HUDCtrlScrollList.eListType in_type, int in_subId, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndDlgNormalScrollList)openHUD(eHUD.dlgNormalScrollList, eTargetSurface.HUD, in_cb)).setup(in_title, in_type, in_subId);
+    }
+
+    public void dlgMiniScrollListActive(string in_title, HUDCtrlScrollList.eListType in_type, int in_subId, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndDlgNormalScrollList)openHUD(eHUD.dlgMiniScrollList, eTargetSurface.HUD, in_cb)).setup(in_title, in_type, in_subId);
+    }
+
+    public void dlgQuestOrderActive(int in_questId, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndDlgQuestOrder)openHUD(eHUD.dlgQuestOrder, eTargetSurface.HUD, in_cb)).setup(in_questId);
+    }
+
+    public void questCompletedActive(int in_questId, int in_rewardItemId, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndQuestCompleted)openHUD(eHUD.questCompleted, eTargetSurface.HUD, in_cb)).setup(in_questId, in_rewardItemId);
+    }
+
+    public void dlgSettingNameActive(HUDWndDlgSettingName.eTarget in_target, string in_name, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndDlgSettingName)openHUD(eHUD.dlgSettingName, eTargetSurface.HUD, in_cb)).setup(in_target, in_name);
+    }
+
+    public void raceSignActive(HUDWndBase.FinishDelegate in_cb)
+    {
+        m_raceSign = (HUDWndRaceSign)openHUD(eHUD.raceSign, eTargetSurface.HUD, in_cb);
+    }
+
+    public void raceSignPlayAnimation(HUDWndRaceSign.eAnimation in_animation)
+    {
+        m_raceSign.playAnimation(in_animation);
+    }
+
+    public void retireButtonActive(System.Action in_onPressed, HUDWndBase.FinishDelegate in_cb)
+    {
+        ((HUDWndRetireButton)openHUD(eHUD.retireButton, eTargetSurface.HUD, in_cb)).setup(in_onPressed);
+    }
+
+    /// <summary>
+    /// Shows a strobe message set up by in_setup; while a script holds them back, it waits.
+    /// </summary>
+    public void strobeMessageActive(System.Action<HUDWndStrobeMessage> in_setup)
+    {
+        if (m_strobeMessagePend)
+        {
+            m_strobeMessagePending.Add(in_setup);
+            return;
+        }
+        HUDWndStrobeMessage window = (HUDWndStrobeMessage)openHUD(eHUD.strobeMessage, eTargetSurface.HUD);
+        in_setup(window);
+        StartCoroutine(closeStrobeMessage(window));
+    }
+
+    private System.Collections.IEnumerator closeStrobeMessage(HUDWndStrobeMessage in_window)
+    {
+        for (float time = 0.0f; time < STROBE_MESSAGE_TIME; time += HUDWndStrobeMessage.isAbleWorking() ? Time.deltaTime : 0.0f)
+        {
+            yield return null;
+        }
+        in_window.closeHUD(false, HUDRsltWnd.createShutdown());
+    }
+
+    /// <summary>
+    /// While a script's shop runs, strobe messages wait; they show when it ends.
+    /// </summary>
+    public void strobeMessagePendCreatingByScript(bool in_pend)
+    {
+        m_strobeMessagePend = in_pend;
+        if (!in_pend)
+        {
+            List<System.Action<HUDWndStrobeMessage>> pending = m_strobeMessagePending;
+            m_strobeMessagePending = new List<System.Action<HUDWndStrobeMessage>>();
+            pending.ForEach(strobeMessageActive);
+        }
+    }
+
+    /// <summary>
+    /// The world position of a map position (on the ground); false while no map is loaded.
+    /// </summary>
+    public static bool convertMapPosToWorld(Vector2 in_mapPos, out Vector3 out_world)
+    {
+        out_world = new Vector3(in_mapPos.x, 0.0f, in_mapPos.y);
+        return MapManager.IsValid();
+    }
+
+    /// <summary>
+    /// The HUD position of a world position, through the main camera; false without one.
+    /// </summary>
+    public static bool convertWorldToHUD(Vector3 in_world, out Vector3 out_hudLocal)
+    {
+        Camera camera = Camera.main;
+        out_hudLocal = camera != null ? camera.WorldToScreenPoint(in_world) : Vector3.zero;
+        return camera != null;
+    }
 }

@@ -9,7 +9,7 @@ public class HUDWndViewList : HUDWndValueBase, HUDCtrlScrollList.IScrollListHand
     [SerializeField, Tooltip("表示するリスト")]
     private HUDCtrlScrollList.eListType m_listType = HUDCtrlScrollList.eListType.NONE;
 
-    private HUDCtrlScrollList m_scrollList;
+    protected HUDCtrlScrollList m_scrollList;
 
     protected override void AwakeImpl()
     {
@@ -18,13 +18,13 @@ public class HUDWndViewList : HUDWndValueBase, HUDCtrlScrollList.IScrollListHand
         m_scrollList.setup(m_listType, 0);
     }
 
-    public void OnCancelButton()
+    public virtual void OnCancelButton()
     {
         HUDManager.PlaySECancel();
         closeHUD(false, HUDRsltWnd.createCancel());
     }
 
-    public void OnDecide(HUDId in_id)
+    public virtual void OnDecide(HUDId in_id)
     {
     }
 

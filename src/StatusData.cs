@@ -17,6 +17,15 @@ public class StatusData
         m_money += in_money;
     }
 
+    /// <summary>
+    /// Money changes by in_money; the two callbacks (unused by the HUD) and in_viewMessage come
+    /// from the shops' form of the call.
+    /// </summary>
+    public void AddMoney(int in_money, System.Action in_onBegin, System.Action in_onEnd, bool in_viewMessage)
+    {
+        AddMoney(in_money);
+    }
+
     public void AddMaxLife(int in_life)
     {
         m_maxlife += in_life;

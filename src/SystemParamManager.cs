@@ -22,4 +22,13 @@ public class SystemParamManager
         PlayerData playerData = SaveDataManager.GetInstance().GetSaveData().m_PlayerData;
         playerData.SetHaveItem(in_itemInfoId, playerData.GetHaveItem(in_itemInfoId) - in_num, false);
     }
+
+    /// <summary>
+    /// The player gets in_num of the item into the bag; in_viewMessage tells what was gotten.
+    /// </summary>
+    public void AddItem(int in_itemInfoId, int in_num, bool in_viewMessage)
+    {
+        PlayerData playerData = SaveDataManager.GetInstance().GetSaveData().m_PlayerData;
+        playerData.SetHaveItem(in_itemInfoId, playerData.GetHaveItem(in_itemInfoId) + in_num, in_viewMessage);
+    }
 }

@@ -37,7 +37,62 @@ public class GamePlayer
         { "npcViewList", () => HUDManager.GetInstance().npcViewListActive(null) },
         { "questList", () => HUDManager.GetInstance().questListActive(null) },
         { "option", () => HUDManager.GetInstance().optionActive(null) },
+        // Shop, storage, crafting, field overlays and dialogs: each tells its result to the log.
+        { "shipList", () => Open<HUDWndShipList>(HUDManager.eHUD.shipList).setup(HUDIdProduct.eTraderId.general) },
+        { "storageList", () => HUDManager.GetInstance().storageListActive(HUDIdItemInStorage.eStorageId.refrigerator, false, Report("storageList")) },
+        { "money", () => HUDManager.GetInstance().moneyActive(true) },
+        { "foodSelectList", () => Open<HUDWndFoodSelectList>(HUDManager.eHUD.foodSelectList).setup() },
+        { "recipeList", () => HUDManager.GetInstance().recipeListActive(HUDIdRecipeTradeItem.eRecipeTradeItemType.food, Report("recipeList")) },
+        { "craftBuilding", () => HUDManager.GetInstance().craftBuildingActive(1, Report("craftBuilding")) },
+        { "selectSeed", () => Open<HUDWndSelectSeed>(HUDManager.eHUD.selectSeed).setup(HUDWndSelectSeed.eTargetType.sowing) },
+        { "targetInfo", () => Open<HUDWndTargetInfo>(HUDManager.eHUD.targetInfo).setup(0, 1, 3, true, 0, 1, true, false, true) },
+        { "strobeMessage", () => HUDManager.GetInstance().strobeMessageActive(window => window.setupForMessage(MessageData.GetLocal("Strobe_sample"))) },
+        { "infoPicture", () => Open<HUDWndInfoPicture>(HUDManager.eHUD.infoPicture).setPicture("EV_00") },
+        { "progress", () => HUDManager.GetInstance().progressActive(true, false) },
+        { "selectNow", () => Open<HUDWndSelectNow>(HUDManager.eHUD.selectNow) },
+        { "bagShortcut", () => HUDManager.GetInstance().bagShortcutActive(HUDWndBagShortcut.DIParams.create(null, null), Report("bagShortcut")) },
+        { "fishSlider", () => OpenFishSlider() },
+        { "fishingPoint", () => HUDManager.GetInstance().fishingPointActive(true, 10) },
+        { "loadingSlider", () => Open<HUDWndLoadingSlider>(HUDManager.eHUD.loadingSlider).setup(3) },
+        { "waiting", () => Open<HUDWndWaiting>(HUDManager.eHUD.waiting).setup(false) },
+        { "tipsWin", () => Open<HUDWndTipsWin>(HUDManager.eHUD.tipsWin).setup(1) },
+        { "dlgChoiceABorCancel", () => Open<HUDWndDlgChoiceABorCancel>(HUDManager.eHUD.dlgChoiceABorCancel).setup(MessageData.GetLocal("Choice_up"), MessageData.GetLocal("Choice_down")) },
+        { "dlgNormalScrollList", () => HUDManager.GetInstance().dlgNormalScrollListActive(MessageData.GetLocal("HeadTitle_TIPS"), HUDCtrlScrollList.eListType.tips, 0, Report("dlgNormalScrollList")) },
+        { "dlgMiniScrollList", () => HUDManager.GetInstance().dlgMiniScrollListActive(MessageData.GetLocal("SYSTEM_MINE_SELECT"), HUDCtrlScrollList.eListType.mazeLevelPer5, 0, Report("dlgMiniScrollList")) },
+        { "dlgQuestOrder", () => HUDManager.GetInstance().dlgQuestOrderActive(1, Report("dlgQuestOrder")) },
+        { "questCompleted", () => HUDManager.GetInstance().questCompletedActive(1, 2, Report("questCompleted")) },
+        { "dlgSettingName", () => HUDManager.GetInstance().dlgSettingNameActive(HUDWndDlgSettingName.eTarget.player, "", Report("dlgSettingName")) },
+        { "dlgSettingGender", () => Open<HUDWndDlgSettingGender>(HUDManager.eHUD.dlgSettingGender) },
+        { "raceSign", () => { HUDManager.GetInstance().raceSignActive(Report("raceSign")); HUDManager.GetInstance().raceSignPlayAnimation(HUDWndRaceSign.eAnimation.readyGo); } },
+        { "retireButton", () => HUDManager.GetInstance().retireButtonActive(() => Debug.Log("Retire pressed"), Report("retireButton")) },
     };
+
+    /// <summary>
+    /// The opener's callback of a window that `window NAME` opens: logs "window NAME: status".
+    /// </summary>
+    private static HUDWndBase.FinishDelegate Report(string in_name)
+    {
+        return result => Debug.Log("window " + in_name + ": " + result.m_finishStatus);
+    }
+
+    /// <summary>
+    /// Opens a window whose opener (a game system) is not in the game, as HUDManager.openHUD does.
+    /// </summary>
+    private static T Open<T>(HUDManager.eHUD in_hud) where T : HUDWndBase
+    {
+        return (T)HUDManager.GetInstance().openHUD(in_hud, HUDManager.eTargetSurface.HUD, Report(in_hud.ToString()));
+    }
+
+    /// <summary>
+    /// The fish slider's opener (fishing) reads the gauge when the slider closes.
+    /// </summary>
+    private static void OpenFishSlider()
+    {
+        HUDWndFishSlider slider = null;
+        slider = (HUDWndFishSlider)HUDManager.GetInstance().openHUD(HUDManager.eHUD.fishSlider, HUDManager.eTargetSurface.HUD,
+            result => Debug.Log("window fishSlider: " + result.m_finishStatus + " " + slider.getValue(0f)));
+        slider.setup(0);
+    }
 
     public GamePlayer()
     {

@@ -265,19 +265,30 @@ namespace UnityEngine
             foreach (JsonElement e in entries.EnumerateArray())
             {
                 string s = e.ValueKind == JsonValueKind.String ? e.GetString() : null;
-                int colon = s == null ? -1 : s.LastIndexOf(':');
+                int colon = s == null ? -1 : (s.IndexOf('(') >= 0 ? s.LastIndexOf(':', s.IndexOf('(')) : s.LastIndexOf(':'));
                 if (s == null || !s.StartsWith("@") || colon < 0) throw Error(ctx, item, "expected \"@path:Method\", got " + e.GetRawText());
                 string method = s.Substring(colon + 1);
                 GameObject node = ResolveNode(s.Substring(0, colon), ctx, item);
+                // "Method(@path:Type)": the call passes that object's component of Type.
+                Object argument = null;
+                int paren = method.IndexOf('(');
+                if (paren >= 0)
+                {
+                    string[] arg = method.Substring(paren + 1).TrimEnd(')').Split(':');
+                    GameObject argNode = ResolveNode(arg[0], ctx, item);
+                    argument = argNode.m_components.Find(c => c.GetType().Name == arg[1]);
+                    method = method.Substring(0, paren);
+                }
                 Component target = null;
                 foreach (Component c in node.m_components)
                 {
-                    if (c.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null) != null
+                    if ((argument != null && c.GetType().GetMethod(method, new Type[] { argument.GetType() }) != null)
+                        || c.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null) != null
                         || (ev.ArgumentTypes.Length > 0 && c.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, null, ev.ArgumentTypes, null) != null))
                     { target = c; break; }
                 }
                 if (target == null) throw Error(ctx, item, "no component of node '" + NodePath(node) + "' has a public method " + method + "()");
-                ev.AddPersistentListener(target, method);
+                ev.AddPersistentListener(target, method, argument);
             }
         }
     }

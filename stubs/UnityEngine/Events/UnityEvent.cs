@@ -16,6 +16,8 @@ namespace UnityEngine.Events
     {
         public Object m_Target;
         public string m_MethodName;
+        /// <summary>The object argument set in the editor, or null for none.</summary>
+        public Object m_Argument;
     }
 
     [Serializable]
@@ -33,8 +35,8 @@ namespace UnityEngine.Events
         /// <summary>Removes the listeners added from code (persistent calls stay, as in Unity).</summary>
         public void RemoveAllListeners() => m_Listeners.Clear();
 
-        internal void AddPersistentListener(Object target, string methodName)
-            => m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName });
+        internal void AddPersistentListener(Object target, string methodName, Object argument = null)
+            => m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName, m_Argument = argument });
 
         protected void AddDelegate(Delegate d) { if (d != null) m_Listeners.Add(d); }
 
@@ -51,6 +53,11 @@ namespace UnityEngine.Events
             {
                 if (Object.IsNull(call.m_Target) || string.IsNullOrEmpty(call.m_MethodName)) continue;
                 Type type = call.m_Target.GetType();
+                if (call.m_Argument != null)
+                {
+                    type.GetMethod(call.m_MethodName, new Type[] { call.m_Argument.GetType() }).Invoke(call.m_Target, new object[] { call.m_Argument });
+                    continue;
+                }
                 MethodInfo m = args.Length > 0 ? type.GetMethod(call.m_MethodName, BindingFlags.Public | BindingFlags.Instance, null, ArgumentTypes, null) : null;
                 object[] callArgs = args;
                 if (m == null)

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays effects (numbered by type) at a position under a parent object.
+/// </summary>
+public class EffectManager
+{
+    private static EffectManager s_instance;
+
+    public static EffectManager GetInstance()
+    {
+        if (s_instance == null)
+        {
+            s_instance = new EffectManager();
+        }
+        return s_instance;
+    }
+
+    /// <summary>
+    /// An effect at in_pos under in_parent (in_layer, in_loop and in_scale are drawing settings).
+    /// </summary>
+    public EffectHandle SetEffectV3(Vector3 in_pos, int in_type, GameObject in_parent, int in_layer, bool in_loop, float in_scale)
+    {
+        EffectHandle handle = new EffectHandle();
+        handle.m_type = in_type;
+        handle.m_object = new GameObject("Effect" + in_type);
+        if (in_parent != null)
+        {
+            handle.m_object.transform.SetParent(in_parent.transform, false);
+        }
+        handle.m_object.transform.localPosition = in_pos;
+        return handle;
+    }
+
+    public void Release(EffectHandle in_handle)
+    {
+        in_handle.Release();
+    }
+}
