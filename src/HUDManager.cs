@@ -116,13 +116,14 @@ public class HUDManager : MonoBehaviour
         m_windows.RemoveAll(window => window == null);
         HUDInputSwitcher.UseResponse response = m_inputSwitcher.dispatch(m_windows);
 
-        // An unused cancel presses the cancel button of the top window that takes input.
+        // An unused cancel presses the cancel button of the top window that takes input and has
+        // one (a money or progress panel on top has none).
         if (!response.isUsed(InputController.ButtonType.Cancel)
             && InputController.GetInstance().getButtonState(InputController.ButtonType.Cancel).m_trigger)
         {
             for (int i = m_windows.Count - 1; i >= 0; i--)
             {
-                if (m_windows[i].isInputActive())
+                if (m_windows[i].isInputActive() && m_windows[i].getShortcutButtonCancel() != null)
                 {
                     UnityEngine.UI.Button cancel = m_windows[i].getShortcutButtonCancel();
                     if (cancel != null && cancel.gameObject.activeInHierarchy && cancel.IsInteractable())
