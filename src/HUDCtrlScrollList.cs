@@ -138,7 +138,7 @@ public class HUDCtrlScrollList : MonoBehaviour
             row.GetComponent<HUDCtrlIdContainer>().setHUDId(id);
             row.GetComponent<HUDCtrlValue>().updateItem(true);
             HUDId decided = id;
-            row.GetComponent<Button>().onClick.AddListener(() => getHandler().OnDecide(decided));
+            row.GetComponent<Button>().onClick.AddListener(() => getHandler()?.OnDecide(decided));
             m_rows.Add(row);
         }
         setRowNavigation();
@@ -176,6 +176,10 @@ public class HUDCtrlScrollList : MonoBehaviour
 
     private IScrollListHandler getHandler()
     {
+        if (m_eventReceiver == null)
+        {
+            return null;
+        }
         foreach (Component component in m_eventReceiver.GetComponents<Component>())
         {
             IScrollListHandler handler = component as IScrollListHandler;
@@ -189,7 +193,8 @@ public class HUDCtrlScrollList : MonoBehaviour
 
     public bool receiveInput(HUDInputSwitcher.UseResponse io_response, HUDInputSwitcher.InputState in_state)
     {
-        if (in_state.getButtonState(InputController.ButtonType.Cancel).m_trigger)
+        // A list whose receiver is no list handler (a tip's text) leaves cancel to the window.
+        if (getHandler() != null && in_state.getButtonState(InputController.ButtonType.Cancel).m_trigger)
         {
             io_response.useButton(InputController.ButtonType.Cancel);
             getHandler().OnCancelButton();

@@ -1,0 +1,134 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The remaining dialogs: loading, waiting, tips, two-choice, scroll lists, quests, name and
+/// gender, race sign and retire button, opened with `window NAME` on the field.
+/// </summary>
+public class DialogTests
+{
+    [Fact]
+    public void LoadingSliderClosesItselfWhenItsStepsAreDone()
+    {
+        GamePlayer player = ShopTests.LoadToField();
+        player.Execute("window loadingSlider");
+        HUDWndLoadingSlider loading = Object.FindObjectOfType<HUDWndLoadingSlider>();
+
+        loading.addStep(1);
+        player.Execute("frames 1");
+        Assert.Equal(1f / 3f, loading.GetComponentInChildren<UnityEngine.UI.Slider>().value, 3);
+        loading.addStep(2);
+        Assert.Contains("window loadingSlider: shutdown", player.Execute("frames 2"));
+    }
+
+    [Fact]
+    public void WaitingWithoutBackgroundHidesIt()
+    {
+        GamePlayer player = ShopTests.LoadToField();
+        Assert.Contains("text Waiting: Please wait", player.Execute("window waiting"));
+
+        Assert.False(Object.FindObjectOfType<HUDWndWaiting>().isHavingBG());
+        Assert.False(Object.FindObjectOfType<HUDWndWaiting>().transform.Find("Background").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void NormalScrollListOpensATipAndMarksItRead()
+    {
+        GamePlayer player = ShopTests.LoadToField();
+        Assert.Contains("text Tips1: Watering (new!)", player.Execute("window dlgNormalScrollList"));
+
+        string tip = player.Execute("key Return");
+        Assert.Contains("text Line0: Water your crops every day.", tip);
+        Assert.Contains("text Line1: Rain waters them for you.", tip);
+        Assert.Contains("text Tips1: Watering", player.Execute("key Escape"));
+        Assert.Contains("window dlgNormalScrollList: cancel", player.Execute("key Escape"));
+    }
+
+    [Fact]
+    public void MiniScrollListGivesTheMineFloorChosen()
+    {
+        GamePlayer player = ShopTests.LoadToField();
+        HUDRsltWndDlgNormalScrollListMazeLevel result = null;
+        HUDManager.GetInstance().dlgMiniScrollListActive("Which floor?", HUDCtrlScrollList.eListType.mazeLevelPer5, 0, r => result = r as HUDRsltWndDlgNormalScrollListMazeLevel);
+        Assert.Contains("text Level30: Floor 30", player.Execute("frames 2"));
+
+        player.Execute("key DownArrow");
+        player.Execute("key Return");
+        Assert.Equal(5, result.m_targetLevel);
+    }
+
+    [Fact]
+    public void ChoiceDialogGivesTheLowerChoiceOrCancel()
+    {
+        GamePlayer player = ShopTests.LoadToField();
+        Assert.Contains("text Down: Go home", player.Execute("window dlgChoiceABorCancel"));
+        HUDRsltWndDlgChoiceABorCancel result = null;
+        Object.FindObjectOfType<HUDWndDlgChoiceABorCancel>().setFinishDelegate(r => result = r as HUDRsltWndDlgChoiceABorCancel);
+
+        player.Execute("key DownArrow");
+        player.Execute("key Return");
+        Assert.False(result.m_isUp);
+
+        player.Execute("window dlgChoiceABorCancel");
+        Assert.Contains("window dlgChoiceABorCancel: cancel", player.Execute("key Escape"));
+    }
+
+    [Fact]
+    public void QuestOrderAndCompletedShowTheQuestAndItsReward()
+    {
+        GamePlayer player = ShopTests.LoadToField();
+        Assert.Contains("text Quest: Find a lost choker", player.Execute("window dlgQuestOrder"));
+        Assert.Contains("window dlgQuestOrder: decide", player.Execute("key Return"));
+
+        string completed = player.Execute("window questCompleted");
+        Assert.Contains("text Item: Potato", completed);
+        Assert.Contains("text Count: 1", completed);
+        Assert.Contains("window questCompleted: decide", player.Execute("key Escape"));
+    }
+
+    [Fact]
+    public void NameDialogRefusesAnEmptyNameAndGivesTheNameTyped()
+    {
+        GamePlayer player = ShopTests.LoadToField();
+        HUDRsltWndDlgSettingName result = null;
+        HUDManager.GetInstance().dlgSettingNameActive(HUDWndDlgSettingName.eTarget.player, "", r => result = r as HUDRsltWndDlgSettingName);
+        Assert.Contains("text Title: Your name?", player.Execute("frames 2"));
+
+        Assert.Contains("SE_ALERT", player.Execute("key Return"));
+        Object.FindObjectOfType<UnityEngine.UI.InputField>().text = " Ann ";
+        player.Execute("key Return");
+        Assert.Equal("Ann", result.m_name);
+    }
+
+    [Fact]
+    public void GenderDialogGivesTheGenderChosen()
+    {
+        GamePlayer player = ShopTests.LoadToField();
+        player.Execute("window dlgSettingGender");
+        HUDRsltWndDlgSettingGender result = null;
+        Object.FindObjectOfType<HUDWndDlgSettingGender>().setFinishDelegate(r => result = r as HUDRsltWndDlgSettingGender);
+
+        player.Execute("key DownArrow");
+        player.Execute("key Return");
+        Assert.Equal(HUDWndDlgSettingGender.eGender.female, result.m_gender);
+    }
+
+    [Fact]
+    public void RaceSignCallsReadyGoAndCloses()
+    {
+        GamePlayer player = ShopTests.LoadToField();
+        Assert.Contains("text Sign: Ready... Go!", player.Execute("window raceSign"));
+        Assert.Contains("window raceSign: decide", player.Execute("frames 120"));
+    }
+
+    [Fact]
+    public void RetireButtonCallsTheRacesRetire()
+    {
+        GamePlayer player = ShopTests.LoadToField();
+        player.Execute("window retireButton");
+
+        string retired = player.Execute("click Retire");
+        Assert.Contains("log Retire pressed", retired);
+        Assert.Contains("window retireButton: decide", retired);
+    }
+}
