@@ -13,7 +13,8 @@ namespace UnityEngine
 {
     /// <summary>
     /// View file format: a node is { "name": "X", "active": true, "components": [ ... ], "children": [ nodes ] }.
-    /// A component is { "type": "TypeName", "fields": { "name": value }, "onClick": [ "@path:Method" ] }.
+    /// A component is { "type": "TypeName", "fields": { "name": value }, "onClick": [ "@path:Method" ] };
+    /// "@path:Method(@argPath:Type)" passes the argument node's component of that type.
     /// A string "@" is the root node, "@A/B" the node reached from the root by child names.
     /// </summary>
     internal static class ViewFile
