@@ -45,4 +45,12 @@ public class AnimalManager
     {
         return null;
     }
+
+    /// <summary>
+    /// The animal of that uid leaves (sold).
+    /// </summary>
+    public void RemoveAnimal(uint in_uid)
+    {
+        m_animals.RemoveAll(animal => animal.m_uid == in_uid);
+    }
 }

@@ -41,4 +41,9 @@ public class EffectManager
     {
         return SetEffect(in_pos, in_type, in_camera, -1, 0f);
     }
+
+    public void Release(EffectHandle in_handle)
+    {
+        in_handle.Release();
+    }
 }

@@ -1,25 +1,16 @@
-using UnityEngine;
-using UnityEngine.UI;
-
 /// <summary>
-/// Asks the player to take on a quest; OK closes it with decide.
+/// A quest offered to the player: its name; decide takes it on.
 /// </summary>
-public class HUDWndDlgQuestOrder : HUDWndBase
+public class HUDWndDlgQuestOrder : HUDWndDlgBase
 {
-    [SerializeField]
-    private Text m_textQuest;
-
-    [SerializeField]
-    private Button m_buttonOK;
-
     public void setup(int in_questId)
     {
-        m_textQuest.text = MessageData.GetLocal("QUEST_NAME_" + in_questId);
-        HUDManager.GetInstance().SetFocusControl(m_buttonOK.gameObject);
+        GetComponent<HUDCtrlIdContainer>().setHUDId(HUDIdQuest.create(in_questId));
+        setValueDirty();
     }
 
-    public void OnDecide()
+    public void OnDecideButton()
     {
-        closeHUD(false, HUDRsltWnd.createDecide());
+        OnDecide(HUDRsltWnd.createDecide(), true);
     }
 }

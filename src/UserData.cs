@@ -14,4 +14,7 @@ public class UserData
     {
         m_cloth = in_cloth;
     }
+
+    /// <summary>The tips read (HUDIdTips).</summary>
+    public System.Collections.Generic.List<int> m_readTips = new System.Collections.Generic.List<int>();
 }
