@@ -16,8 +16,6 @@ namespace UnityEngine.EventSystems
 
         public virtual bool IsActive() => isActiveAndEnabled;
 
-        public bool IsDestroyed() => m_destroyed;
-
         /// <summary>Sends an event to the components of an object that implement the handler and are active and enabled, as ExecuteEvents does.</summary>
         internal static bool Execute<T>(GameObject target, Action<T> send) where T : IEventSystemHandler
         {
@@ -37,20 +35,12 @@ namespace UnityEngine.EventSystems
 
     public class EventSystem : UIBehaviour
     {
-        [SerializeField] GameObject m_FirstSelected;
-        [SerializeField] bool m_sendNavigationEvents = true;
-        [SerializeField] int m_DragThreshold = 10;
         [NonSerialized] GameObject m_CurrentSelected;
         [NonSerialized] bool m_SelectionGuard;
 
         public static EventSystem current { get; set; }
 
-        public GameObject firstSelectedGameObject { get => m_FirstSelected; set => m_FirstSelected = value; }
-        public bool sendNavigationEvents { get => m_sendNavigationEvents; set => m_sendNavigationEvents = value; }
-        public int pixelDragThreshold { get => m_DragThreshold; set => m_DragThreshold = value; }
         public GameObject currentSelectedGameObject => m_CurrentSelected;
-        public bool alreadySelecting => m_SelectionGuard;
-        public bool isFocused => true;
 
         public BaseInputModule currentInputModule
         {
@@ -74,12 +64,6 @@ namespace UnityEngine.EventSystems
             base.OnDisable();
         }
 
-        protected override void Start()
-        {
-            base.Start();
-            if (m_CurrentSelected == null && m_FirstSelected != null) SetSelectedGameObject(m_FirstSelected);
-        }
-
         public void SetSelectedGameObject(GameObject selected) => SetSelectedGameObject(selected, new BaseEventData(this));
 
         public void SetSelectedGameObject(GameObject selected, BaseEventData pointer)
@@ -101,16 +85,12 @@ namespace UnityEngine.EventSystems
             finally { m_SelectionGuard = false; }
         }
 
-        public bool IsPointerOverGameObject() => false;
-        public bool IsPointerOverGameObject(int pointerId) => false;
-
         /// <summary>The current event system runs the first active input module on its own object.</summary>
         protected virtual void Update()
         {
             if (current != this) return;
             BaseInputModule module = currentInputModule;
             if (module == null) return;
-            module.UpdateModule();
             module.Process();
         }
     }
@@ -119,37 +99,22 @@ namespace UnityEngine.EventSystems
     {
         public EventSystem eventSystem => GetComponent<EventSystem>();
         public virtual void Process() { }
-        public virtual void UpdateModule() { }
-        public virtual bool IsModuleSupported() => true;
-        public virtual bool ShouldActivateModule() => enabled && gameObject.activeInHierarchy;
-        public virtual void ActivateModule() { }
-        public virtual void DeactivateModule() { }
     }
 
     public abstract class PointerInputModule : BaseInputModule
     {
-        public const int kMouseLeftId = -1;
-        public const int kMouseRightId = -2;
-        public const int kMouseMiddleId = -3;
     }
 
     public class StandaloneInputModule : PointerInputModule
     {
-        [SerializeField] string m_HorizontalAxis = "Horizontal";
-        [SerializeField] string m_VerticalAxis = "Vertical";
         [SerializeField] string m_SubmitButton = "Submit";
         [SerializeField] string m_CancelButton = "Cancel";
-
-        public string horizontalAxis { get => m_HorizontalAxis; set => m_HorizontalAxis = value; }
-        public string verticalAxis { get => m_VerticalAxis; set => m_VerticalAxis = value; }
-        public string submitButton { get => m_SubmitButton; set => m_SubmitButton = value; }
-        public string cancelButton { get => m_CancelButton; set => m_CancelButton = value; }
 
         /// <summary>Arrow keys move the selection along the Selectables' navigation; Submit and Cancel go to the selected object.</summary>
         public override void Process()
         {
             EventSystem es = eventSystem;
-            if (es == null || !es.sendNavigationEvents) return;
+            if (es == null) return;
             if (!SendMoveEventToSelectedObject())
                 SendSubmitEventToSelectedObject();
         }
@@ -169,7 +134,6 @@ namespace UnityEngine.EventSystems
             AxisEventData data = new AxisEventData(es)
             {
                 moveDir = dir,
-                moveVector = dir == MoveDirection.Up ? Vector2.up : dir == MoveDirection.Down ? Vector2.down : dir == MoveDirection.Left ? Vector2.left : Vector2.right,
             };
             UIBehaviour.Execute<IMoveHandler>(selected, h => h.OnMove(data));
             return data.used;
