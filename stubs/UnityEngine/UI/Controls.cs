@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Slider and ScrollRect.
+// Stand-in for the Unity engine: Slider, ScrollRect and InputField.
 using System;
 using UnityEngine.EventSystems;
 
@@ -49,5 +49,25 @@ namespace UnityEngine.UI
         }
 
         protected virtual void LateUpdate() { }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    /// <summary>A text field, shown through its text component.</summary>
+    public class InputField : Selectable
+    {
+        [SerializeField] Text m_TextComponent;
+        [SerializeField] string m_Text = string.Empty;
+
+        public string text
+        {
+            get => m_Text;
+            set
+            {
+                m_Text = value ?? string.Empty;
+                if (m_TextComponent != null) m_TextComponent.text = m_Text;
+            }
+        }
     }
 }
