@@ -1,13 +1,14 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The animals the player keeps.
+/// The animals the player keeps, held in the save data.
 /// </summary>
 public class AnimalManager
 {
     /// <summary>
     /// One kept animal.
     /// </summary>
+    [System.Serializable]
     public class Animal
     {
         public uint m_uid;
@@ -16,8 +17,6 @@ public class AnimalManager
     }
 
     private static AnimalManager s_instance;
-
-    private List<Animal> m_animals = new List<Animal>();
 
     public static AnimalManager GetInstance()
     {
@@ -28,14 +27,19 @@ public class AnimalManager
         return s_instance;
     }
 
+    private static List<Animal> animals()
+    {
+        return SaveDataManager.GetInstance().GetSaveData().m_animals;
+    }
+
     public int GetAnimalNum()
     {
-        return m_animals.Count;
+        return animals().Count;
     }
 
     public Animal GetAnimalIdx(int in_index)
     {
-        return m_animals[in_index];
+        return animals()[in_index];
     }
 
     /// <summary>
@@ -51,6 +55,6 @@ public class AnimalManager
     /// </summary>
     public void RemoveAnimal(uint in_uid)
     {
-        m_animals.RemoveAll(animal => animal.m_uid == in_uid);
+        animals().RemoveAll(animal => animal.m_uid == in_uid);
     }
 }

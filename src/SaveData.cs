@@ -12,4 +12,5 @@ public class SaveData
     public FlagData m_flagData = new FlagData();
     public UserData m_userData = new UserData();
     public EventParamData m_eventParamData = new EventParamData();
+    public System.Collections.Generic.List<AnimalManager.Animal> m_animals = new System.Collections.Generic.List<AnimalManager.Animal>();
 }

@@ -10,15 +10,15 @@ public class HudTests
     private const string SAVE0 = "{\"m_PlayerData\":{\"m_haveItem\":[{\"m_itemInfoId\":1,\"m_num\":3},{\"m_itemInfoId\":2,\"m_num\":5}]},"
         + "\"m_statusData\":{\"m_money\":1200,\"m_life\":3000,\"m_maxlife\":6000}}";
 
-    private static GamePlayer startWithSave()
+    private static GamePlayer startWithSave(string in_save = SAVE0)
     {
-        return TestGame.Start(dir => File.WriteAllText(Path.Combine(dir, "save0.json"), SAVE0));
+        return TestGame.Start(dir => File.WriteAllText(Path.Combine(dir, "save0.json"), in_save));
     }
 
     /// <summary>Title, Load game, slot 0: the field HUD.</summary>
-    private static GamePlayer loadToField()
+    private static GamePlayer loadToField(string in_save = SAVE0)
     {
-        GamePlayer player = startWithSave();
+        GamePlayer player = startWithSave(in_save);
         player.Execute("click LoadGame");
         player.Execute("click Load");
         player.Execute("click Slot0");
@@ -26,9 +26,9 @@ public class HudTests
     }
 
     /// <summary>The field HUD, then the shortcut panel's menu button: the main menu.</summary>
-    private static GamePlayer openMainMenu()
+    private static GamePlayer openMainMenu(string in_save = SAVE0)
     {
-        GamePlayer player = loadToField();
+        GamePlayer player = loadToField(in_save);
         player.Execute("key Return");
         player.Execute("key Return");
         return player;
@@ -54,6 +54,17 @@ public class HudTests
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<HUDWndStatus>());
         Assert.Equal(1200, SaveDataManager.GetInstance().GetSaveData().m_statusData.m_money);
         Assert.Equal(5, bag().GetHaveItem(2));
+    }
+
+    [Fact]
+    public void LivestockListShowsTheKeptAnimalsAndTheirInfo()
+    {
+        GamePlayer player = openMainMenu(SAVE0.Substring(0, SAVE0.Length - 1) + ",\"m_animals\":[{\"m_uid\":5,\"m_name\":\"Daisy\",\"m_isBird\":false}]}");
+
+        Assert.Contains("text Animal0: Daisy", player.Execute("click animal"));
+        Assert.Contains("text AnimalInfo: Daisy", player.Execute("key Return"));
+        Assert.Contains("gone text AnimalInfo", player.Execute("key Escape"));
+        Assert.Equal("Animal0", TestGame.Focus());
     }
 
     [Fact]
