@@ -19,8 +19,6 @@ namespace UnityEngine
         public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value; }
         public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
 
-        public Vector3 localEulerAngles { get => m_LocalRotation.eulerAngles; set => m_LocalRotation = Quaternion.Euler(value); }
-
         public Vector3 position
         {
             get => m_parent == null ? m_LocalPosition : m_parent.TransformPoint(m_LocalPosition);
@@ -33,25 +31,16 @@ namespace UnityEngine
             set => m_LocalRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-
         public Vector3 lossyScale => m_parent == null ? m_LocalScale : Vector3.Scale(m_parent.lossyScale, m_LocalScale);
 
         /// <summary>Local point to world: position plus the point scaled by the world scale.</summary>
         public Vector3 TransformPoint(Vector3 p) => position + Vector3.Scale(lossyScale, p);
-        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
 
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 s = lossyScale, d = p - position;
             return new Vector3(s.x != 0f ? d.x / s.x : 0f, s.y != 0f ? d.y / s.y : 0f, s.z != 0f ? d.z / s.z : 0f);
         }
-        public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
-
-        public Vector3 TransformVector(Vector3 v) => Vector3.Scale(lossyScale, v);
-        public Vector3 TransformDirection(Vector3 d) => d;
-
-        public Matrix4x4 localToWorldMatrix => Matrix4x4.TRS(position, Quaternion.identity, lossyScale);
 
         public Matrix4x4 worldToLocalMatrix
         {
@@ -62,11 +51,6 @@ namespace UnityEngine
                 return Matrix4x4.TRS(-Vector3.Scale(inv, p), Quaternion.identity, inv);
             }
         }
-
-        public void Translate(Vector3 translation) => position += translation;
-        public void Translate(float x, float y, float z) => position += new Vector3(x, y, z);
-        public void Rotate(Vector3 eulers) => m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulers);
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 
         // ---- hierarchy ----
 
@@ -129,18 +113,6 @@ namespace UnityEngine
             }
         }
 
-        public void DetachChildren()
-        {
-            foreach (Transform c in m_children.ToArray()) c.SetParent(null, true);
-        }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.m_parent)
-                if (ReferenceEquals(t, p)) return true;
-            return false;
-        }
-
         /// <summary>A child by name, or a path of child names separated by '/'; inactive children included.</summary>
         public Transform Find(string n)
         {
@@ -158,12 +130,6 @@ namespace UnityEngine
             return cur;
         }
 
-        public int GetSiblingIndex()
-        {
-            if (m_parent != null) return m_parent.m_children.IndexOf(this);
-            return EngineLoop.RootIndex(m_gameObject);
-        }
-
         public void SetSiblingIndex(int index)
         {
             if (m_parent == null) { EngineLoop.SetRootIndex(m_gameObject, index); return; }
@@ -173,8 +139,6 @@ namespace UnityEngine
             if (index > list.Count) index = list.Count;
             list.Insert(index, this);
         }
-
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
 
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
@@ -212,25 +176,15 @@ namespace UnityEngine
         [SerializeField] Vector2 m_SizeDelta = new Vector2(100f, 100f);
         [SerializeField] Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
 
-        public enum Edge { Left, Right, Top, Bottom }
-        public enum Axis { Horizontal, Vertical }
-
         public Vector2 anchorMin { get => m_AnchorMin; set => m_AnchorMin = value; }
         public Vector2 anchorMax { get => m_AnchorMax; set => m_AnchorMax = value; }
         public Vector2 sizeDelta { get => m_SizeDelta; set => m_SizeDelta = value; }
-        public Vector2 pivot { get => m_Pivot; set => m_Pivot = value; }
 
         /// <summary>The stand-in keeps the anchored position as the local position's x and y.</summary>
         public Vector2 anchoredPosition
         {
             get => new Vector2(localPosition.x, localPosition.y);
             set => localPosition = new Vector3(value.x, value.y, localPosition.z);
-        }
-
-        public Vector3 anchoredPosition3D
-        {
-            get => localPosition;
-            set => localPosition = value;
         }
 
         public Vector2 offsetMin
@@ -257,13 +211,6 @@ namespace UnityEngine
 
         /// <summary>The local rectangle: (-pivot * size, size), with size = sizeDelta.</summary>
         public Rect rect => new Rect(-m_Pivot.x * m_SizeDelta.x, -m_Pivot.y * m_SizeDelta.y, m_SizeDelta.x, m_SizeDelta.y);
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            Vector2 s = m_SizeDelta;
-            s[(int)axis] = size;
-            m_SizeDelta = s;
-        }
 
         /// <summary>Corners in world space: bottom-left, top-left, top-right, bottom-right.</summary>
         public void GetWorldCorners(Vector3[] fourCornersArray)
@@ -294,8 +241,6 @@ namespace UnityEngine
 
     public class UnityException : Exception
     {
-        public UnityException() { }
         public UnityException(string message) : base(message) { }
-        public UnityException(string message, Exception inner) : base(message, inner) { }
     }
 }
