@@ -421,7 +421,6 @@ namespace UnityEngine
             Input.Reset();
             UnityEngine.EventSystems.EventSystem.current = null;
             UnityEngine.SceneManagement.SceneManager.ResetState();
-            Application.isQuitRequested = false;
         }
 
         /// <summary>Unity's scene unload: destroys, with callbacks, every root object not kept by DontDestroyOnLoad.</summary>
