@@ -153,8 +153,6 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -163,63 +161,17 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        double m_waitUntil = -1;
-        public float waitTime { get; set; }
-
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
-
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (m_waitUntil < 0) m_waitUntil = Time.s_unscaledTime + waitTime;
-                if (Time.s_unscaledTime >= m_waitUntil - 1e-6) { m_waitUntil = -1; return false; }
-                return true;
-            }
-        }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_predicate;
-        public WaitUntil(Func<bool> predicate) { m_predicate = predicate; }
-        public override bool keepWaiting => !m_predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_predicate;
-        public WaitWhile(Func<bool> predicate) { m_predicate = predicate; }
-        public override bool keepWaiting => m_predicate();
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         internal bool m_isDone;
-        internal float m_progress;
-        Action<AsyncOperation> m_completed;
 
         public bool isDone => m_isDone;
-        public float progress => m_isDone ? 1f : m_progress;
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-
-        public event Action<AsyncOperation> completed
-        {
-            add { if (m_isDone) value(this); else m_completed += value; }
-            remove { m_completed -= value; }
-        }
 
         internal void Complete()
         {
             if (m_isDone) return;
             m_isDone = true;
-            m_progress = 1f;
-            Action<AsyncOperation> cb = m_completed;
-            m_completed = null;
-            cb?.Invoke(this);
         }
     }
 
@@ -232,8 +184,6 @@ namespace UnityEngine
     public class AssetBundleRequest : AsyncOperation
     {
         internal Object m_asset;
-        internal Object[] m_allAssets = new Object[0];
         public Object asset => m_asset;
-        public Object[] allAssets => m_allAssets;
     }
 }

@@ -22,14 +22,6 @@ namespace UnityEngine
             EngineLoop.RegisterGameObject(this);
         }
 
-        public GameObject(string name, params Type[] components)
-        {
-            Init(name, false, false);
-            EngineLoop.RegisterGameObject(this);
-            if (components != null)
-                foreach (Type t in components) AddComponent(t);
-        }
-
         /// <summary>Stand-in construction: a RectTransform node, or a prefab asset that is not in the scene.</summary>
         internal GameObject(string name, bool rectTransform, bool asset, bool register)
         {
@@ -45,8 +37,6 @@ namespace UnityEngine
             m_transform.m_gameObject = this;
             m_components.Add(m_transform);
         }
-
-        public GameObject gameObject => this;
 
         public Transform transform => m_transform;
 
@@ -68,8 +58,6 @@ namespace UnityEngine
                 return true;
             }
         }
-
-        public UnityEngine.SceneManagement.Scene scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene();
 
         public void SetActive(bool value)
         {
@@ -144,38 +132,11 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_components)
-                if (!c.m_destroyed && c.GetType().Name == type) return c;
-            return null;
-        }
-
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
             foreach (Component c in m_components)
                 if (!c.m_destroyed && c is T t) list.Add(t);
-            return list.ToArray();
-        }
-
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponents<T>());
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> list = new List<Component>();
-            foreach (Component c in m_components)
-                if (!c.m_destroyed && type.IsInstanceOfType(c)) list.Add(c);
             return list.ToArray();
         }
 
@@ -187,37 +148,12 @@ namespace UnityEngine
             return default;
         }
 
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
-
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            foreach (Component c in EnumerateInChildren<Component>(this, includeInactive))
-                if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
             foreach (T t in EnumerateInChildren<T>(this, includeInactive)) list.Add(t);
-            return list.ToArray();
-        }
-
-        public void GetComponentsInChildren<T>(List<T> results) => GetComponentsInChildren(false, results);
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            results.Clear();
-            foreach (T t in EnumerateInChildren<T>(this, includeInactive)) results.Add(t);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            List<Component> list = new List<Component>();
-            foreach (Component c in EnumerateInChildren<Component>(this, includeInactive))
-                if (type.IsInstanceOfType(c)) list.Add(c);
             return list.ToArray();
         }
 
@@ -248,29 +184,6 @@ namespace UnityEngine
             return default;
         }
 
-        public Component GetComponentInParent(Type type)
-        {
-            for (Transform t = m_transform; t != null; t = t.m_parent)
-            {
-                GameObject go = t.m_gameObject;
-                if (!go.activeInHierarchy) continue;
-                Component found = go.GetComponent(type);
-                if (found != null) return found;
-            }
-            return null;
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> list = new List<T>();
-            for (Transform t = m_transform; t != null; t = t.m_parent)
-            {
-                if (!includeInactive && !t.m_gameObject.activeInHierarchy) continue;
-                list.AddRange(t.m_gameObject.GetComponents<T>());
-            }
-            return list.ToArray();
-        }
-
         // ---- find ----
 
         /// <summary>An active scene object by name; a name with '/' is a path through the hierarchy.</summary>
@@ -296,23 +209,6 @@ namespace UnityEngine
                 if (found != null && found.m_gameObject.activeInHierarchy) return found.m_gameObject;
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject go in EngineLoop.SceneGameObjects())
-                if (go.m_tag == tag && go.activeInHierarchy) return go;
-            return null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in EngineLoop.SceneGameObjects())
-                if (go.m_tag == tag && go.activeInHierarchy) list.Add(go);
-            return list.ToArray();
         }
     }
 }

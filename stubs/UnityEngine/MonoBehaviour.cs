@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: MonoBehaviour (coroutines, Invoke) and ScriptableObject.
+// Stand-in for the Unity engine: MonoBehaviour (coroutines) and ScriptableObject.
 using System;
 using System.Collections;
 using System.Reflection;
@@ -10,10 +10,6 @@ namespace UnityEngine
         [NonSerialized] internal bool m_awoken;
         [NonSerialized] internal bool m_enableCalled;
         [NonSerialized] internal bool m_started;
-
-        public bool useGUILayout { get; set; } = true;
-
-        public static void print(object message) => Debug.Log(message);
 
         // ---- coroutines ----
 
@@ -39,68 +35,10 @@ namespace UnityEngine
             return Coroutine.Start(this, routine, methodName, false);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            if (routine == null) return;
-            foreach (Coroutine c in EngineLoop.s_coroutines.ToArray())
-                if (c.m_owner == this && !c.m_isInvoke && c.m_routine == routine) c.Stop();
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine == null) return;
-            if (routine.m_owner == this) routine.Stop();
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in EngineLoop.s_coroutines.ToArray())
-                if (c.m_owner == this && !c.m_isInvoke && c.m_methodName == methodName) c.Stop();
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in EngineLoop.s_coroutines.ToArray())
                 if (c.m_owner == this && !c.m_isInvoke) c.Stop();
-        }
-
-        // ---- Invoke ----
-
-        public void Invoke(string methodName, float time)
-        {
-            MethodInfo m = FindMethod(GetType(), methodName, 0);
-            if (m == null)
-            {
-                Debug.LogError("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called.");
-                return;
-            }
-            Coroutine.Start(this, InvokeRoutine(m, time), methodName, true);
-        }
-
-        IEnumerator InvokeRoutine(MethodInfo m, float time)
-        {
-            if (time > 0f) yield return new WaitForSeconds(time);
-            else yield return null;
-            m.Invoke(this, null);
-        }
-
-        public void CancelInvoke()
-        {
-            foreach (Coroutine c in EngineLoop.s_coroutines.ToArray())
-                if (c.m_owner == this && c.m_isInvoke) c.Stop();
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            foreach (Coroutine c in EngineLoop.s_coroutines.ToArray())
-                if (c.m_owner == this && c.m_isInvoke && c.m_methodName == methodName) c.Stop();
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            foreach (Coroutine c in EngineLoop.s_coroutines)
-                if (c.m_owner == this && c.m_isInvoke && !c.m_done && c.m_methodName == methodName) return true;
-            return false;
         }
 
         internal static MethodInfo FindMethod(Type type, string name, int paramCount)
@@ -116,8 +54,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-
         public static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);

@@ -4,20 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    [Flags]
-    public enum HideFlags
-    {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSaveInEditor = 4,
-        NotEditable = 8,
-        DontSaveInBuild = 16,
-        DontUnloadUnusedAsset = 32,
-        DontSave = 52,
-        HideAndDontSave = 61
-    }
-
     public class Object
     {
         static int s_nextInstanceId;
@@ -25,7 +11,6 @@ namespace UnityEngine
         [NonSerialized] internal int m_instanceId = System.Threading.Interlocked.Increment(ref s_nextInstanceId);
         [NonSerialized] internal bool m_destroyed;
         [NonSerialized] string m_name = string.Empty;
-        [NonSerialized] HideFlags m_hideFlags;
 
         public string name
         {
@@ -35,8 +20,6 @@ namespace UnityEngine
 
         internal virtual string GetObjectName() => m_name;
         internal virtual void SetObjectName(string value) { m_name = value ?? string.Empty; }
-
-        public HideFlags hideFlags { get => m_hideFlags; set => m_hideFlags = value; }
 
         public int GetInstanceID() => m_instanceId;
 
@@ -51,8 +34,6 @@ namespace UnityEngine
         }
 
         public static bool operator !=(Object x, Object y) => !(x == y);
-
-        public static implicit operator bool(Object exists) => !IsNull(exists);
 
         public override bool Equals(object other)
         {
@@ -82,26 +63,8 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
             => (T)ObjectCopier.Instantiate(original, null, false, true, position, rotation);
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-            => (T)ObjectCopier.Instantiate(original, parent, true, true, position, rotation);
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-            => (T)ObjectCopier.Instantiate(original, parent, false, false, Vector3.zero, Quaternion.identity);
-
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
             => (T)ObjectCopier.Instantiate(original, parent, worldPositionStays, false, Vector3.zero, Quaternion.identity);
-
-        public static Object Instantiate(Object original)
-            => ObjectCopier.Instantiate(original, null, false, false, Vector3.zero, Quaternion.identity);
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-            => ObjectCopier.Instantiate(original, null, false, true, position, rotation);
-
-        public static Object Instantiate(Object original, Transform parent)
-            => ObjectCopier.Instantiate(original, parent, false, false, Vector3.zero, Quaternion.identity);
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-            => ObjectCopier.Instantiate(original, parent, instantiateInWorldSpace, false, Vector3.zero, Quaternion.identity);
 
         // ---- Destroy ----
 
@@ -113,14 +76,6 @@ namespace UnityEngine
         {
             if (IsNull(obj)) return;
             EngineLoop.QueueDestroy(obj, t);
-        }
-
-        public static void DestroyImmediate(Object obj) => DestroyImmediate(obj, false);
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            if (IsNull(obj)) return;
-            EngineLoop.DestroyNow(obj);
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -145,36 +100,10 @@ namespace UnityEngine
             return null;
         }
 
-        public static T FindObjectOfType<T>(bool includeInactive) where T : Object
-        {
-            foreach (Object o in EngineLoop.EnumerateSceneObjects(typeof(T), includeInactive)) return (T)o;
-            return null;
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (Object o in EngineLoop.EnumerateSceneObjects(type, false)) return o;
-            return null;
-        }
-
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             List<T> result = new List<T>();
             foreach (Object o in EngineLoop.EnumerateSceneObjects(typeof(T), false)) result.Add((T)o);
-            return result.ToArray();
-        }
-
-        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
-        {
-            List<T> result = new List<T>();
-            foreach (Object o in EngineLoop.EnumerateSceneObjects(typeof(T), includeInactive)) result.Add((T)o);
-            return result.ToArray();
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            List<Object> result = new List<Object>();
-            foreach (Object o in EngineLoop.EnumerateSceneObjects(type, false)) result.Add(o);
             return result.ToArray();
         }
     }

@@ -51,7 +51,6 @@ namespace UnityEngine.SceneManagement
         {
             s_pending = sceneName;
             s_pendingOp = new AsyncOperation();
-            s_pendingOp.m_progress = 0.9f;
             return s_pendingOp;
         }
 
