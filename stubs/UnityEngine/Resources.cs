@@ -116,11 +116,7 @@ namespace UnityEngine
             return null;
         }
 
-        internal static GameObject LoadPrefab(string path) => (GameObject)Load(path, typeof(GameObject));
-
         public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
-
-        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
 
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
@@ -152,8 +148,6 @@ namespace UnityEngine
 
         public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
 
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-
         public static ResourceRequest LoadAsync(string path, Type type)
         {
             ResourceRequest r = new ResourceRequest { m_asset = Load(path, type) };
@@ -166,13 +160,6 @@ namespace UnityEngine
             if (ReferenceEquals(assetToUnload, null)) return;
             foreach (string key in s_cache.Where(p => ReferenceEquals(p.Value, assetToUnload)).Select(p => p.Key).ToList())
                 s_cache.Remove(key);
-        }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            AsyncOperation op = new AsyncOperation();
-            op.Complete();
-            return op;
         }
     }
 }

@@ -6,9 +6,6 @@ using System.Reflection;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
     /// <summary>A call stored with the object, so that Instantiate points it at the copied target.</summary>
     [Serializable]
@@ -28,23 +25,10 @@ namespace UnityEngine.Events
 
         internal virtual Type[] ArgumentTypes => Type.EmptyTypes;
 
-        public int GetPersistentEventCount() => m_PersistentCalls.Count;
-        public Object GetPersistentTarget(int index) => m_PersistentCalls[index].m_Target;
-        public string GetPersistentMethodName(int index) => m_PersistentCalls[index].m_MethodName;
-
-        /// <summary>Removes the listeners added from code (persistent calls stay, as in Unity).</summary>
-        public void RemoveAllListeners() => m_Listeners.Clear();
-
         internal void AddPersistentListener(Object target, string methodName, Object argument = null)
             => m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName, m_Argument = argument });
 
         protected void AddDelegate(Delegate d) { if (d != null) m_Listeners.Add(d); }
-
-        protected void RemoveDelegate(Delegate d)
-        {
-            int i = m_Listeners.FindIndex(x => x.Equals(d));
-            if (i >= 0) m_Listeners.RemoveAt(i);
-        }
 
         /// <summary>The persistent calls; each Invoke then calls the runtime listeners, as Unity does.</summary>
         protected void InvokePersistent(object[] args)
@@ -82,57 +66,11 @@ namespace UnityEngine.Events
     {
         public UnityEvent() { }
         public void AddListener(UnityAction call) => AddDelegate(call);
-        public void RemoveListener(UnityAction call) => RemoveDelegate(call);
 
         public void Invoke()
         {
             InvokePersistent(Array.Empty<object>());
             foreach (Delegate d in m_Listeners.ToArray()) ((UnityAction)d)();
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0> : UnityEventBase
-    {
-        internal override Type[] ArgumentTypes => new[] { typeof(T0) };
-        public UnityEvent() { }
-        public void AddListener(UnityAction<T0> call) => AddDelegate(call);
-        public void RemoveListener(UnityAction<T0> call) => RemoveDelegate(call);
-
-        public void Invoke(T0 arg0)
-        {
-            InvokePersistent(new object[] { arg0 });
-            foreach (Delegate d in m_Listeners.ToArray()) ((UnityAction<T0>)d)(arg0);
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        internal override Type[] ArgumentTypes => new[] { typeof(T0), typeof(T1) };
-        public UnityEvent() { }
-        public void AddListener(UnityAction<T0, T1> call) => AddDelegate(call);
-        public void RemoveListener(UnityAction<T0, T1> call) => RemoveDelegate(call);
-
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            InvokePersistent(new object[] { arg0, arg1 });
-            foreach (Delegate d in m_Listeners.ToArray()) ((UnityAction<T0, T1>)d)(arg0, arg1);
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1, T2> : UnityEventBase
-    {
-        internal override Type[] ArgumentTypes => new[] { typeof(T0), typeof(T1), typeof(T2) };
-        public UnityEvent() { }
-        public void AddListener(UnityAction<T0, T1, T2> call) => AddDelegate(call);
-        public void RemoveListener(UnityAction<T0, T1, T2> call) => RemoveDelegate(call);
-
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2)
-        {
-            InvokePersistent(new object[] { arg0, arg1, arg2 });
-            foreach (Delegate d in m_Listeners.ToArray()) ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2);
         }
     }
 }
