@@ -110,18 +110,6 @@ namespace UnityEngine
             }
         }
 
-        internal static int RootIndex(GameObject go)
-        {
-            int i = 0;
-            foreach (GameObject o in s_objects)
-            {
-                if (o.m_destroyed || o.m_transform.m_parent != null) continue;
-                if (ReferenceEquals(o, go)) return i;
-                i++;
-            }
-            return 0;
-        }
-
         internal static void SetRootIndex(GameObject go, int index)
         {
             if (!s_registered.Contains(go)) return;
