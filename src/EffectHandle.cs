@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 public class EffectHandle
 {
-    public int m_type;
     public GameObject m_object;
 
     /// <summary>

@@ -19,7 +19,6 @@ public class EffectManager
     public EffectHandle SetEffect(Vector3 in_pos, int in_type, GameObject in_parent, int in_layer, float in_offsetZ)
     {
         EffectHandle handle = new EffectHandle();
-        handle.m_type = in_type;
         handle.m_object = new GameObject("Effect" + in_type);
         if (in_parent != null)
         {

@@ -77,9 +77,4 @@ public class HUDGameParameterCache
     {
         m_dataSlotUsed = in_slot;
     }
-
-    public int getDataSlotUsed()
-    {
-        return m_dataSlotUsed;
-    }
 }

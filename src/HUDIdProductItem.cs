@@ -3,5 +3,4 @@
 /// </summary>
 public class HUDIdProductItem : HUDIdItem
 {
-    public HUDIdProduct.eTraderId m_traderId;
 }

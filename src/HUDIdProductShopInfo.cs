@@ -5,6 +5,6 @@ public static class HUDIdProductShopInfo
 {
     public static HUDId create(HUDIdProduct.eTraderId in_traderId, int in_shopInfoId)
     {
-        return new HUDIdProductItem() { m_traderId = in_traderId, m_itemInfoId = g_db.ShopInfo[in_shopInfoId].item };
+        return new HUDIdProductItem() { m_itemInfoId = g_db.ShopInfo[in_shopInfoId].item };
     }
 }

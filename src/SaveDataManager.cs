@@ -7,8 +7,6 @@ using UnityEngine;
 /// </summary>
 public class SaveDataManager
 {
-    public const int SLOT_NUM = 3;
-
     private static SaveDataManager s_instance;
 
     private SaveData m_saveData = new SaveData();
