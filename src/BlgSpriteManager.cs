@@ -18,10 +18,7 @@ public class BlgSpriteManager
 
     public BlgSpriteSetHandle LoadSpriteSet(string in_setName, string in_animeName, bool loadAnimation)
     {
-        BlgSpriteSetHandle handle = new BlgSpriteSetHandle();
-        handle.m_setName = in_setName;
-        handle.m_animeName = loadAnimation ? in_animeName : null;
-        return handle;
+        return new BlgSpriteSetHandle();
     }
 
     public BlgSprite CreateSprite(bool reqAutoUpdate, bool isOption)

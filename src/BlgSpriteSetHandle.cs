@@ -1,8 +1,6 @@
 /// <summary>
-/// A loaded sprite set and its animations.
+/// A loaded sprite set (its art is missing, so it holds nothing).
 /// </summary>
 public class BlgSpriteSetHandle
 {
-    public string m_setName;
-    public string m_animeName;
 }

@@ -1,15 +1,12 @@
 /// <summary>
-/// Result of the material choice: the material set, its chosen item set.
+/// Result of the material choice: a material set was chosen.
 /// </summary>
 public class HUDRsltWndDlgCraftMaterialSelect : HUDRsltWnd
 {
-    public HUDIdRecipeMaterialSet m_materialSet;
-
     public static HUDRsltWndDlgCraftMaterialSelect create(HUDIdRecipeMaterialSet in_materialSet)
     {
         HUDRsltWndDlgCraftMaterialSelect ret = new HUDRsltWndDlgCraftMaterialSelect();
         ret.setStatus(eFinishStatus.decide);
-        ret.m_materialSet = in_materialSet;
         return ret;
     }
 }
