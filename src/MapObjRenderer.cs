@@ -5,10 +5,12 @@ using UnityEngine;
 /// </summary>
 public class MapObjRenderer : MonoBehaviour
 {
+    public ObjData m_obj;
     public bool m_isInList;
 
     public void SetObj(ObjData in_obj)
     {
+        m_obj = in_obj;
     }
 
     /// <summary>
