@@ -3,5 +3,5 @@
 /// </summary>
 public enum MASTER_CHARA_ID
 {
-    DOG = 2000,
+    DOG = 45,
 }

@@ -56,6 +56,25 @@ public class DearTests
     }
 
     [Fact]
+    public void DogRaceStartsWithTheDogsPlacedAndItsRetireButtonStartsTheRetire()
+    {
+        GamePlayer player = EventTests.StartOnField();
+        EventManager.GetInstance().SetFlagValue((int)GTFLAG.FestivalId, 2);
+
+        string output = PlayThrough(player, "event CalendarEvent_FestivalStart_Dograce");
+
+        Assert.Contains("log Map 11 (event)", output);
+        Assert.Contains("text Sign: Ready... Go!", output);
+        Assert.Contains("log Dog race rank 0: 21 22 23", output);
+        for (int y = 0; y < 4; y++)
+        {
+            Assert.Equal(MapRenderer.GetInstance().GetCellCenter(new IVec2(1, y)), CharManager.GetInstance().Get(45 + y).GetPos());
+        }
+        Assert.True(Flag(1653) && Flag(1654));
+        Assert.Contains("log Warning: Unknown event script: CalendarEvent_FestivalRetire_Digrace", player.Execute("click Retire"));
+    }
+
+    [Fact]
     public void PromisedDateChainsToItsDateEvent()
     {
         GamePlayer player = EventTests.StartOnField();
