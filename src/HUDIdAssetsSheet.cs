@@ -29,7 +29,7 @@ public class HUDIdAssetsSheet : HUDId
         SaveData saveData = SaveDataManager.GetInstance().GetSaveData();
         if (m_assets == eAssets.money)
         {
-            return MessageData.GetLocal("Assets_money") + " " + convertValueToStringMoney(saveData.m_statusData.m_money, 9999999);
+            return MessageData.GetLocal("Assets_money") + " " + convertValueToStringMoney(saveData.m_statusData.m_money, DBaccessor.COMMONDEF.COMMONDEF_MONEY_MAX);
         }
         int items = 0;
         foreach (PlayerData.HaveItem item in saveData.m_PlayerData.m_haveItem)

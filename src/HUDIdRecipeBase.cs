@@ -77,6 +77,6 @@ public class HUDIdRecipeBase : HUDId
 
     public override string getText()
     {
-        return MessageData.GetLocal(m_recipe.name_msg_id) + " " + HUDIdAssetsSheet.convertValueToStringMoney(getBidPrice(), 9999999);
+        return MessageData.GetLocal(m_recipe.name_msg_id) + " " + HUDIdAssetsSheet.convertValueToStringMoney(getBidPrice(), DBaccessor.COMMONDEF.COMMONDEF_MONEY_MAX);
     }
 }

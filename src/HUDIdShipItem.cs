@@ -25,6 +25,6 @@ public class HUDIdShipItem : HUDIdShip
 
     public override string getText()
     {
-        return HUDIdItem.create(getItemInfoId()).getText() + " x" + getCount() + " " + HUDIdAssetsSheet.convertValueToStringMoney(getAskPrice(), 9999999);
+        return HUDIdItem.create(getItemInfoId()).getText() + " x" + getCount() + " " + HUDIdAssetsSheet.convertValueToStringMoney(getAskPrice(), DBaccessor.COMMONDEF.COMMONDEF_MONEY_MAX);
     }
 }

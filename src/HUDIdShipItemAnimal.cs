@@ -32,6 +32,6 @@ public class HUDIdShipItemAnimal : HUDIdShip
 
     public override string getText()
     {
-        return HUDIdCharaLivestock.create(m_animalManagerIndex).getText() + " " + HUDIdAssetsSheet.convertValueToStringMoney(getAskPrice(), 9999999);
+        return HUDIdCharaLivestock.create(m_animalManagerIndex).getText() + " " + HUDIdAssetsSheet.convertValueToStringMoney(getAskPrice(), DBaccessor.COMMONDEF.COMMONDEF_MONEY_MAX);
     }
 }

@@ -30,7 +30,7 @@ public class HUDWndDlgItemSelectShop : HUDWndDlgItemSelectNum
         if (is_dirty)
         {
             int price = m_num * m_unitPrice;
-            m_textPrice.text = m_useConvertMoney ? HUDIdAssetsSheet.convertValueToStringMoney(price, 9999999) : price.ToString();
+            m_textPrice.text = m_useConvertMoney ? HUDIdAssetsSheet.convertValueToStringMoney(price, DBaccessor.COMMONDEF.COMMONDEF_MONEY_MAX) : price.ToString();
         }
         base.updateValueImpl(in_value, is_dirty);
     }

@@ -20,6 +20,6 @@ public class HUDWndMoney : HUDWndValueBase
 
     public void updateItem()
     {
-        m_textMoney.text = HUDIdAssetsSheet.convertValueToStringMoney(SaveDataManager.GetInstance().GetSaveData().m_statusData.m_money, 9999999);
+        m_textMoney.text = HUDIdAssetsSheet.convertValueToStringMoney(SaveDataManager.GetInstance().GetSaveData().m_statusData.m_money, DBaccessor.COMMONDEF.COMMONDEF_MONEY_MAX);
     }
 }
