@@ -38,8 +38,6 @@ public class BlgCharController : MonoBehaviour
 
     // How long a motion plays before its callback (seconds).
     private const float ANIME_TIME = 0.5f;
-    // Map units in a cell: a speed in cells per second moves CELL_SIZE times that.
-    private const float CELL_SIZE = 64f;
 
     public int m_charId;
     private CharDefine m_def;
@@ -104,7 +102,7 @@ public class BlgCharController : MonoBehaviour
         float dt = Time.deltaTime;
         if (m_isWalk)
         {
-            Vector2 next = Vector2.MoveTowards(m_pos, m_targetPos, m_speed * CELL_SIZE * dt);
+            Vector2 next = Vector2.MoveTowards(m_pos, m_targetPos, m_speed * MapRenderer.CELL_SIZE * dt);
             SetPos(next);
             if (next == m_targetPos)
             {
