@@ -2,9 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// A list to look at (picture book, NPCs, quests): the HUDCtrlScrollList on the same object
-/// shows the list of m_listType; cancel closes it.
+/// shows the list of m_listType (no tabs); cancel closes it.
 /// </summary>
-public class HUDWndViewList : HUDWndValueBase, HUDCtrlScrollList.IScrollListHandler
+public class HUDWndViewList : HUDWndListBase
 {
     [SerializeField, Tooltip("表示するリスト")]
     private HUDCtrlScrollList.eListType m_listType = HUDCtrlScrollList.eListType.NONE;
@@ -16,25 +16,6 @@ public class HUDWndViewList : HUDWndValueBase, HUDCtrlScrollList.IScrollListHand
         m_scrollList = GetComponent<HUDCtrlScrollList>();
         m_scrollList.setEventReceiver(gameObject);
         m_scrollList.setup(m_listType, 0);
-    }
-
-    public virtual void OnCancelButton()
-    {
-        HUDManager.PlaySECancel();
-        closeHUD(false, HUDRsltWnd.createCancel());
-    }
-
-    public virtual void OnDecide(HUDId in_id)
-    {
-    }
-
-    public void OnInfo(HUDId in_id)
-    {
-    }
-
-    protected override bool enableReceiveInputImpl()
-    {
-        return true;
     }
 
     protected override bool receiveInputImpl(HUDInputSwitcher.UseResponse io_response, HUDInputSwitcher.InputState in_state)
