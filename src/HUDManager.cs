@@ -299,35 +299,37 @@ public class HUDManager : MonoBehaviour
 
     //---------- the windows, opened as their callers ask
 
+    /// <summary>
+    /// Opens the one window of in_hud into io_window when in_show and none is open, or closes
+    /// the open one when not in_show.
+    /// </summary>
+    private void showHUD<T>(ref T io_window, eHUD in_hud, bool in_show, bool in_immediate, HUDWndBase.FinishDelegate in_cb = null) where T : HUDWndBase
+    {
+        if (in_show && io_window == null)
+        {
+            io_window = (T)openHUD(in_hud, eTargetSurface.HUD, in_cb);
+        }
+        else if (!in_show && io_window != null)
+        {
+            io_window.closeHUD(in_immediate, HUDRsltWnd.createShutdown());
+            io_window = null;
+        }
+    }
+
     public void mainMenuShortcutActive(HUDWndMainMenuShortcut.DIParams in_diParams, HUDWndBase.FinishDelegate in_cb)
     {
-        if (m_mainMenuShortcut == null)
-        {
-            m_mainMenuShortcut = (HUDWndMainMenuShortcut)openHUD(eHUD.mainMenuShortcut, eTargetSurface.HUD, in_cb);
-        }
+        showHUD(ref m_mainMenuShortcut, eHUD.mainMenuShortcut, true, false, in_cb);
         m_mainMenuShortcut.setup(in_diParams);
     }
 
     public void mainMenuShortcutInactive(bool in_immediate)
     {
-        if (m_mainMenuShortcut != null)
-        {
-            m_mainMenuShortcut.closeHUD(in_immediate, HUDRsltWnd.createShutdown());
-            m_mainMenuShortcut = null;
-        }
+        showHUD(ref m_mainMenuShortcut, eHUD.mainMenuShortcut, false, in_immediate);
     }
 
     public void statusActive(bool in_show, bool in_immediate)
     {
-        if (in_show && m_status == null)
-        {
-            m_status = (HUDWndStatus)openHUD(eHUD.status, eTargetSurface.HUD);
-        }
-        else if (!in_show && m_status != null)
-        {
-            m_status.closeHUD(in_immediate, HUDRsltWnd.createShutdown());
-            m_status = null;
-        }
+        showHUD(ref m_status, eHUD.status, in_show, in_immediate);
     }
 
     public void mainMenuActive(HUDWndMainMenu.DIParams in_diParams, HUDWndBase.FinishDelegate in_cb)
@@ -533,15 +535,11 @@ public class HUDManager : MonoBehaviour
     /// </summary>
     public void moneyActive(bool in_show)
     {
-        if (in_show && m_money == null)
+        bool open = in_show && m_money == null;
+        showHUD(ref m_money, eHUD.money, in_show, true);
+        if (open)
         {
-            m_money = (HUDWndMoney)openHUD(eHUD.money, eTargetSurface.HUD);
             m_money.setup(true);
-        }
-        else if (!in_show && m_money != null)
-        {
-            m_money.closeHUD(true, HUDRsltWnd.createShutdown());
-            m_money = null;
         }
     }
 
@@ -570,15 +568,7 @@ public class HUDManager : MonoBehaviour
 
     public void progressActive(bool in_show, bool in_immediate)
     {
-        if (in_show && m_progress == null)
-        {
-            m_progress = (HUDWndProgress)openHUD(eHUD.progress, eTargetSurface.HUD);
-        }
-        else if (!in_show && m_progress != null)
-        {
-            m_progress.closeHUD(in_immediate, HUDRsltWnd.createShutdown());
-            m_progress = null;
-        }
+        showHUD(ref m_progress, eHUD.progress, in_show, in_immediate);
     }
 
     public bool isSelectNowShow()
@@ -588,33 +578,18 @@ public class HUDManager : MonoBehaviour
 
     public void bagShortcutActive(HUDWndBagShortcut.DIParams in_diParams, HUDWndBase.FinishDelegate in_cb)
     {
-        if (m_bagShortcut == null)
-        {
-            m_bagShortcut = (HUDWndBagShortcut)openHUD(eHUD.bagShortcut, eTargetSurface.HUD, in_cb);
-        }
+        showHUD(ref m_bagShortcut, eHUD.bagShortcut, true, false, in_cb);
         m_bagShortcut.setup(in_diParams);
     }
 
     public void bagShortcutInactive(bool in_immediate)
     {
-        if (m_bagShortcut != null)
-        {
-            m_bagShortcut.closeHUD(in_immediate, HUDRsltWnd.createShutdown());
-            m_bagShortcut = null;
-        }
+        showHUD(ref m_bagShortcut, eHUD.bagShortcut, false, in_immediate);
     }
 
     public void fishingPointActive(bool in_show, int in_point)
     {
-        if (in_show && m_fishingPoint == null)
-        {
-            m_fishingPoint = (HUDWndFishingPoint)openHUD(eHUD.fishingPoint, eTargetSurface.HUD);
-        }
-        else if (!in_show && m_fishingPoint != null)
-        {
-            m_fishingPoint.closeHUD(true, HUDRsltWnd.createShutdown());
-            m_fishingPoint = null;
-        }
+        showHUD(ref m_fishingPoint, eHUD.fishingPoint, in_show, true);
         if (m_fishingPoint != null)
         {
             m_fishingPoint.setFishingPoint(in_point);
