@@ -125,11 +125,7 @@ public class HUDManager : MonoBehaviour
             {
                 if (m_windows[i].isInputActive() && m_windows[i].getShortcutButtonCancel() != null)
                 {
-                    UnityEngine.UI.Button cancel = m_windows[i].getShortcutButtonCancel();
-                    if (cancel != null && cancel.gameObject.activeInHierarchy && cancel.IsInteractable())
-                    {
-                        cancel.onClick.Invoke();
-                    }
+                    m_windows[i].clickButton(m_windows[i].getShortcutButtonCancel());
                     break;
                 }
             }

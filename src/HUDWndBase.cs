@@ -220,7 +220,7 @@ public class HUDWndBase : MonoBehaviour
         m_disabledByStop.Clear();
     }
 
-    protected void clickButton(Button in_button)
+    public void clickButton(Button in_button)
     {
         if (in_button != null && in_button.gameObject.activeInHierarchy && in_button.IsInteractable())
         {
