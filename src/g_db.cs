@@ -18,12 +18,12 @@ public static class g_db
     public static DBTable<MINIMAPSUBAREA> MiniMapSubArea = new DBTable<MINIMAPSUBAREA>("MiniMapSubArea");
     public static DBTable<EVENTTABLESYSTEM> EventTableSystem = new DBTable<EVENTTABLESYSTEM>("EventTableSystem");
     public static DBTable<EVENTTABLEDEAR> EventTableDear = new DBTable<EVENTTABLEDEAR>("EventTableDear");
-    public static DBTable<EVENTTABLECHAPTER00> EventTableChapter00 = new DBTable<EVENTTABLECHAPTER00>("EventTableChapter00");
+    public static DBTable<EVENTTABLESYSTEM> EventTableChapter00 = new DBTable<EVENTTABLESYSTEM>("EventTableChapter00");
     public static DBTable<EVENTTABLECHAPTER01> EventTableChapter01 = new DBTable<EVENTTABLECHAPTER01>("EventTableChapter01");
     public static DBTable<EVENTTABLECHAPTER02> EventTableChapter02 = new DBTable<EVENTTABLECHAPTER02>("EventTableChapter02");
     public static DBTable<EVENTTABLECHAPTER03> EventTableChapter03 = new DBTable<EVENTTABLECHAPTER03>("EventTableChapter03");
     public static DBTable<EVENTTABLECHAPTER04> EventTableChapter04 = new DBTable<EVENTTABLECHAPTER04>("EventTableChapter04");
-    public static DBTable<EVENTTABLECHAPTER05> EventTableChapter05 = new DBTable<EVENTTABLECHAPTER05>("EventTableChapter05");
+    public static DBTable<EVENTTABLESYSTEM> EventTableChapter05 = new DBTable<EVENTTABLESYSTEM>("EventTableChapter05");
     public static DBTable<EVENTTABLECHAPTER06> EventTableChapter06 = new DBTable<EVENTTABLECHAPTER06>("EventTableChapter06");
     public static DBTable<EVENTCHARAPOSITION> EventCharaPosition = new DBTable<EVENTCHARAPOSITION>("EventCharaPosition");
     public static DBTable<EFFECTEMOTIONDATA> EffectEmotionData = new DBTable<EFFECTEMOTIONDATA>("EffectEmotionData");
