@@ -1,7 +1,9 @@
 // Stand-in for the Unity player program: it loads the start scene, runs the frames, turns typed
-// lines into input and prints what changed on the screen (texts, buttons, focus, log lines, sounds).
+// lines into input and prints what changed on the screen (texts, buttons, images, sliders, focus, log lines, sounds).
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -16,6 +18,9 @@ public class GamePlayer
     private readonly List<string> m_log = new List<string>();
     private Dictionary<string, string> m_screen = new Dictionary<string, string>();
     private string m_focus;
+
+    /// <summary>The word after `window NAME`, for the openers that pass something; null when none.</summary>
+    private static string s_windowArg;
 
     /// <summary>
     /// The windows that `window NAME` opens, each as its opener does.
@@ -38,7 +43,7 @@ public class GamePlayer
         { "questList", () => HUDManager.GetInstance().questListActive(null) },
         { "option", () => HUDManager.GetInstance().optionActive(null) },
         // Shop, storage, crafting, field overlays and dialogs: each tells its result to the log.
-        { "shipList", () => Open<HUDWndShipList>(HUDManager.eHUD.shipList).setup(HUDIdProduct.eTraderId.general) },
+        { "shipList", () => Open<HUDWndShipList>(HUDManager.eHUD.shipList).setup(Enum.Parse<HUDIdProduct.eTraderId>(s_windowArg ?? "general")) },
         { "storageList", () => HUDManager.GetInstance().storageListActive(HUDIdItemInStorage.eStorageId.refrigerator, false, Report("storageList")) },
         { "money", () => HUDManager.GetInstance().moneyActive(true) },
         { "foodSelectList", () => Open<HUDWndFoodSelectList>(HUDManager.eHUD.foodSelectList).setup() },
@@ -53,7 +58,7 @@ public class GamePlayer
         { "bagShortcut", () => HUDManager.GetInstance().bagShortcutActive(HUDWndBagShortcut.DIParams.create(null, null), Report("bagShortcut")) },
         { "fishSlider", () => OpenFishSlider() },
         { "fishingPoint", () => HUDManager.GetInstance().fishingPointActive(true, 10) },
-        { "loadingSlider", () => Open<HUDWndLoadingSlider>(HUDManager.eHUD.loadingSlider).setup(3) },
+        { "loadingSlider", () => OpenLoadingSlider(int.Parse(s_windowArg ?? "3")) },
         { "waiting", () => Open<HUDWndWaiting>(HUDManager.eHUD.waiting).setup(false) },
         { "tipsWin", () => Open<HUDWndTipsWin>(HUDManager.eHUD.tipsWin).setup(1) },
         { "dlgChoiceABorCancel", () => Open<HUDWndDlgChoiceABorCancel>(HUDManager.eHUD.dlgChoiceABorCancel).setup(MessageData.GetLocal("Choice_up"), MessageData.GetLocal("Choice_down")) },
@@ -68,11 +73,23 @@ public class GamePlayer
     };
 
     /// <summary>
-    /// The opener's callback of a window that `window NAME` opens: logs "window NAME: status".
+    /// The opener's callback of a window that `window NAME` opens: logs "window NAME: status",
+    /// then what the window gave back (its result's plain fields, e.g. " m_itemInfoId=3").
     /// </summary>
     private static HUDWndBase.FinishDelegate Report(string in_name)
     {
-        return result => Debug.Log("window " + in_name + ": " + result.m_finishStatus);
+        return result =>
+        {
+            string given = "";
+            foreach (System.Reflection.FieldInfo field in result.GetType().GetFields())
+            {
+                if (field.DeclaringType != typeof(HUDRsltWnd) && (field.FieldType.IsPrimitive || field.FieldType.IsEnum || field.FieldType == typeof(string)))
+                {
+                    given += " " + field.Name + "=" + field.GetValue(result);
+                }
+            }
+            Debug.Log("window " + in_name + ": " + result.m_finishStatus + given);
+        };
     }
 
     /// <summary>
@@ -92,6 +109,29 @@ public class GamePlayer
         slider = (HUDWndFishSlider)HUDManager.GetInstance().openHUD(HUDManager.eHUD.fishSlider, HUDManager.eTargetSurface.HUD,
             result => Debug.Log("window fishSlider: " + result.m_finishStatus + " " + slider.getValue(0f)));
         slider.setup(0);
+        if (s_windowArg != null)
+        {
+            slider.setValue(float.Parse(s_windowArg, CultureInfo.InvariantCulture));
+        }
+    }
+
+    /// <summary>
+    /// The loading slider's opener (a loader) adds one step a frame until the slider closes itself.
+    /// </summary>
+    private static void OpenLoadingSlider(int in_steps)
+    {
+        HUDWndLoadingSlider slider = Open<HUDWndLoadingSlider>(HUDManager.eHUD.loadingSlider);
+        slider.setup(in_steps);
+        slider.StartCoroutine(AddSteps(slider, in_steps));
+    }
+
+    private static IEnumerator AddSteps(HUDWndLoadingSlider in_slider, int in_steps)
+    {
+        for (int i = 0; i < in_steps; i++)
+        {
+            yield return null;
+            in_slider.addStep(1);
+        }
     }
 
     public GamePlayer()
@@ -167,11 +207,16 @@ public class GamePlayer
                 {
                     return "unknown window\n";
                 }
+                s_windowArg = words.Length > 2 ? words[2] : null;
                 open();
                 RunFrames(2);
                 break;
             case "event":
                 StartEvent(words);
+                break;
+            case "type":
+                Input.TypeText(in_line.Trim().Substring(words[0].Length).TrimStart());
+                RunFrames(2);
                 break;
             default:
                 return "unknown command " + words[0] + "\n";
@@ -224,7 +269,8 @@ public class GamePlayer
     }
 
     /// <summary>
-    /// What the screen shows now: each visible text by its object name, and each visible button.
+    /// What the screen shows now: each visible text by its object name, each visible button, image
+    /// (that shows a sprite) and slider.
     /// </summary>
     public static Dictionary<string, string> Screen()
     {
@@ -240,11 +286,22 @@ public class GamePlayer
                 screen["text " + text.name] = ": " + text.text.Replace("\n", " / ");
             }
         }
+        foreach (Image image in UnityEngine.Object.FindObjectsOfType<Image>())
+        {
+            if (image.sprite != null)
+            {
+                screen["image " + image.name] = ": " + image.sprite.name;
+            }
+        }
+        foreach (Slider slider in UnityEngine.Object.FindObjectsOfType<Slider>())
+        {
+            screen["slider " + slider.name] = ": " + slider.value.ToString("0.##", CultureInfo.InvariantCulture);
+        }
         return screen;
     }
 
     /// <summary>
-    /// The lines that changed since the last call: texts and buttons shown or gone, the focus,
+    /// The lines that changed since the last call: texts, buttons, images and sliders shown or gone, the focus,
     /// and the log lines (sounds among them).
     /// </summary>
     public string TakeChanges()

@@ -20,9 +20,14 @@ namespace UnityEngine
         static HashSet<KeyCode> s_held = new HashSet<KeyCode>();
         static HashSet<KeyCode> s_up = new HashSet<KeyCode>();
         static HashSet<KeyCode> s_released = new HashSet<KeyCode>();
+        static string s_typed = string.Empty;
+        static string s_inputString = string.Empty;
 
         /// <summary>Stand-in only: the key reads as down (GetKeyDown, GetKey) during the next Step, and up (GetKeyUp) during the Step after.</summary>
         public static void PressKey(KeyCode key) => s_queued.Add(key);
+
+        /// <summary>Stand-in only: the characters read as typed (inputString) during the next Step.</summary>
+        public static void TypeText(string text) => s_typed += text;
 
         internal static void BeginFrame()
         {
@@ -31,6 +36,8 @@ namespace UnityEngine
             s_down = s_queued;
             s_held = new HashSet<KeyCode>(s_queued);
             s_queued = new HashSet<KeyCode>();
+            s_inputString = s_typed;
+            s_typed = string.Empty;
         }
 
         internal static void EndFrame()
@@ -39,16 +46,19 @@ namespace UnityEngine
             s_down.Clear();
             s_held.Clear();
             s_up.Clear();
+            s_inputString = string.Empty;
         }
 
         internal static void Reset()
         {
             s_queued.Clear(); s_down.Clear(); s_held.Clear(); s_up.Clear(); s_released.Clear();
+            s_typed = s_inputString = string.Empty;
         }
 
         public static bool GetKeyDown(KeyCode key) => s_down.Contains(key);
         public static bool GetKey(KeyCode key) => s_held.Contains(key);
         public static bool GetKeyUp(KeyCode key) => s_up.Contains(key);
+        public static string inputString => s_inputString;
 
         static KeyCode[] ButtonKeys(string buttonName)
         {

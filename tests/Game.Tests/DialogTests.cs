@@ -11,13 +11,8 @@ public class DialogTests
     public void LoadingSliderClosesItselfWhenItsStepsAreDone()
     {
         GamePlayer player = ShopTests.LoadToField();
-        player.Execute("window loadingSlider");
-        HUDWndLoadingSlider loading = Object.FindObjectOfType<HUDWndLoadingSlider>();
-
-        loading.addStep(1);
-        player.Execute("frames 1");
-        Assert.Equal(1f / 3f, loading.GetComponentInChildren<UnityEngine.UI.Slider>().value, 3);
-        loading.addStep(2);
+        Assert.Contains("slider Bar: 0.33", player.Execute("window loadingSlider 3"));
+        Assert.Contains("slider Bar: 0.67", player.Execute("frames 1"));
         Assert.Contains("window loadingSlider: shutdown", player.Execute("frames 2"));
     }
 
@@ -48,13 +43,10 @@ public class DialogTests
     public void MiniScrollListGivesTheMineFloorChosen()
     {
         GamePlayer player = ShopTests.LoadToField();
-        HUDRsltWndDlgNormalScrollListMazeLevel result = null;
-        HUDManager.GetInstance().dlgMiniScrollListActive("Which floor?", HUDCtrlScrollList.eListType.mazeLevelPer5, 0, r => result = r as HUDRsltWndDlgNormalScrollListMazeLevel);
-        Assert.Contains("text Level30: Floor 30", player.Execute("frames 2"));
+        Assert.Contains("text Level30: Floor 30", player.Execute("window dlgMiniScrollList"));
 
         player.Execute("key DownArrow");
-        player.Execute("key Return");
-        Assert.Equal(5, result.m_targetLevel);
+        Assert.Contains("window dlgMiniScrollList: decide m_targetLevel=5", player.Execute("key Return"));
     }
 
     [Fact]
@@ -62,12 +54,9 @@ public class DialogTests
     {
         GamePlayer player = ShopTests.LoadToField();
         Assert.Contains("text Down: Go home", player.Execute("window dlgChoiceABorCancel"));
-        HUDRsltWndDlgChoiceABorCancel result = null;
-        Object.FindObjectOfType<HUDWndDlgChoiceABorCancel>().setFinishDelegate(r => result = r as HUDRsltWndDlgChoiceABorCancel);
 
         player.Execute("key DownArrow");
-        player.Execute("key Return");
-        Assert.False(result.m_isUp);
+        Assert.Contains("window dlgChoiceABorCancel: decide m_isUp=False", player.Execute("key Return"));
 
         player.Execute("window dlgChoiceABorCancel");
         Assert.Contains("window dlgChoiceABorCancel: cancel", player.Execute("key Escape"));
@@ -90,14 +79,11 @@ public class DialogTests
     public void NameDialogRefusesAnEmptyNameAndGivesTheNameTyped()
     {
         GamePlayer player = ShopTests.LoadToField();
-        HUDRsltWndDlgSettingName result = null;
-        HUDManager.GetInstance().dlgSettingNameActive(HUDWndDlgSettingName.eTarget.player, "", r => result = r as HUDRsltWndDlgSettingName);
-        Assert.Contains("text Title: Your name?", player.Execute("frames 2"));
+        Assert.Contains("text Title: Your name?", player.Execute("window dlgSettingName"));
 
         Assert.Contains("SE_ALERT", player.Execute("key Return"));
-        Object.FindObjectOfType<UnityEngine.UI.InputField>().text = " Ann ";
-        player.Execute("key Return");
-        Assert.Equal("Ann", result.m_name);
+        Assert.Contains("text Text: Mika", player.Execute("type Mika"));
+        Assert.Contains("window dlgSettingName: decide m_name=Mika", player.Execute("key Return"));
     }
 
     [Fact]
@@ -105,12 +91,9 @@ public class DialogTests
     {
         GamePlayer player = ShopTests.LoadToField();
         player.Execute("window dlgSettingGender");
-        HUDRsltWndDlgSettingGender result = null;
-        Object.FindObjectOfType<HUDWndDlgSettingGender>().setFinishDelegate(r => result = r as HUDRsltWndDlgSettingGender);
 
         player.Execute("key DownArrow");
-        player.Execute("key Return");
-        Assert.Equal(HUDWndDlgSettingGender.eGender.female, result.m_gender);
+        Assert.Contains("window dlgSettingGender: decide m_gender=female", player.Execute("key Return"));
     }
 
     [Fact]

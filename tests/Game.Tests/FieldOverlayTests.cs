@@ -86,12 +86,8 @@ public class FieldOverlayTests
     public void InfoPictureShowsTheLabelledPicture()
     {
         GamePlayer player = ShopTests.LoadToField();
-        player.Execute("window infoPicture");
-        HUDWndInfoPicture picture = Object.FindObjectOfType<HUDWndInfoPicture>();
-
-        Assert.Equal("EV_00", picture.getLabel());
-        Assert.NotNull(picture.GetComponentInChildren<UnityEngine.UI.Image>());
-        Assert.False(picture.setPicture("EV_99"));
+        Assert.Contains(": EV_00", player.Execute("window infoPicture"));
+        Assert.False(Object.FindObjectOfType<HUDWndInfoPicture>().setPicture("EV_99"));
     }
 
     [Fact]
@@ -133,15 +129,11 @@ public class FieldOverlayTests
     public void FishSliderReportsItsGaugeToItsOpener()
     {
         GamePlayer player = ShopTests.LoadToField();
-        player.Execute("window fishSlider");
-        HUDWndFishSlider slider = Object.FindObjectOfType<HUDWndFishSlider>();
-        Assert.Equal(1f, slider.getValue(0f));
-
-        slider.setValue(1.3f);
-        Assert.Equal(1f, slider.getValue(0f));
-        slider.setValue(0.25f);
-        slider.closeHUD(false, HUDRsltWnd.createDecide());
+        Assert.Contains("slider Gauge: 0.25", player.Execute("window fishSlider 0.25"));
+        Object.FindObjectOfType<HUDWndFishSlider>().closeHUD(false, HUDRsltWnd.createDecide());
         Assert.Contains("window fishSlider: decide 0.25", player.Execute("frames 1"));
+
+        Assert.Contains("slider Gauge: 1\n", player.Execute("window fishSlider 1.3"));
     }
 
     [Fact]

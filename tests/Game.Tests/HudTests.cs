@@ -56,6 +56,17 @@ public class HudTests
         Assert.Equal(5, bag().GetHaveItem(2));
     }
 
+    [Theory]
+    [InlineData(3000, "Heart2: heart_half_verygood")]
+    [InlineData(6000, "Heart3: heart_full_verygood")]
+    public void TheStatusShowsTheLifeAsHeartImages(int in_life, string in_heart)
+    {
+        GamePlayer player = startWithSave("{\"m_statusData\":{\"m_life\":" + in_life + ",\"m_maxlife\":6000}}");
+        player.Execute("click LoadGame");
+        player.Execute("click Load");
+        Assert.Contains("image " + in_heart, player.Execute("click Slot0"));
+    }
+
     [Fact]
     public void LivestockListShowsTheKeptAnimalsAndTheirInfo()
     {

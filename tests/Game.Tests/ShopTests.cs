@@ -182,11 +182,20 @@ public class ShopTests
     public void FoodSelectListReportsTheFoodChosen()
     {
         GamePlayer player = LoadToField();
-        HUDRsltWndFoodSelectList result = null;
-        ((HUDWndFoodSelectList)HUDManager.GetInstance().openHUD(HUDManager.eHUD.foodSelectList, HUDManager.eTargetSurface.HUD, r => result = r as HUDRsltWndFoodSelectList)).setup();
-        Assert.Contains("text Item3: Cake x1", player.Execute("frames 2"));
+        Assert.Contains("text Item3: Cake x1", player.Execute("window foodSelectList"));
+        Assert.Contains("window foodSelectList: decide m_itemInfoId=3", player.Execute("key Return"));
+    }
 
+    [Fact]
+    public void TheShippingBoxTakesTheItemsAndPaysNothingAtOnce()
+    {
+        GamePlayer player = LoadToField();
+        Assert.Contains("text Ship5: Turnip x3 60 G", player.Execute("window shipList 0"));
         player.Execute("key Return");
-        Assert.Equal(3, result.m_itemInfoId);
+        player.Execute("key Return");
+
+        Assert.Equal(0, Bag().GetHaveItem(1));
+        Assert.Equal(1200, Money());
+        Assert.Contains("window shipList: cancel m_traderId=none", player.Execute("key Escape"));
     }
 }

@@ -54,11 +54,16 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.UI
 {
-    /// <summary>A text field, shown through its text component.</summary>
-    public class InputField : Selectable
+    /// <summary>A text field, shown through its text component: while focused it takes the typed characters, and Return ends the edit.</summary>
+    public class InputField : Selectable, ISubmitHandler
     {
+        /// <summary>Unity's passes the text; the view binds methods without arguments.</summary>
+        [Serializable]
+        public class SubmitEvent : UnityEngine.Events.UnityEvent { }
+
         [SerializeField] Text m_TextComponent;
         [SerializeField] string m_Text = string.Empty;
+        [SerializeField] SubmitEvent m_OnEndEdit = new SubmitEvent();
 
         public string text
         {
@@ -69,5 +74,13 @@ namespace UnityEngine.UI
                 if (m_TextComponent != null) m_TextComponent.text = m_Text;
             }
         }
+
+        protected virtual void LateUpdate()
+        {
+            if (Input.inputString.Length > 0 && EventSystem.current != null && EventSystem.current.currentSelectedGameObject == gameObject)
+                text += Input.inputString;
+        }
+
+        public virtual void OnSubmit(BaseEventData eventData) => m_OnEndEdit.Invoke();
     }
 }
