@@ -1,4 +1,5 @@
 using System;
+using ModelRender;
 using UnityEngine;
 
 /// <summary>
@@ -41,11 +42,11 @@ public class BlgCharController : MonoBehaviour
 
     public int m_charId;
     private CharDefine m_def;
+    private CharData m_charData;
     private CharSchedule m_schedule = new CharSchedule();
     private Vector2 m_pos;
     private CharDirection m_dir = CharDirection.front;
     private int m_anime;
-    private int m_face;
     private int m_iconEffect;
     private bool m_isHide;
     private bool m_isShadow = true;
@@ -87,10 +88,11 @@ public class BlgCharController : MonoBehaviour
         CharManager.GetInstance().m_isSystemUpdate = in_isUpdate;
     }
 
-    public void Setup(CharDefine in_def)
+    public void Setup(CharDefine in_def, CharData in_charData)
     {
         m_def = in_def;
         m_charId = in_def.id;
+        m_charData = in_charData;
     }
 
     private void Update()
@@ -139,14 +141,22 @@ public class BlgCharController : MonoBehaviour
                 }
             }
         }
-        if (m_animeCallback != null)
+        if (m_animeTime > 0f || m_animeCallback != null)
         {
             m_animeTime -= dt;
             if (m_animeTime <= 0f)
             {
+                ToolData tool = getTool(m_anime);
+                if (tool != null && AnimationManager.isHideOnEnd(m_anime))
+                {
+                    tool.m_tool.SetActive(false);
+                }
                 Action<BlgCharController> cb = m_animeCallback;
                 m_animeCallback = null;
-                cb(this);
+                if (cb != null)
+                {
+                    cb(this);
+                }
             }
         }
     }
@@ -293,7 +303,7 @@ public class BlgCharController : MonoBehaviour
 
     public void ChangeFace(int in_face)
     {
-        m_face = in_face;
+        m_charData.m_accessor.setFace(m_charData.m_model, (FaceEnum)in_face);
     }
 
     public void ResetIconEffect()
@@ -324,12 +334,25 @@ public class BlgCharController : MonoBehaviour
     }
 
     /// <summary>
-    /// Plays the motion; a callback set with SetAnimeCallback comes when it has played.
+    /// Plays the motion (AnimeSetName row) with its tool shown; a callback set with
+    /// SetAnimeCallback comes when it has played.
     /// </summary>
     public void SetAnime(int in_animeId, int in_frame, bool in_isOnce, bool in_isReset)
     {
         m_anime = in_animeId;
         m_animeTime = ANIME_TIME;
+        ToolData tool = getTool(in_animeId);
+        if (tool != null)
+        {
+            tool.m_tool.SetActive(true);
+        }
+    }
+
+    private ToolData getTool(int in_animeId)
+    {
+        ToolData tool;
+        m_charData.m_tools.TryGetValue(in_animeId, out tool);
+        return tool;
     }
 
     public void SetAnimeCallback(Action<BlgCharController> in_cb)
@@ -345,6 +368,10 @@ public class BlgCharController : MonoBehaviour
     public void ClearTool()
     {
         DettachSprite();
+        foreach (ToolData tool in m_charData.m_tools.Values)
+        {
+            tool.m_tool.SetActive(false);
+        }
     }
 
     public void AttachSprite(int in_itemId, BlgSprite in_sprite, float in_rateRL, string in_rightBone, string in_leftBone)

@@ -38,14 +38,15 @@ public class CharManager
     }
 
     /// <summary>
-    /// Puts the character on the map in its start motion and clothes, with its model.
+    /// Puts the character on the map in its start motion and clothes, with its model and tools.
     /// </summary>
     public BlgCharController Create(CharDefine in_def, string in_anime, int in_cloth)
     {
         GameObject go = new GameObject("Chara" + in_def.id);
         BlgCharController chara = go.AddComponent<BlgCharController>();
-        chara.Setup(in_def);
-        CreateCharData(in_def.id, in_cloth).m_model.transform.SetParent(go.transform, false);
+        CharData charData = CreateCharData(in_def.id, in_cloth);
+        charData.m_model.transform.SetParent(go.transform, false);
+        chara.Setup(in_def, charData);
         m_chars[in_def.id] = chara;
         return chara;
     }

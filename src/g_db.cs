@@ -28,6 +28,7 @@ public static class g_db
     public static DBTable<EVENTCHARAPOSITION> EventCharaPosition = new DBTable<EVENTCHARAPOSITION>("EventCharaPosition");
     public static DBTable<EFFECTEMOTIONDATA> EffectEmotionData = new DBTable<EFFECTEMOTIONDATA>("EffectEmotionData");
     public static DBTable<CHARANIMEDATA> CharAnimeData = new DBTable<CHARANIMEDATA>("CharAnimeData");
+    public static DBTable<CHARSCHEDULEDAY> CharScheduleDay = new DBTable<CHARSCHEDULEDAY>("CharScheduleDay");
     public static DBTable<MAPINFO> MapInfo = new DBTable<MAPINFO>("MapInfo");
     public static DBTable<ANNIVERSARYINFO> AnniversaryInfo = new DBTable<ANNIVERSARYINFO>("AnniversaryInfo");
     public static DBTable<MAPSPRITESET> MapSpriteSet = new DBTable<MAPSPRITESET>("MapSpriteSet");
