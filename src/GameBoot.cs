@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Boot of the start scene MainMenu: opens the title and starts what the player chose. Load game
-/// opens the load/save window for loading (saving is not offered there); a loaded slot shows
-/// the field HUD.
+/// opens the load/save window for loading (saving is not offered there); a loaded slot
+/// enters its map, then the field HUD.
 /// </summary>
 public class GameBoot : MonoBehaviour
 {
@@ -39,6 +39,6 @@ public class GameBoot : MonoBehaviour
             openTitle();
             return;
         }
-        GameTask.GetInstance().StartField();
+        GameTask.GetInstance().StartLoadedGame();
     }
 }

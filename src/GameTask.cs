@@ -56,7 +56,27 @@ public class GameTask
         m_isInGame = true;
         Debug.Log("field");
         HUDManager.GetInstance().statusActive(true, false);
-        HUDManager.GetInstance().mainMenuShortcutActive(HUDWndMainMenuShortcut.DIParams.create(), null);
+        ScriptBase.SB_BagShortcutActive();
+        ScriptBase.SB_MainMenuShortcutActive();
+    }
+
+    /// <summary>
+    /// A loaded game: the player enters the saved map at the saved position, then the field.
+    /// </summary>
+    public void StartLoadedGame()
+    {
+        SaveData save = SaveDataManager.GetInstance().GetSaveData();
+        int playerID = PlayerController.GetInstance().GetCharID();
+        if (CharManager.GetInstance().Get(playerID) == null)
+        {
+            CharManager.GetInstance().Create(CharDefineManager.GetInstance().GetCharDefine(playerID), "stand", 0);
+        }
+        MapJumpTable table = new MapJumpTable();
+        table.mapID = save.m_mapID;
+        table.position = save.m_playerPos;
+        table.dir = BlgCharController.CharDirection.front;
+        MapJump(table, null);
+        StartField();
     }
 
     /// <summary>
@@ -87,8 +107,10 @@ public class GameTask
     /// </summary>
     public void MapJump(MapJumpTable in_table, Func<GameTask, GamePhase> in_cb)
     {
-        MapManager.GetInstance().LoadMap(in_table.mapID);
-        Debug.Log("Map " + in_table.mapID + (EventManager.GetInstance().CheckFlag(5) ? " (event)" : ""));
+        if (MapManager.GetInstance().LoadMap(in_table.mapID))
+        {
+            Debug.Log("Map " + in_table.mapID + (EventManager.GetInstance().CheckFlag(5) ? " (event)" : ""));
+        }
         BlgCharController player = CharManager.GetInstance().Get(PlayerController.GetInstance().GetCharID());
         if (player != null)
         {

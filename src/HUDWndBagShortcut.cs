@@ -2,7 +2,8 @@ using System;
 
 /// <summary>
 /// The field's bag button: it (or the bag key) opens the bag when the field takes input and
-/// the script's predicate allows it.
+/// the script's predicate allows it. The open bag takes the input, so no other field shortcut
+/// opens a window over it.
 /// </summary>
 public class HUDWndBagShortcut : HUDWndValueBase
 {
@@ -33,7 +34,12 @@ public class HUDWndBagShortcut : HUDWndValueBase
         }
         HUDManager.PlaySEOpen();
         stopInput();
-        HUDManager.GetInstance().bagListActive(m_diParams != null ? m_diParams.m_bagListDIParams : null, result => resumeInput(true));
+        HUDManager.GetInstance().inputFocusSetOccupy(this, true);
+        HUDManager.GetInstance().bagListActive(m_diParams != null ? m_diParams.m_bagListDIParams : null, result =>
+        {
+            HUDManager.GetInstance().inputFocusSetOccupy(this, false);
+            resumeInput(true);
+        });
     }
 
     protected override bool enableReceiveInputImpl()

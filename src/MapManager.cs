@@ -30,16 +30,16 @@ public class MapManager
 
     /// <summary>
     /// Enters a map: releases the previous map's textures, reads the new map's data set and
-    /// textures, and hands them to the map renderer.
+    /// textures, and hands them to the map renderer. False when the map file is missing.
     /// </summary>
-    public void LoadMap(int in_mapID)
+    public bool LoadMap(int in_mapID)
     {
         string dataPath = "Maps/" + in_mapID;
         TextAsset file = Resources.Load<TextAsset>(dataPath + "/mapdata");
         if (file == null)
         {
             Debug.LogError("map file load error [ " + dataPath + "/mapdata ]");
-            return;
+            return false;
         }
         if (m_mapDataSet != null)
         {
@@ -50,6 +50,7 @@ public class MapManager
         m_mapDataSet.Init(dataPath, null);
         m_mapID = in_mapID;
         MapRenderer.GetInstance().SetMap(m_mapDataSet);
+        return true;
     }
 
     public int GetMapID()

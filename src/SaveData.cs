@@ -13,4 +13,7 @@ public class SaveData
     public UserData m_userData = new UserData();
     public EventParamData m_eventParamData = new EventParamData();
     public System.Collections.Generic.List<AnimalManager.Animal> m_animals = new System.Collections.Generic.List<AnimalManager.Animal>();
+    /// <summary>The map the player is on (the home, map 8, when a file has none) and the player's map position.</summary>
+    public int m_mapID = 8;
+    public UnityEngine.Vector2 m_playerPos;
 }

@@ -36,19 +36,26 @@ public class SaveDataManager
     }
 
     /// <summary>
-    /// Writes the save data in play to the slot.
+    /// Writes the save data in play to the slot, with the map the player is on and the position.
     /// </summary>
     public void Save(int in_slot)
     {
+        BlgCharController player = CharManager.GetInstance().Get(PlayerController.GetInstance().GetCharID());
+        if (MapManager.IsValid() && player != null)
+        {
+            m_saveData.m_mapID = MapManager.GetInstance().GetMapID();
+            m_saveData.m_playerPos = player.GetPos();
+        }
         Directory.CreateDirectory(Application.persistentDataPath);
         File.WriteAllText(GetSlotPath(in_slot), JsonUtility.ToJson(m_saveData, true));
     }
 
     /// <summary>
-    /// Makes the slot's save data the one in play.
+    /// Makes the slot's save data the one in play; a shorter flag list is filled up with 0.
     /// </summary>
     public void Load(int in_slot)
     {
         m_saveData = JsonUtility.FromJson<SaveData>(File.ReadAllText(GetSlotPath(in_slot)));
+        System.Array.Resize(ref m_saveData.m_flagData.m_flag, FlagData.FLAG_MAX);
     }
 }

@@ -10,6 +10,9 @@ public class HudTests
     private const string SAVE0 = "{\"m_PlayerData\":{\"m_haveItem\":[{\"m_itemInfoId\":1,\"m_num\":3},{\"m_itemInfoId\":2,\"m_num\":5}]},"
         + "\"m_statusData\":{\"m_money\":1200,\"m_life\":3000,\"m_maxlife\":6000}}";
 
+    /// <summary>SAVE0 with flags 32 (mini map, fast travel) and 33 (credits) set.</summary>
+    private static readonly string SAVE_FLAGS = SAVE0.TrimEnd('}') + "},\"m_flagData\":{\"m_flag\":[" + string.Join(",", new int[32]) + ",1,1]}}";
+
     private static GamePlayer startWithSave(string in_save = SAVE0)
     {
         return TestGame.Start(dir => File.WriteAllText(Path.Combine(dir, "save0.json"), in_save));
@@ -49,6 +52,7 @@ public class HudTests
         player.Execute("click Load");
         string field = player.Execute("click Slot0");
 
+        Assert.Contains("log Map 8", field);
         Assert.Contains("button ShowHide", field);
         Assert.Equal("ShowHide", TestGame.Focus());
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<HUDWndStatus>());
@@ -192,7 +196,7 @@ public class HudTests
     [InlineData("option", "text Options: Options")]
     public void EachMenuEntryOpensItsWindowAndCancelClosesIt(string in_entry, string in_shown)
     {
-        GamePlayer player = openMainMenu();
+        GamePlayer player = openMainMenu(SAVE_FLAGS);
 
         Assert.Contains(in_shown, player.Execute("click " + in_entry));
 
@@ -204,7 +208,7 @@ public class HudTests
     [Fact]
     public void TheCreditsPlayTheirMusicAndCloseOnAFreshPress()
     {
-        GamePlayer player = openMainMenu();
+        GamePlayer player = openMainMenu(SAVE_FLAGS);
         Assert.Contains("log [sound] BGM 25", player.Execute("click credit"));
 
         string menu = player.Execute("key Return");
@@ -221,5 +225,66 @@ public class HudTests
 
         Assert.Contains("text money: Money 1,200 G", player.Execute("window assetsSheet"));
         Assert.Equal("unknown window\n", player.Execute("window nothing"));
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ALoadedGameHasTheBagAndFlags32And33GateTheMapAndCredits(bool in_flags)
+    {
+        GamePlayer player = loadToField(in_flags ? SAVE_FLAGS : SAVE0);
+        Assert.True(GamePlayer.Screen().ContainsKey("button Bag"));
+
+        player.Execute("click ShowHide");
+        Assert.Equal(in_flags ? "" : " (disabled)", GamePlayer.Screen()["button MiniMap"]);
+        player.Execute("click MainMenu");
+        Assert.Equal(in_flags, GamePlayer.Screen().ContainsKey("button map"));
+        Assert.Equal(in_flags, GamePlayer.Screen().ContainsKey("button credit"));
+    }
+
+    [Theory]
+    [InlineData("Beach_W", "log Map 6\n")]
+    [InlineData("Ranch_E", "log Error: map file load error [ Maps/4/mapdata ]\n")]
+    public void FastTravelEntersTheAreasMapOnlyWhenItLoads(string in_area, string in_log)
+    {
+        GamePlayer player = loadToField(SAVE_FLAGS);
+        player.Execute("click ShowHide");
+        player.Execute("click MiniMap");
+        player.Execute("click " + in_area);
+
+        string travel = player.Execute("click Yes");
+        Assert.Contains(in_log, travel);
+        Assert.DoesNotContain("log Map 4", travel);
+        Assert.Equal("ShowHide", TestGame.Focus());
+    }
+
+    [Fact]
+    public void AGameSavedOnMap6LoadsThereAndItsEventPlays()
+    {
+        GamePlayer player = loadToField();
+        EventTests.PlayThrough(player, null, "event CH00_013 0 0 0 1760 0 1");
+        EventTests.PlayThrough(player, null, "click DialogNo");
+        player.Execute("click ShowHide");
+        player.Execute("click MainMenu");
+        player.Execute("click saveLoad");
+        player.Execute("click Save");
+        player.Execute("click Slot0");
+
+        player = loadToField(File.ReadAllText(Path.Combine(TestGame.SaveDir, "save0.json")));
+        Assert.Equal(6, MapManager.GetInstance().GetMapID());
+        Assert.Equal(MapRenderer.GetInstance().GetCellCenter(new IVec2(21, 24)), CharManager.GetInstance().Get(1).GetPos());
+        player.Execute("event CH00_013 0 0 0 1760");
+        string played = EventTests.PlayThrough(player, null, "click DialogYes");
+        Assert.Contains("log Event end: CH00_013", played);
+        Assert.DoesNotContain("Exception", played);
+    }
+
+    [Fact]
+    public void WithTheBagOpenTheMapAndQuestKeysOpenNothing()
+    {
+        GamePlayer player = loadToField(SAVE_FLAGS);
+        Assert.Contains("button Item1", player.Execute("key B"));
+
+        Assert.DoesNotContain("button", player.Execute("key M") + player.Execute("key J"));
     }
 }
