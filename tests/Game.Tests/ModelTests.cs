@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Reflection;
+using DBaccessor;
 using ModelRender;
 using UnityEngine;
 using Xunit;
@@ -17,20 +19,44 @@ public class ModelTests
         return CharManager.GetInstance().CreateCharData(ANA, 0);
     }
 
-    [Fact]
-    public void TheBootLoadsTheToolsUpToTheFirstMissingPrefab()
+    private static List<string> StartLogging()
     {
         List<string> log = new List<string>();
         Application.LogCallback onLog = (text, stack, type) => log.Add(text);
         Application.logMessageReceived += onLog;
         TestGame.Start();
+        CharManager.GetInstance().CreateCharData(ANA, 0);
         Application.logMessageReceived -= onLog;
+        return log;
+    }
 
-        Assert.Contains("tool file load error [ Prefabs/Tool/sickle ]", log);
-        Assert.DoesNotContain("tool file load error [ Prefabs/Tool/hammer ]", log);
-        Dictionary<int, ToolData> tools = CharManager.GetInstance().CreateCharData(ANA, 0).m_tools;
-        Assert.Equal(new[] { 1, 2, 3 }, tools.Keys);
-        Assert.Equal("axe", tools[2].m_name);
+    [Fact]
+    public void TheBootLoadsTheToolsUpToTheFirstMissingPrefab()
+    {
+        List<string> log = StartLogging();
+        Assert.DoesNotContain(log, line => line.Contains("tool file load error"));
+        Assert.Equal(new[] { 1, 2, 3, 4, 5 }, CharManager.GetInstance().CreateCharData(ANA, 0).m_tools.Keys);
+
+        // The test's own rows 4 and 5 name prefabs that are not there.
+        Dictionary<int, ANIMESETNAME> rows = (Dictionary<int, ANIMESETNAME>)typeof(DBTable<ANIMESETNAME>)
+            .GetField("m_rows", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g_db.AnimeSetName);
+        ANIMESETNAME sickle = rows[4], hammer = rows[5];
+        rows[4] = new ANIMESETNAME { toolName = "missing4" };
+        rows[5] = new ANIMESETNAME { toolName = "missing5" };
+        try
+        {
+            log = StartLogging();
+            Assert.Contains("tool file load error [ Prefabs/Tool/missing4 ]", log);
+            Assert.DoesNotContain("tool file load error [ Prefabs/Tool/missing5 ]", log);
+            Dictionary<int, ToolData> tools = CharManager.GetInstance().CreateCharData(ANA, 0).m_tools;
+            Assert.Equal(new[] { 1, 2, 3 }, tools.Keys);
+            Assert.Equal("axe", tools[2].m_name);
+        }
+        finally
+        {
+            rows[4] = sickle;
+            rows[5] = hammer;
+        }
     }
 
     [Fact]
