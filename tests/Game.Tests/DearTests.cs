@@ -39,7 +39,7 @@ public class DearTests
     public void FishingFestivalStartsWithItsRivalsAndSpectators()
     {
         GamePlayer player = EventTests.StartOnField();
-        EventManager.GetInstance().SetFlagValue((int)GTFLAG.FestivalId, 1);
+        EventManager.GetInstance().SetFlagValue((int)GTFLAG.FestivalId, DBaccessor.COMMONDEF.COMMONDEF_FESTIVAL_FISHING);
 
         string output = player.Execute("event CalendarEvent_FestivalStart_Fishing") + player.Execute("frames 120");
 
@@ -55,20 +55,23 @@ public class DearTests
         Assert.Null(CharManager.GetInstance().Get(21));
     }
 
-    [Fact]
-    public void DogRaceStartsWithTheDogsPlacedAndItsRetireButtonStartsTheRetire()
+    [Theory]
+    [InlineData(0)]
+    [InlineData(2)]
+    public void DogRaceStartsWithTheDogsPlacedAndItsRetireButtonStartsTheRetire(int in_rank)
     {
         GamePlayer player = EventTests.StartOnField();
-        EventManager.GetInstance().SetFlagValue((int)GTFLAG.FestivalId, 2);
+        EventManager.GetInstance().SetFlagValue((int)GTFLAG.FestivalId, DBaccessor.COMMONDEF.COMMONDEF_FESTIVAL_DOGRACE);
+        EventManager.GetInstance().SetFlagValue((int)GTFLAG.DogRaceRank, in_rank);
 
         string output = PlayThrough(player, "event CalendarEvent_FestivalStart_Dograce");
 
         Assert.Contains("log Map 11 (event)", output);
         Assert.Contains("text Sign: Ready... Go!", output);
-        Assert.Contains("log Dog race rank 0: 21 22 23", output);
+        Assert.Contains("log Dog race rank " + in_rank + ": 21 22 23", output);
         for (int y = 0; y < 4; y++)
         {
-            Assert.Equal(MapRenderer.GetInstance().GetCellCenter(new IVec2(1, y)), CharManager.GetInstance().Get(45 + y).GetPos());
+            Assert.Equal(MapRenderer.GetInstance().GetCellCenter(new IVec2(1, 4 * in_rank + y)), CharManager.GetInstance().Get(45 + y).GetPos());
         }
         Assert.True(Flag(1653) && Flag(1654));
         Assert.Contains("log Warning: Unknown event script: CalendarEvent_FestivalRetire_Digrace", player.Execute("click Retire"));
@@ -86,6 +89,30 @@ public class DearTests
         Assert.Contains("text TalkMessage: I'll remember tonight.", output);
         Assert.Equal(30, Affection(9));
         Assert.Contains("log Map 8\n", output);
+    }
+
+    [Theory]
+    [InlineData("event CalendarEvent_PromiseTime_Date 9 0 0 0 0 0", null, "text TalkMessage: Thank you for coming with me.")]
+    [InlineData("event CalendarEvent_Notice_Anniversary 9 0 0 0 0 1", "Item2", "text TalkMessage: It is our anniversary, silly.")]
+    [InlineData("event CalendarEvent_FestivalTimeUp 0 0 0 0 1", null, "text TalkMessage: Time is up! The contest is over.")]
+    [InlineData("event 14013", null, "text TalkName: Herba")]
+    [InlineData("event C101_000", "Item1", "text TalkMessage: I knew you would like it!")]
+    [InlineData("event CH03_000", null, "text TalkMessage: Everything goes dark.")]
+    [InlineData("event Debug_CH01 7 0 0 0 0 1", null, "text TalkMessage: Thank you, I'll treasure it.")]
+    public void ShippedEventsPlayToTheFieldWithoutAnError(string in_command, string in_answer, string in_shown)
+    {
+        GamePlayer player = EventTests.StartOnField();
+
+        string output = PlayThrough(player, in_command);
+        if (in_answer != null)
+        {
+            output += PlayThrough(player, "click " + in_answer);
+        }
+
+        Assert.Contains(in_shown, output);
+        Assert.Contains("log field", output);
+        Assert.DoesNotContain("Error", output);
+        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]

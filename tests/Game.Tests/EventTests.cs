@@ -65,6 +65,8 @@ public class EventTests
         Assert.Contains("log field", output);
         Assert.True(Flag(0x758));
         Assert.Equal(10, SaveDataManager.GetInstance().GetSaveData().m_PlayerData.GetHaveItem(224));
+        Assert.Contains("log Got Potato seeds x10", output);
+        Assert.DoesNotContain("Error", output);
         Assert.False(GamePlayer.Screen().ContainsKey("text TalkMessage"));
     }
 
