@@ -17,7 +17,7 @@ public class CharacterTests
     public void AMotionShowsItsToolAndHidesItAtTheEndOnlyForHideOnEndOne()
     {
         GamePlayer player = EventTests.StartOnField();
-        EventManager.GetInstance().SetFlagValue((int)GTFLAG.FestivalId, 1);
+        EventManager.GetInstance().SetFlagValue((int)GTFLAG.FestivalId, DBaccessor.COMMONDEF.COMMONDEF_FESTIVAL_FISHING);
 
         string output = player.Execute("event CalendarEvent_FestivalStart_Fishing") + player.Execute("frames 40");
 
