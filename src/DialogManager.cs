@@ -18,6 +18,8 @@ public class DialogManager : MonoBehaviour
     private Text m_message;
     private Button[] m_buttons = new Button[3];
     private System.Action<int, object> m_callback;
+    private int m_startFrame;
+    private GameObject m_focusBefore;
 
     public static DialogManager GetInstanse()
     {
@@ -55,7 +57,8 @@ public class DialogManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the question in_text[0]; in_cb(choice, null) when a button is pressed.
+    /// Shows the question in_text[0]; in_cb(choice, null) when a button is pressed, and the focus
+    /// goes back where it was.
     /// </summary>
     public void DialogStart(string[] in_text, System.Action<int, object> in_cb, DIALOG_TYPE in_type)
     {
@@ -66,14 +69,39 @@ public class DialogManager : MonoBehaviour
         m_buttons[1].gameObject.SetActive(!isOk);
         m_buttons[2].gameObject.SetActive(isOk);
         gameObject.SetActive(true);
+        m_startFrame = Time.frameCount;
+        m_focusBefore = HUDManager.GetInstance().GetFocusedControl();
         Button focus = isOk ? m_buttons[2] : m_buttons[in_type == DIALOG_TYPE.YNdefaultN ? 1 : 0];
         HUDManager.GetInstance().SetFocusControl(focus.gameObject);
+    }
+
+    /// <summary>
+    /// From the frame after the dialog shows: cancel answers No, as HUDWndDlgWinL does; decide
+    /// presses the focused button (Return is left to the EventSystem, which submits it).
+    /// </summary>
+    private void Update()
+    {
+        if (Time.frameCount == m_startFrame)
+        {
+            return;
+        }
+        InputController input = InputController.GetInstance();
+        GameObject focused = HUDManager.GetInstance().GetFocusedControl();
+        if (m_buttons[1].gameObject.activeSelf && input.getButtonState(InputController.ButtonType.Cancel).m_trigger)
+        {
+            m_buttons[1].onClick.Invoke();
+        }
+        else if (focused != null && focused.transform.parent == transform && !Input.GetButtonDown("Submit")
+            && input.getButtonState(InputController.ButtonType.Action).m_trigger)
+        {
+            focused.GetComponent<Button>().onClick.Invoke();
+        }
     }
 
     private void finish(int in_result)
     {
         gameObject.SetActive(false);
-        HUDManager.GetInstance().SetFocusControl(null);
+        HUDManager.GetInstance().SetFocusControl(m_focusBefore);
         System.Action<int, object> cb = m_callback;
         m_callback = null;
         if (cb != null)

@@ -10,6 +10,11 @@ public class HUDIdQuest : HUDId
         return new HUDIdQuest() { m_questId = in_questId };
     }
 
+    public override string getKey()
+    {
+        return "Quest" + m_questId;
+    }
+
     public override string getText()
     {
         return MessageData.GetLocal("QUEST_NAME_" + m_questId);

@@ -37,7 +37,11 @@ public class HUDIdSet
                 set = new HUDIdSetAssetsSheet();
                 break;
             case HUDCtrlScrollList.eListType.pictureBook:
+            case HUDCtrlScrollList.eListType.npc:
                 set = new HUDIdSetPictureBook();
+                break;
+            case HUDCtrlScrollList.eListType.quest:
+                set = new HUDIdSetQuest();
                 break;
             case HUDCtrlScrollList.eListType.shipItem:
                 set = new HUDIdSetShip(in_subId, in_tab);

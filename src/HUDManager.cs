@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 /// <summary>
 /// Opens the HUD windows from their views (Resources/HUD/&lt;eHUD name&gt;), keeps them in opening
@@ -74,6 +75,7 @@ public class HUDManager : MonoBehaviour
     private static HUDManager s_instance;
 
     private List<HUDWndBase> m_windows = new List<HUDWndBase>();
+    private Dictionary<HUDWndBase, GameObject> m_focusAtOpen = new Dictionary<HUDWndBase, GameObject>();
     private HUDInputSwitcher m_inputSwitcher = new HUDInputSwitcher();
     private HashSet<HUDWndBase> m_noCursorWindows = new HashSet<HUDWndBase>();
     private List<HUDWndBase> m_occupyWindows = new List<HUDWndBase>();
@@ -116,16 +118,16 @@ public class HUDManager : MonoBehaviour
         m_windows.RemoveAll(window => window == null);
         HUDInputSwitcher.UseResponse response = m_inputSwitcher.dispatch(m_windows);
 
-        // An unused cancel presses the cancel button of the top window that takes input and has
-        // one (a money or progress panel on top has none).
+        // An unused cancel presses the cancel button of the top window that takes input and shows
+        // one that can be pressed (a money or progress panel on top has none, an embedded item
+        // info panel hides its own).
         if (!response.isUsed(InputController.ButtonType.Cancel)
             && InputController.GetInstance().getButtonState(InputController.ButtonType.Cancel).m_trigger)
         {
             for (int i = m_windows.Count - 1; i >= 0; i--)
             {
-                if (m_windows[i].isInputActive() && m_windows[i].getShortcutButtonCancel() != null)
+                if (m_windows[i].isInputActive() && m_windows[i].clickButton(m_windows[i].getShortcutButtonCancel()))
                 {
-                    m_windows[i].clickButton(m_windows[i].getShortcutButtonCancel());
                     break;
                 }
             }
@@ -139,27 +141,35 @@ public class HUDManager : MonoBehaviour
     /// </summary>
     public HUDWndBase openHUD(eHUD in_hud, eTargetSurface in_surface, HUDWndBase.FinishDelegate in_cb = null)
     {
+        GameObject focusAtOpen = GetFocusedControl();
         GameObject prefab = Resources.Load<GameObject>("HUD/" + in_hud);
         GameObject go = Instantiate(prefab, transform, false);
         HUDWndBase window = go.GetComponent<HUDWndBase>();
         window.setFinishDelegate(in_cb);
         m_windows.Add(window);
+        m_focusAtOpen[window] = focusAtOpen;
         return window;
     }
 
     /// <summary>
     /// Called by a window when its close starts: it leaves the input order and the occupation,
-    /// and drops the focus.
+    /// and its focus goes back to the control that had it when the window opened, when that one
+    /// can take it (a window that stopped its input gives the focus back itself on resumeInput).
     /// </summary>
     public void onWindowClosing(HUDWndBase in_window)
     {
         m_windows.Remove(in_window);
         m_noCursorWindows.Remove(in_window);
         m_occupyWindows.Remove(in_window);
+        GameObject focusAtOpen;
+        m_focusAtOpen.TryGetValue(in_window, out focusAtOpen);
+        m_focusAtOpen.Remove(in_window);
         GameObject focused = GetFocusedControl();
         if (focused != null && isChildGameObject(in_window.gameObject, focused))
         {
-            SetFocusControl(null);
+            Selectable selectable = focusAtOpen != null ? focusAtOpen.GetComponent<Selectable>() : null;
+            bool canTake = selectable != null && selectable.IsInteractable() && focusAtOpen.activeInHierarchy;
+            SetFocusControl(canTake ? focusAtOpen : null);
         }
     }
 

@@ -220,12 +220,32 @@ public class HUDWndBase : MonoBehaviour
         m_disabledByStop.Clear();
     }
 
-    public void clickButton(Button in_button)
+    /// <summary>
+    /// Presses in_button when it is shown and can be pressed; true when it was.
+    /// </summary>
+    public bool clickButton(Button in_button)
     {
         if (in_button != null && in_button.gameObject.activeInHierarchy && in_button.IsInteractable())
         {
             in_button.onClick.Invoke();
+            return true;
         }
+        return false;
+    }
+
+    /// <summary>
+    /// Decide presses the window's focused button (Return is left to the EventSystem, which
+    /// submits it); true when decide was taken.
+    /// </summary>
+    protected bool receiveDecide(HUDInputSwitcher.UseResponse io_response, HUDInputSwitcher.InputState in_state)
+    {
+        GameObject focused = HUDManager.GetInstance().GetFocusedControlInBelongedWndBase(gameObject);
+        if (focused == null || Input.GetButtonDown("Submit") || !in_state.getButtonState(InputController.ButtonType.Action).m_trigger)
+        {
+            return false;
+        }
+        io_response.useButton(InputController.ButtonType.Action);
+        return clickButton(focused.GetComponent<Button>());
     }
 
     //----------

@@ -13,4 +13,14 @@ public class HUDWndDlgQuestOrder : HUDWndDlgBase
     {
         OnDecide(HUDRsltWnd.createDecide(), true);
     }
+
+    protected override bool enableReceiveInputImpl()
+    {
+        return true;
+    }
+
+    protected override bool receiveInputImpl(HUDInputSwitcher.UseResponse io_response, HUDInputSwitcher.InputState in_state)
+    {
+        return receiveDecide(io_response, in_state);
+    }
 }

@@ -465,7 +465,7 @@ public class HUDWndDlgWinL : HUDWndDlgBase
                 return true;
             }
         }
-        return false;
+        return receiveDecide(io_response, in_state);
     }
 
     public override void OnCancelButton()

@@ -87,6 +87,34 @@ public class DialogTests
     }
 
     [Fact]
+    public void CancelAnswersNoInTheYesNoDialog()
+    {
+        GamePlayer player = ShopTests.LoadToField();
+        player.Execute("event 14003 0 0 1");
+
+        string answered = player.Execute("key Escape") + player.Execute("frames 30");
+        Assert.Contains("gone text DialogMessage", answered);
+        Assert.Contains("log Event end: System_MineStairs", answered);
+        Assert.DoesNotContain("log Mine", answered);
+    }
+
+    [Fact]
+    public void DecidePressesTheFocusedDialogButton()
+    {
+        GamePlayer player = ShopTests.LoadToField();
+        player.Execute("event 14003 0 0 1");
+        Assert.Contains("log Mine floor 1", player.Execute("key Z") + player.Execute("frames 30"));
+
+        player.Execute("event 10003");
+        Assert.Contains("text Quest1: Find a lost choker", player.Execute("key Z"));
+        player.Execute("key Escape");
+
+        player.Execute("window dlgWinL");
+        Assert.Contains("gone text Message", player.Execute("key Z"));
+        Assert.Equal("ShowHide", TestGame.Focus());
+    }
+
+    [Fact]
     public void NameDialogRefusesAnEmptyNameAndGivesTheNameTyped()
     {
         GamePlayer player = ShopTests.LoadToField();

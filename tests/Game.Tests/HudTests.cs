@@ -184,7 +184,7 @@ public class HudTests
     }
 
     [Theory]
-    [InlineData("pictureBook", "text Item3: Cake")]
+    [InlineData("pictureBook", "text Empty: Nothing recorded yet.")]
     [InlineData("npc", "text Empty: You have met nobody yet.")]
     [InlineData("quest", "text Empty: No quests.")]
     [InlineData("map", "text MapName: West ranch")]
@@ -199,6 +199,49 @@ public class HudTests
         string menu = player.Execute("key Escape");
         Assert.Contains("button " + in_entry + "\n", menu);
         Assert.False(GamePlayer.Screen().ContainsKey(in_shown.Split(':')[0]));
+    }
+
+    [Fact]
+    public void PeopleQuestsAndPictureBookListWhatTheGameRecorded()
+    {
+        GamePlayer player = openMainMenu();
+        SaveData save = SaveDataManager.GetInstance().GetSaveData();
+        save.m_flagData.SetFlag(2009, 1);
+        save.m_flagData.SetFlag(2015, 1);
+        save.m_eventParamData.m_questOrder = 1;
+
+        string npc = player.Execute("click npc");
+        Assert.Contains("text Chara9: Ana", npc);
+        Assert.Contains("text Chara15: Jake", npc);
+        player.Execute("key Escape");
+        Assert.Contains("text Quest1: Find a lost choker", player.Execute("click quest"));
+        player.Execute("key Escape");
+        string book = player.Execute("click pictureBook");
+        Assert.Contains("text Chara15: Jake", book);
+        Assert.DoesNotContain("Item", book);
+    }
+
+    [Fact]
+    public void ClosingADialogGivesTheFocusBackToTheWindowBelow()
+    {
+        GamePlayer player = openMainMenu();
+        player.Execute("click saveLoad");
+        player.Execute("click Title");
+        player.Execute("click No");
+        Assert.Equal("Save", TestGame.Focus());
+        Assert.Contains("focus Load", player.Execute("key DownArrow"));
+    }
+
+    [Fact]
+    public void TheMiniMapsArrowsReachEveryArea()
+    {
+        GamePlayer player = loadToField();
+        player.Execute("window miniMap");
+        foreach (string area in new[] { "Ranch_E", "Ranch_S", "Town", "Beach_W", "Beach_C", "Beach_E", "Ground", "Lighthouse", "Mountain" })
+        {
+            player.Execute("key DownArrow");
+            Assert.Equal(area, TestGame.Focus());
+        }
     }
 
     [Fact]

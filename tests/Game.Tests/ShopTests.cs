@@ -65,6 +65,19 @@ public class ShopTests
         Assert.Null(UnityEngine.Object.FindObjectOfType<HUDWndMoney>());
     }
 
+    [Theory]
+    [InlineData("shipList", "Ship1")]
+    [InlineData("storageList", "Item1")]
+    public void CancelClosesTheCountDialogBackToTheList(string in_window, string in_row)
+    {
+        GamePlayer player = LoadToField();
+        player.Execute("window " + in_window);
+        player.Execute("key Return");
+
+        Assert.Contains("gone text Num", player.Execute("key Escape"));
+        Assert.Equal(in_row, TestGame.Focus());
+    }
+
     [Fact]
     public void ConfirmShopSellsOneAtItsPrice()
     {
