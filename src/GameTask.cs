@@ -65,6 +65,15 @@ public class GameTask
     /// </summary>
     public void StartLoadedGame()
     {
+        EnterSavedMap();
+        StartField();
+    }
+
+    /// <summary>
+    /// The player enters the map and position of the save data in play (a load from the title or the main menu).
+    /// </summary>
+    public void EnterSavedMap()
+    {
         SaveData save = SaveDataManager.GetInstance().GetSaveData();
         int playerID = PlayerController.GetInstance().GetCharID();
         if (CharManager.GetInstance().Get(playerID) == null)
@@ -76,7 +85,6 @@ public class GameTask
         table.position = save.m_playerPos;
         table.dir = BlgCharController.CharDirection.front;
         MapJump(table, null);
-        StartField();
     }
 
     /// <summary>

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Chooses the save slot to save to or load from. A save closes with decide, a load with
-/// shutdown (the game in play is replaced); an empty slot can't be loaded.
+/// shutdown (the game in play is replaced: in the field the player enters the loaded map); an empty slot can't be loaded.
 /// </summary>
 public class HUDWndDlgSaveLoadSelect : HUDWndDlgBase
 {
@@ -40,6 +40,10 @@ public class HUDWndDlgSaveLoadSelect : HUDWndDlgBase
         {
             saveDataManager.Load(in_slot);
             HUDManager.GetInstance().getGameParameterCache().setDataSlotUsed(in_slot);
+            if (GameTask.GetInstance().IsInGame())
+            {
+                GameTask.GetInstance().EnterSavedMap();
+            }
             OnDecide(HUDRsltWnd.createShutdown(), true);
         }
         else

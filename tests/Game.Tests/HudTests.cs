@@ -334,6 +334,17 @@ public class HudTests
     }
 
     [Fact]
+    public void LoadingFromTheMainMenuEntersTheLoadedMap()
+    {
+        GamePlayer player = openMainMenu();
+        File.WriteAllText(Path.Combine(TestGame.SaveDir, "save1.json"), SAVE0.TrimEnd('}') + "},\"m_mapID\":6}");
+        player.Execute("click saveLoad");
+        player.Execute("click Load");
+        Assert.Contains("log Map 6", player.Execute("click Slot1"));
+        Assert.Equal(6, MapManager.GetInstance().GetMapID());
+    }
+
+    [Fact]
     public void WithTheBagOpenTheMapAndQuestKeysOpenNothing()
     {
         GamePlayer player = loadToField(SAVE_FLAGS);
