@@ -43,6 +43,19 @@ public class MapRenderer : MonoBehaviour
         m_material.SetTexture("_ObjTex", in_mapDataSet.GetObjTexture());
         m_material.SetTexture("_ObjPLM", in_mapDataSet.GetObjPrebakeLightingMapTexture());
         m_plmParams = PrebakeLightMapParams.create(header.m_width, header.m_height);
+        // The previous map's objects go; each cell's placed object is put on it.
+        m_objects.ForEach(obj => Destroy(obj.gameObject));
+        m_objects.Clear();
+        for (int i = 0; i < in_mapDataSet.m_mapData.m_cellData.Length; i++)
+        {
+            int uid = in_mapDataSet.m_mapData.m_cellData[i].m_objUID;
+            if (uid != 0)
+            {
+                MapObjRenderer obj = CreateObject(i % header.m_width, i / header.m_width);
+                obj.SetObj(in_mapDataSet.m_objSet.GetObjUID(uid));
+                AddObj_toMapObjectList(obj.m_obj, i % header.m_width, i / header.m_width, obj);
+            }
+        }
     }
 
     private void Update()

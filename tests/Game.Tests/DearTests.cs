@@ -98,6 +98,7 @@ public class DearTests
     [InlineData("event 14013", null, "text TalkName: Herba")]
     [InlineData("event C101_000", "Item1", "text TalkMessage: I knew you would like it!")]
     [InlineData("event CH03_000", null, "text TalkMessage: Everything goes dark.")]
+    [InlineData("event CH03_013", null, "text TalkMessage: I'll be right back, wait for me!")]
     [InlineData("event Debug_CH01 7 0 0 0 0 1", null, "text TalkMessage: Thank you, I'll treasure it.")]
     public void ShippedEventsPlayToTheFieldWithoutAnError(string in_command, string in_answer, string in_shown)
     {
