@@ -290,7 +290,13 @@ public class GamePlayer
         {
             if (image.sprite != null)
             {
-                screen["image " + image.name] = ": " + image.sprite.name;
+                // Images made in code share a name (the mini map's icons): the second is "NAME 2", and so on.
+                string key = "image " + image.name;
+                for (int n = 2; screen.ContainsKey(key); n++)
+                {
+                    key = "image " + image.name + " " + n;
+                }
+                screen[key] = ": " + image.sprite.name;
             }
         }
         foreach (Slider slider in UnityEngine.Object.FindObjectsOfType<Slider>())

@@ -46,8 +46,11 @@ public class CharacterTests
     {
         GamePlayer player = EventTests.StartOnField();
 
-        player.Execute("window miniMap");
+        string shown = player.Execute("window miniMap");
 
+        Assert.Contains(": icon0\n", shown);
+        Assert.Contains(": icon9\n", shown);
+        Assert.DoesNotContain("icon15", shown);
         Transform slots = Object.FindObjectOfType<HUDWndMiniMap>().transform.Find("IconSlots");
         Assert.Equal(1, slots.childCount);
         Assert.Equal(new Vector3(-200, 100, 0), slots.GetChild(0).localPosition);
