@@ -16,9 +16,10 @@ public class CharScheduler
         {
             if (g_db.CharScheduleDay.Contains(i))
             {
+                DBaccessor.CHARSCHEDULEDAY row = g_db.CharScheduleDay[i];
                 CharScheduleDay schedule = new CharScheduleDay();
-                schedule.mapID = g_db.CharScheduleDay[i].mapId;
-                schedule.startPos = MapRenderer.GetInstance().GetCellCenter(new IVec2(g_db.CharScheduleDay[i].posx, g_db.CharScheduleDay[i].posy));
+                schedule.mapID = row.mapId;
+                schedule.startPos = MapRenderer.GetInstance().GetCellCenter(new IVec2(row.posx, row.posy));
                 m_schedules[i] = schedule;
             }
         }
