@@ -340,7 +340,10 @@ public class HUDManager : MonoBehaviour
 
     public void mainMenuActive(HUDWndMainMenu.DIParams in_diParams, HUDWndBase.FinishDelegate in_cb)
     {
-        ((HUDWndMainMenu)openHUD(eHUD.mainMenu, eTargetSurface.HUD, in_cb)).setup(in_diParams);
+        HUDWndMainMenu menu = (HUDWndMainMenu)openHUD(eHUD.mainMenu, eTargetSurface.HUD, in_cb);
+        // The menu holds the input until it closes, so the field shortcuts wait.
+        inputFocusSetOccupy(menu, true);
+        menu.setup(in_diParams);
     }
 
     public void bagListActive(HUDWndBagList.DIParams in_diParams, HUDWndBase.FinishDelegate in_cb)

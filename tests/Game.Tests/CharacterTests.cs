@@ -23,7 +23,7 @@ public class CharacterTests
 
         Assert.Equal("hoe(Clone)", ShownTools(21));
         Assert.Equal("hoe(Clone)", ShownTools(22));
-        Assert.Contains("log Warning: face texture not found [ 3 ]", output);
+        Assert.DoesNotContain("face texture not found", output);
         player.Execute("frames 30");
         Assert.Equal("", ShownTools(21));
         Assert.Equal("hoe(Clone)", ShownTools(22));

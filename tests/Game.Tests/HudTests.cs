@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using DBaccessor;
 using Xunit;
 
 /// <summary>
@@ -296,20 +299,47 @@ public class HudTests
         Assert.Equal(in_flags, GamePlayer.Screen().ContainsKey("button credit"));
     }
 
-    [Theory]
-    [InlineData("Beach_W", "log Map 6\n")]
-    [InlineData("Ranch_E", "log Error: map file load error [ Maps/4/mapdata ]\n")]
-    public void FastTravelEntersTheAreasMapOnlyWhenItLoads(string in_area, string in_log)
+    private static string fastTravel(string in_area)
     {
         GamePlayer player = loadToField(SAVE_FLAGS);
         player.Execute("click ShowHide");
         player.Execute("click MiniMap");
         player.Execute("click " + in_area);
-
         string travel = player.Execute("click Yes");
-        Assert.Contains(in_log, travel);
-        Assert.DoesNotContain("log Map 4", travel);
         Assert.Equal("ShowHide", TestGame.Focus());
+        return travel;
+    }
+
+    [Fact]
+    public void FastTravelEntersEachAreasMap()
+    {
+        string[] areas = { "Ranch_W", "Ranch_S", "Ranch_E", "Mountain", "Beach_W", "Beach_C", "Beach_E", "Lighthouse", "Town", "Ground" };
+        for (int i = 0; i < areas.Length; i++)
+        {
+            Assert.Contains("log Map " + (i + 2) + "\n", fastTravel(areas[i]));
+        }
+    }
+
+    [Fact]
+    public void FastTravelToAMapThatDoesNotLoadStaysWhereItIs()
+    {
+        // The test's own row: Ranch_E names a map that is not shipped.
+        Dictionary<int, MINIMAPDATA> rows = (Dictionary<int, MINIMAPDATA>)typeof(DBTable<MINIMAPDATA>)
+            .GetField("m_rows", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g_db.MiniMapData);
+        MINIMAPDATA ranchE = rows[3];
+        MINIMAPDATA missing = ranchE;
+        missing.mapId = 99;
+        rows[3] = missing;
+        try
+        {
+            string travel = fastTravel("Ranch_E");
+            Assert.Contains("log Error: map file load error [ Maps/99/mapdata ]\n", travel);
+            Assert.DoesNotContain("log Map", travel);
+        }
+        finally
+        {
+            rows[3] = ranchE;
+        }
     }
 
     [Fact]
@@ -351,5 +381,15 @@ public class HudTests
         Assert.Contains("button Item1", player.Execute("key B"));
 
         Assert.DoesNotContain("button", player.Execute("key M") + player.Execute("key J"));
+    }
+
+    [Fact]
+    public void WithTheMainMenuOpenTheBagKeyWaitsUntilItCloses()
+    {
+        GamePlayer player = openMainMenu();
+        Assert.DoesNotContain("button Item1", player.Execute("key B"));
+
+        player.Execute("key Escape");
+        Assert.Contains("button Item1", player.Execute("key B"));
     }
 }

@@ -113,15 +113,26 @@ public class ModelTests
     [Fact]
     public void TheFaceChangesOnlyToAnotherExpressionWithATexture()
     {
-        CharData ana = CreateAna();
-        Material face = ana.m_model.transform.Find("face").GetComponent<SkinnedMeshRenderer>().material;
+        // The test's own row leaves face 3 (ANGRY) without a file.
+        CHARANIMEDATA_EMOTIONTEX[] files = g_db.CharAnimeData[0].emotiontex;
+        CHARANIMEDATA_EMOTIONTEX angry = files[3];
+        files[3].file = "";
+        try
+        {
+            CharData ana = CreateAna();
+            Material face = ana.m_model.transform.Find("face").GetComponent<SkinnedMeshRenderer>().material;
 
-        Assert.False(ana.m_accessor.setFace(ana.m_model, FaceEnum.NORMAL));
-        Assert.True(ana.m_accessor.setFace(ana.m_model, FaceEnum.SMILE));
-        Assert.Equal("ana_face_02", face.GetTexture("_Texture2").name);
-        Assert.False(ana.m_accessor.setFace(ana.m_model, FaceEnum.SMILE));
-        Assert.False(ana.m_accessor.setFace(ana.m_model, FaceEnum.ANGRY));
-        Assert.Equal("ana_face_02", face.GetTexture("_Texture2").name);
+            Assert.False(ana.m_accessor.setFace(ana.m_model, FaceEnum.NORMAL));
+            Assert.True(ana.m_accessor.setFace(ana.m_model, FaceEnum.SMILE));
+            Assert.Equal("ana_face_02", face.GetTexture("_Texture2").name);
+            Assert.False(ana.m_accessor.setFace(ana.m_model, FaceEnum.SMILE));
+            Assert.False(ana.m_accessor.setFace(ana.m_model, FaceEnum.ANGRY));
+            Assert.Equal("ana_face_02", face.GetTexture("_Texture2").name);
+        }
+        finally
+        {
+            files[3] = angry;
+        }
     }
 
     [Fact]
