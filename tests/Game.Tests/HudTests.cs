@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using DBaccessor;
 using Xunit;
 
@@ -324,8 +323,7 @@ public class HudTests
     public void FastTravelToAMapThatDoesNotLoadStaysWhereItIs()
     {
         // The test's own row: Ranch_E names a map that is not shipped.
-        Dictionary<int, MINIMAPDATA> rows = (Dictionary<int, MINIMAPDATA>)typeof(DBTable<MINIMAPDATA>)
-            .GetField("m_rows", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g_db.MiniMapData);
+        Dictionary<int, MINIMAPDATA> rows = TestGame.Rows(g_db.MiniMapData);
         MINIMAPDATA ranchE = rows[3];
         MINIMAPDATA missing = ranchE;
         missing.mapId = 99;

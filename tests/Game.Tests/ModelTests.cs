@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using DBaccessor;
 using ModelRender;
 using UnityEngine;
@@ -38,8 +37,7 @@ public class ModelTests
         Assert.Equal(new[] { 1, 2, 3, 4, 5 }, CharManager.GetInstance().CreateCharData(ANA, 0).m_tools.Keys);
 
         // The test's own rows 4 and 5 name prefabs that are not there.
-        Dictionary<int, ANIMESETNAME> rows = (Dictionary<int, ANIMESETNAME>)typeof(DBTable<ANIMESETNAME>)
-            .GetField("m_rows", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g_db.AnimeSetName);
+        Dictionary<int, ANIMESETNAME> rows = TestGame.Rows(g_db.AnimeSetName);
         ANIMESETNAME sickle = rows[4], hammer = rows[5];
         rows[4] = new ANIMESETNAME { toolName = "missing4" };
         rows[5] = new ANIMESETNAME { toolName = "missing5" };

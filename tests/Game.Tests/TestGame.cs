@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -30,6 +31,14 @@ public static class TestGame
         player.RunFrames(1);
         player.TakeChanges();
         return player;
+    }
+
+    /// <summary>
+    /// The loaded rows of a table, for a test that puts its own row in place of a shipped one.
+    /// </summary>
+    public static Dictionary<int, T> Rows<T>(DBTable<T> in_table)
+    {
+        return (Dictionary<int, T>)typeof(DBTable<T>).GetMethod("rows", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(in_table, null);
     }
 
     public static string Focus()
