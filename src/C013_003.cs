@@ -172,16 +172,16 @@ public class C013_003 : Dear_Common
         // 親密度を上げる
         switch( m_nSelect2 ){
         case 0:
-            nHavorUp    = ( 50 );
+            nHavorUp    += ( 50 );
             break;
         case 1:
-            nHavorUp    = ( 10 );
+            nHavorUp    += ( 10 );
             break;
         case 2:
-            nHavorUp    = ( 10 );
+            nHavorUp    += ( 10 );
             break;
         }
-        // Character 17 receives whatever nHavorUp holds after both switches have run.
+        // Character 17 receives the sum of both answers.
         this.SB_AddHavorable( 17 , nHavorUp );
 
 

@@ -208,4 +208,20 @@ public class EventTests
         Assert.Contains("log Warning: Unknown event script: CH01_002", output);
         Assert.Contains("log field", output);
     }
+
+    [Fact]
+    public void BothAnswersOfTheTwoQuestionTalkRaiseTheFavor()
+    {
+        GamePlayer player = StartOnField();
+        NpcParamData canon = SaveDataManager.GetInstance().GetSaveData().m_eventParamData.GetParam_byCharaId(17);
+        int before = canon.m_havorable;
+
+        PlayThrough(player, null, "event C013_003");
+        player.Execute("click Item1");
+        PlayThrough(player);
+        player.Execute("click Item2");
+        Assert.Contains("log field", PlayThrough(player));
+
+        Assert.Equal(before + 60, canon.m_havorable);
+    }
 }
