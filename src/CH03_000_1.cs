@@ -1,8 +1,8 @@
 /*
  * Plays a two-part scene: on event map 2 the player reacts and talks with m_verse, then the screen
  * fades and MapJump_20 loads event map 6 with m_verse placed again for a second dialogue whose
- * table depends on arg_c. m_verse is reassigned by the second load, so SetEndEvent releases the
- * controller made for map 6.
+ * table depends on arg_c. MapJump_20 releases the map 2 controller before the load, and
+ * SetEndEvent releases the one made for map 6.
  */
 using UnityEngine;
 
@@ -69,6 +69,8 @@ public class CH03_000_1 : CH03_Common {
 	//選ばれた
 	void MapJump_20()
 	{
+		m_verse.Release();
+		
 		SB_LoadEventMapData(6,(System.Action)(()=>{
 			m_verse = SB_LoadChara(18, true);
 			SB_SetChara(m_verse,new Vector2(21, 28), 180);
