@@ -570,7 +570,7 @@ public class CH05_011 : CH05_Common
 		// The 1 s fade-out runs along with the face change.
 		SB_FadeOutEx(1.0f);
         SB_CharaCtrl_ChangeFace(m_partner, 9);
-        SB_CharaCtrl_ChangeFace(m_partner, 9);
+        SB_CharaCtrl_ChangeFace(m_player, 9);
     }
 
 	//咳払い・・一応椅子座る音の間、ウェイトしてみる
