@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows exactly one of item, money or recipe. A setup call made before Start is only stored, and
+/// Shows exactly one of item, money or recipe. A setup call made before Start is stored and activates the object, and
 /// only the last one is kept for Start to apply.
 /// </summary>
 public class HUDCtrlQuestReward : MonoBehaviour {
@@ -64,6 +64,7 @@ public class HUDCtrlQuestReward : MonoBehaviour {
 			m_rewardType			= eRewardType.item;
 			m_itemInfoId			= in_itemInfoId;
 			m_itemCount				= in_count;
+			gameObject.SetActive( true );
 			return;
 		}
 		// Reactivates a panel hidden by setupEmpty, and hides the other two kinds so only one is
@@ -93,6 +94,7 @@ public class HUDCtrlQuestReward : MonoBehaviour {
 		if( !m_started ) {
 			m_rewardType			= eRewardType.money;
 			m_price					= in_price;
+			gameObject.SetActive( true );
 			return;
 		}
 
@@ -120,6 +122,7 @@ public class HUDCtrlQuestReward : MonoBehaviour {
 		if( !m_started ) {
 			m_rewardType			= eRewardType.recipe;
 			m_recipeMsg				= in_msgId;
+			gameObject.SetActive( true );
 			return;
 		}
 
