@@ -80,6 +80,10 @@ public class HUDCtrlScrollListLauncher : MonoBehaviour
 					scroll.setup( m_listType, m_listTypeSubId );
 					m_scrollList = scroll;
 				}
+				else
+				{
+					Destroy( objScroll );
+				}
 			}
 		}
 		else if( m_visibleStatus != null )
