@@ -229,10 +229,26 @@ public class HUDWndBagList : HUDWndValueBase, HUDCtrlScrollList.IScrollListHandl
             switch(result.m_haveUse)
             {
             case HUDRsltWndDlgHaveUse.eHaveUse.have:
-                closeToHave(m_dlgHaveUseTargetItemId);
+                if(isAbleToHold(m_dlgHaveUseTargetItemId))
+                {
+                    closeToHave(m_dlgHaveUseTargetItemId);
+                }
+                else
+                {
+                    HUDManager.PlaySEAlert();
+                    resumeInput();
+                }
                 break;
             case HUDRsltWndDlgHaveUse.eHaveUse.use:
-                useAndDispMsg(m_dlgHaveUseTargetItemId);
+                if(isAbleToUse(m_dlgHaveUseTargetItemId))
+                {
+                    useAndDispMsg(m_dlgHaveUseTargetItemId);
+                }
+                else
+                {
+                    HUDManager.PlaySEAlert();
+                    resumeInput();
+                }
                 break;
             // Any other choice closes the bag as cancelled.
             default:

@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// The field HUD, the main menu and the windows it opens, driven from a save in slot 0 that
-/// holds turnips (crop, not edible), potatoes (crop, edible) and 1200 G.
+/// holds turnips (crop, not edible), potatoes (crop with a food entry, which the field refuses to use) and 1200 G.
 /// </summary>
 public class HudTests
 {
@@ -131,18 +131,31 @@ public class HudTests
     [Fact]
     public void EatingFromTheBagUsesTheItemAndRecoversLife()
     {
+        GamePlayer player = openMainMenu(SAVE0.Replace("\"m_num\":5}", "\"m_num\":5},{\"m_itemInfoId\":3,\"m_num\":2}"));
+        player.Execute("key Return");
+        player.Execute("key E");
+        player.Execute("key Return");
+
+        string notice = player.Execute("click Use");
+        Assert.Contains("text Notice: You ate the Cake.", notice);
+        Assert.Contains("log [sound] SE_USE", notice);
+        Assert.Equal(1, bag().GetHaveItem(3));
+        Assert.Equal(6000, SaveDataManager.GetInstance().GetSaveData().m_statusData.m_life);
+
+        Assert.Contains("text Item3: Cake x1", player.Execute("click OK"));
+    }
+
+    [Fact]
+    public void ACropTheFieldRefusesToUseIsNotEatenFromTheDialog()
+    {
         GamePlayer player = openMainMenu();
         player.Execute("key Return");
         player.Execute("key DownArrow");
         player.Execute("key Return");
 
-        string notice = player.Execute("click Use");
-        Assert.Contains("text Notice: You ate the Potato.", notice);
-        Assert.Contains("log [sound] SE_USE", notice);
-        Assert.Equal(4, bag().GetHaveItem(2));
-        Assert.Equal(4000, SaveDataManager.GetInstance().GetSaveData().m_statusData.m_life);
-
-        Assert.Contains("text Item2: Potato x4", player.Execute("click OK"));
+        Assert.Contains("log [sound] SE_ALERT", player.Execute("click Use"));
+        Assert.Equal(5, bag().GetHaveItem(2));
+        Assert.Equal(3000, SaveDataManager.GetInstance().GetSaveData().m_statusData.m_life);
     }
 
     [Fact]
