@@ -339,7 +339,7 @@ public class HUDWndDlgCraftSelectBase : HUDWndDlgBase
 		else if (in_state.getButtonState(InputController.ButtonType.Down).m_repeat && this.m_buttonOnDown != null)
 		{
 			base.clickButton(this.m_buttonOnDown);
-			io_response.useButton(InputController.ButtonType.Up);
+			io_response.useButton(InputController.ButtonType.Down);
 			return true;
 		}
 		return false;
