@@ -369,7 +369,7 @@ public class HUDWndDlgWinL : HUDWndDlgBase
 	private void setAllButtonEnabled(bool in_enabled)
 	{
 		// まずはキャンセル設定
-		if(m_useCancel == true)
+		if((m_useCancel == true) && (m_buttonCancel != null))
 		{
 			// The cancel button is touched only when it is in use, since otherwise it is hidden.
 			m_buttonCancel.interactable = in_enabled;
