@@ -181,13 +181,11 @@ public class HUDWndMainMenu : HUDWndValueBase, HUDCtrlScrollList.IScrollListHand
     {
         if (m_nowHiding == false)
         {
-            // Input stops even if the trigger is rejected. m_nowHiding is set only when it is
-            // accepted, and showHUD() acts only on that flag.
+            // Input stops even if the trigger is rejected. m_nowHiding is set in either case, so
+            // showHUD(), which acts only on that flag, always resumes input.
             stopInput();
-            if(setAnimatorTrigger("execHide") == true)
-            {
-                m_nowHiding = true;
-            }
+            setAnimatorTrigger("execHide");
+            m_nowHiding = true;
         }
     }
 
