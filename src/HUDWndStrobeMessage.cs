@@ -166,11 +166,11 @@ public class HUDWndStrobeMessage : HUDWndValueBase
         // 差分0.000001(確認して機能させるには1以下ならいくつでもOK)未満は扱わない.
         if (System.Math.Abs(diff) > 0.000001f)
         {
-            m_currentAlpha = in_alpha;
+            m_currentAlpha = validAlpha;
 
             if (m_cgOccupyAnimation != null)
             {
-                m_cgOccupyAnimation.alpha = in_alpha;
+                m_cgOccupyAnimation.alpha = validAlpha;
             }
         }
     }
