@@ -23,6 +23,7 @@ public class MapDataHeader
 	{
 		MapDataHeader rvData = new MapDataHeader();
 		if (rvData != null) {
+			rvData.m_version = m_version;
 			// string.Copy throws on null, so the header needs a name before it can be cloned.
 			rvData.m_name = string.Copy(m_name);
 			rvData.m_width = m_width;
