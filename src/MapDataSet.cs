@@ -184,7 +184,9 @@ public class MapDataSet
 
 		if ( m_chipPrebakeLightingMapTextureAry != null ) {
 			for ( int i = 0; i < m_chipPrebakeLightingMapTextureAry.Length; i++ ) {
-				Resources.UnloadAsset( m_chipPrebakeLightingMapTextureAry[ i ] );
+				if ( m_chipPrebakeLightingMapTextureAry[ i ] != null ) {
+					Resources.UnloadAsset( m_chipPrebakeLightingMapTextureAry[ i ] );
+				}
 				m_chipPrebakeLightingMapTextureAry[ i ] = null;
 			}
 			m_chipPrebakeLightingMapTextureAry = null;
