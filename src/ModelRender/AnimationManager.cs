@@ -235,9 +235,8 @@ namespace ModelRender
                     for (int j = 0; j < 4; j++) {
                         string texname = folderStem_model + name.ToUpper() + "/" + name + "_" + ((int)j).ToString("D2");
                         if (!m_ToolTex.ContainsKey(texname)) {
-                            // Stops at the first missing slot, so a texture after a gap is never
-                            // applied.
-                            break;
+                            // A missing slot is skipped and later slots still apply.
+                            continue;
                         } // if
 
                         Texture tex = m_ToolTex[texname];
