@@ -385,10 +385,11 @@ public class ScriptBase : BaseBehaviour
       {
          if (m_actionList.Count > 0)
          {
-            // Invoke comes before RemoveAt. Steps queued by the running step go to the end of the
-            // list, so removing index 0 still drops the step that just ran.
-            m_actionList[0].Invoke();
+            // The step is removed before it runs, so a step that clears the list or queues more
+            // steps at the end of it leaves the list consistent.
+            System.Action step = m_actionList[0];
             m_actionList.RemoveAt(0);
+            step.Invoke();
          }
          else
          {
@@ -1146,9 +1147,9 @@ public class ScriptBase : BaseBehaviour
          this.SB_PlaySe(66);
       }
 
-      // The motion is always started with waiting on. The callback that follows takes over the
+      // The motion waits only when isStop is set. The callback that follows takes over the
       // end-of-motion handling.
-      this.SB_CharaCtrl_NPC_MOTION(charCtrl, 4, true);
+      this.SB_CharaCtrl_NPC_MOTION(charCtrl, 4, isStop);
       charCtrl.SetAnimeCallback(this.SB_WARPOUT_CB);
       if (isStop)
       {
@@ -1408,6 +1409,10 @@ public class ScriptBase : BaseBehaviour
       {
          yield return null;
       }
+
+      m_isRecivewPlayer = false;
+      m_isSenderAction = true;
+      m_isReciveAction = true;
 
       ResetWaitFlag(SB_WaitType.act);
 
@@ -2382,8 +2387,9 @@ public class ScriptBase : BaseBehaviour
       this.ResetWaitFlag(SB_WaitType.ui);
       if (m_dialogCallback != null)
       {
-         m_dialogCallback(choice);
+         System.Action<int> cb = m_dialogCallback;
          m_dialogCallback = null;
+         cb(choice);
       }
    }
 
@@ -2403,8 +2409,9 @@ public class ScriptBase : BaseBehaviour
       this.ResetWaitFlag(SB_WaitType.ui);
       if (m_dialogCallback != null)
       {
-         m_dialogCallback(val);
+         System.Action<int> cb = m_dialogCallback;
          m_dialogCallback = null;
+         cb(val);
       }
    }
 
