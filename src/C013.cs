@@ -20,10 +20,10 @@ public class Debug_Dear_C013 : ScriptBase
     protected override void _Start()
     {
         /////////////イベント番号取得///////////////////////
-        int num1 = base.arg_a;
+        int eventNumber = base.arg_a;
 
         // arg_a 5 gives C013_005; values of 1000 or more print all their digits, as in C013_1234.
-        debugEvent= "C013_" + num1.ToString("000");
+        debugEvent= "C013_" + eventNumber.ToString("000");
         // Qualified to avoid a clash with System.Diagnostics.Debug, imported above.
         UnityEngine.Debug.Log("### Debug_Start::" + debugEvent);
     }
@@ -43,9 +43,9 @@ public class Debug_Dear_C014 : ScriptBase
     protected override void _Start()
     {
         /////////////イベント番号取得///////////////////////
-        int num1 = base.arg_a;
+        int eventNumber = base.arg_a;
         // Same pattern as Debug_Dear_C013 with the C014 prefix.
-        debugEvent = "C014_" + num1.ToString("000");
+        debugEvent = "C014_" + eventNumber.ToString("000");
         UnityEngine.Debug.Log("### Debug_Start::" + debugEvent);
     }
     public override void EndEventProcess()
@@ -65,9 +65,9 @@ public class Debug_Dear_C100 : ScriptBase
     protected override void _Start()
     {
         /////////////イベント番号取得///////////////////////
-        int num1 = base.arg_a;
+        int eventNumber = base.arg_a;
         // Same pattern again; only the prefix differs between these classes.
-        debugEvent = "C100_" + num1.ToString("000");
+        debugEvent = "C100_" + eventNumber.ToString("000");
         UnityEngine.Debug.Log("### Debug_Start::" + debugEvent);
     }
     public override void EndEventProcess()
@@ -85,8 +85,8 @@ public class Debug_Dear_C101 : ScriptBase
     protected override void _Start()
     {
         /////////////イベント番号取得///////////////////////
-        int num1 = base.arg_a;
-        debugEvent = "C101_" + num1.ToString("000");
+        int eventNumber = base.arg_a;
+        debugEvent = "C101_" + eventNumber.ToString("000");
         UnityEngine.Debug.Log("### Debug_Start::" + debugEvent);
     }
     public override void EndEventProcess()
@@ -105,8 +105,8 @@ public class Debug_Dear_C104 : ScriptBase
     protected override void _Start()
     {
         /////////////イベント番号取得///////////////////////
-        int num1 = base.arg_a;
-        debugEvent = "C104_" + num1.ToString("000");
+        int eventNumber = base.arg_a;
+        debugEvent = "C104_" + eventNumber.ToString("000");
         UnityEngine.Debug.Log("### Debug_Start::" + debugEvent);
     }
     public override void EndEventProcess()
@@ -123,8 +123,8 @@ public class Debug_Dear_C106 : ScriptBase
     protected override void _Start()
     {
         /////////////イベント番号取得///////////////////////
-        int num1 = base.arg_a;
-        debugEvent = "C106_" + num1.ToString("000");
+        int eventNumber = base.arg_a;
+        debugEvent = "C106_" + eventNumber.ToString("000");
         UnityEngine.Debug.Log("### Debug_Start::" + debugEvent);
     }
     public override void EndEventProcess()

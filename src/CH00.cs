@@ -61,13 +61,13 @@ public class Debug_CH00 : ScriptBase
     protected override void _Start()
     {
         /////////////イベント番号取得///////////////////////
-        int num1 = base.arg_a; 
-        int num2 = base.arg_b;
+        int eventNumber = base.arg_a; 
+        int subNumber = base.arg_b;
 
         // arg_a is zero-padded to three digits and a nonzero arg_b adds a suffix: arg_a 7 with
         // arg_b 2 gives CH00_007_2, with arg_b 0 just CH00_007.
-        debugEvent = "CH00_" + num1.ToString("000");
-        if (num2 != 0) { debugEvent = debugEvent + "_" + num2.ToString("0"); }
+        debugEvent = "CH00_" + eventNumber.ToString("000");
+        if (subNumber != 0) { debugEvent = debugEvent + "_" + subNumber.ToString("0"); }
 
         ///////////ZYOGENフラグ設定////////////////////////
         if (base.arg_c != 0)
@@ -96,11 +96,11 @@ public class Debug_CH01 : ScriptBase
     protected override void _Start()
     {
         /////////////イベント番号取得///////////////////////
-        int num1 = base.arg_a; 
-        int num2 = base.arg_b;
+        int eventNumber = base.arg_a; 
+        int subNumber = base.arg_b;
         // Same naming and flag rules as Debug_CH00, with the CH01 prefix.
-        debugEvent = "CH01_" + num1.ToString("000");
-        if (num2 != 0) { debugEvent = debugEvent + "_" + num2.ToString("0"); }
+        debugEvent = "CH01_" + eventNumber.ToString("000");
+        if (subNumber != 0) { debugEvent = debugEvent + "_" + subNumber.ToString("0"); }
 
         if (base.arg_c != 0)
         {
@@ -122,16 +122,16 @@ public class Debug_CH02 : ScriptBase
     protected override void _Start()
     {
         /////////////イベント番号取得///////////////////////
-        int num1 = base.arg_a;
-        int num2 = base.arg_b;
+        int eventNumber = base.arg_a;
+        int subNumber = base.arg_b;
 
-        debugEvent = "CH02_" + num1.ToString("000");
-        if (num2 != 0)
+        debugEvent = "CH02_" + eventNumber.ToString("000");
+        if (subNumber != 0)
         {
             // Since arg_b 0 means no suffix, arg_b 10 is how a _0 suffix is requested: arg_a 3
             // with arg_b 10 gives CH02_003_0. This chapter never sets a flag.
-            if (num2 == 10) { debugEvent = debugEvent + "_0"; }
-            else { debugEvent = debugEvent + "_" + num2.ToString("0"); }
+            if (subNumber == 10) { debugEvent = debugEvent + "_0"; }
+            else { debugEvent = debugEvent + "_" + subNumber.ToString("0"); }
         }
         UnityEngine.Debug.Log("### Debug_Start::" + debugEvent);
     }
@@ -149,11 +149,11 @@ public class Debug_CH03 : ScriptBase
     protected override void _Start()
     {
         /////////////イベント番号取得///////////////////////
-        int num1 = base.arg_a; 
-        int num2 = base.arg_b;
+        int eventNumber = base.arg_a; 
+        int subNumber = base.arg_b;
         // Same naming as Debug_CH00, but arg_c and arg_d are ignored, so no flag is set.
-        debugEvent = "CH03_" + num1.ToString("000");
-        if (num2 != 0) { debugEvent = debugEvent + "_" + num2.ToString("0"); }
+        debugEvent = "CH03_" + eventNumber.ToString("000");
+        if (subNumber != 0) { debugEvent = debugEvent + "_" + subNumber.ToString("0"); }
 
         UnityEngine.Debug.Log("### Debug_Start::" + debugEvent);
     }
@@ -171,9 +171,9 @@ public class Debug_CH04 : ScriptBase
     protected override void _Start()
     {
         /////////////イベント番号取得///////////////////////
-        int num1 = base.arg_a;
+        int eventNumber = base.arg_a;
         // Only arg_a is used, so no suffix is possible: arg_a 12 gives CH04_012.
-        debugEvent = "CH04_" + num1.ToString("000");
+        debugEvent = "CH04_" + eventNumber.ToString("000");
         UnityEngine.Debug.Log("### Debug_Start::" + debugEvent);
     }
     public override void EndEventProcess()
@@ -190,11 +190,11 @@ public class Debug_CH05 : ScriptBase
     protected override void _Start()
     {
         /////////////イベント番号取得///////////////////////
-        int num1 = base.arg_a; 
-        int num2 = base.arg_b;
-        debugEvent = "CH05_" + num1.ToString("000");
+        int eventNumber = base.arg_a; 
+        int subNumber = base.arg_b;
+        debugEvent = "CH05_" + eventNumber.ToString("000");
         // Same naming as Debug_CH00 without the flag step.
-        if (num2 != 0) { debugEvent = debugEvent + "_" + num2.ToString("0"); }
+        if (subNumber != 0) { debugEvent = debugEvent + "_" + subNumber.ToString("0"); }
 
         UnityEngine.Debug.Log("### Debug_Start::" + debugEvent);
     }
@@ -212,9 +212,9 @@ public class Debug_CH06 : ScriptBase
     protected override void _Start()
     {
         /////////////イベント番号取得///////////////////////
-        int num1 = base.arg_a;
+        int eventNumber = base.arg_a;
         // Like Debug_CH04, only arg_a picks the event.
-        debugEvent = "CH06_" + num1.ToString("000");
+        debugEvent = "CH06_" + eventNumber.ToString("000");
         UnityEngine.Debug.Log("### Debug_Start::" + debugEvent);
     }
     public override void EndEventProcess()
