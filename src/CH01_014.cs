@@ -103,7 +103,7 @@ public class CH01_014 : CH01_Common
 
         EventManager.GetInstance().ResetFlag(1886);
 
-        SB_EndEventdMapData( 2, (System.Action)null );
+        SB_EndEventdMapData( 2, null );
     }
 
 }

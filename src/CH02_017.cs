@@ -34,9 +34,9 @@ public class CH02_017 : CH02_Common {
 	//デバックデータセット
 	void Debuginit()
 	{
-		SB_EndEventdMapData(6,(System.Action)(()=>{
+		SB_EndEventdMapData(6,()=>{
 			SB_SetChara(m_player, new Vector2(21, 24), 180);
-		}));
+		});
 	}
 
 	//リスボン石登録
@@ -44,7 +44,7 @@ public class CH02_017 : CH02_Common {
 	{
 		// Only select 0 and 1 queue a follow-up; any other value queues nothing, so neither the
 		// scene nor the flag reset happens.
-		SB_StartDialogYN((System.Action<int>)((select) => {
+		SB_StartDialogYN((select) => {
 			switch (select)
 			{
 			case 0:
@@ -54,7 +54,7 @@ public class CH02_017 : CH02_Common {
 				SetScriptAction(SetEventChancel);
 				break;
 			}
-		}),
+		},
 		new string[]{"UI_LIGHTHOUSE_01"});
 	}
 	//リスボン石使用
@@ -79,7 +79,7 @@ public class CH02_017 : CH02_Common {
 	}
 	void SetStartData()
 	{
-		SB_LoadEventMapData(6,(System.Action)(()=>{
+		SB_LoadEventMapData(6,()=>{
 
 			m_heruba = SB_LoadChara(31,true);
 			SB_SetChara(m_heruba, new Vector2(19.5f, 25.5f), 270);
@@ -96,7 +96,7 @@ public class CH02_017 : CH02_Common {
 
 			SB_SetChara(m_player, new Vector2(21.5f, 23f), 180);
 			SB_SetEventCamera(true,new Vector2(21.5f,25.5f), true, true, true);
-		}));
+		});
 	}
 
 	//start!!!!!!!!!!!
@@ -238,9 +238,9 @@ public class CH02_017 : CH02_Common {
 		EventManager.GetInstance().SetFlag(1528);
 		EventManager.GetInstance().ResetFlag(1884);	//稲刈り逃げフラグOFF
 		//マップデータの終了
-		SB_EndEventdMapData(8, (System.Action)(()=>{
+		SB_EndEventdMapData(8, ()=>{
 			SB_ResetEventCamera();
-		}));
+		});
 	}
 	//終了時に呼ばれる処理
 	public override void EndEventProcess()

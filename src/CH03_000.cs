@@ -23,10 +23,10 @@ public class CH03_000 : CH03_Common {
 	{
 		SB_SetWeatherHold(4, true, true);
 
-		SB_LoadEventMapData(8,(System.Action)(()=>{
+		SB_LoadEventMapData(8,()=>{
 			SB_SetCharaEventPos(m_player, 2, 0, 0, -1, true);
 			SB_SetEventCamera(false, new Vector2(),true, true, true);
-		}));
+		});
 	}
 	
 	//start!!!!!!!!!!!
@@ -69,8 +69,8 @@ public class CH03_000 : CH03_Common {
 	void SetEndEvent()
 	{
 		//マップデータの終了
-		SB_EndEventdMapData((System.Action)(()=>{
+		SB_EndEventdMapData(()=>{
 			SB_ResetEventCamera();
-		}));
+		});
 	}
 }

@@ -24,12 +24,12 @@ public class CH03_000_1 : CH03_Common {
 	
 	void SetStartData()
 	{
-		SB_LoadEventMapData(2,(System.Action)(()=>{
+		SB_LoadEventMapData(2,()=>{
 			m_verse = SB_LoadChara(18, true);
 			SB_SetChara(m_verse,new Vector2(15, 26), 180);
 			SB_SetChara(m_player,new Vector2(15, 27.5f), 0);
 			SB_SetEventCamera(true,new Vector2(15.5f,28), true, true, true);
-		}));
+		});
 	}
 	
 	//start!!!!!!!!!!!
@@ -71,12 +71,12 @@ public class CH03_000_1 : CH03_Common {
 	{
 		m_verse.Release();
 		
-		SB_LoadEventMapData(6,(System.Action)(()=>{
+		SB_LoadEventMapData(6,()=>{
 			m_verse = SB_LoadChara(18, true);
 			SB_SetChara(m_verse,new Vector2(21, 28), 180);
 			SB_SetChara(m_player,new Vector2(22, 28), 180);
 			SB_SetEventCamera(true,new Vector2(21.5f,31), true, true, true);
-		}));
+		});
 	}
 	//結果報告
 	void Talk_30()
@@ -97,8 +97,8 @@ public class CH03_000_1 : CH03_Common {
 	{
 		m_verse.Release();
 		
-		SB_EndEventdMapData( (System.Action)(()=>{
+		SB_EndEventdMapData( ()=>{
 			SB_ResetEventCamera();
-		}));
+		});
 	}
 }

@@ -31,7 +31,7 @@ public class CH03_001 : CH03_Common {
 	
 	void SetStartData()
 	{
-		SB_LoadEventMapData(13,(System.Action)(()=>{
+		SB_LoadEventMapData(13,()=>{
 			//カノン
 			m_canon = SB_LoadChara(17, true);
 			SB_SetChara(m_canon,new Vector2(10.5f, 8f), 90);
@@ -46,7 +46,7 @@ public class CH03_001 : CH03_Common {
 			
 			//スタート前に話しかけてきます
 			SB_CharaCtrl_WALK(m_player, new Vector2(9f,6.3f), 3, false);
-		}));
+		});
 	}
 	
 	//start!!!!!!!!!!!
@@ -146,8 +146,8 @@ public class CH03_001 : CH03_Common {
 		EventManager.GetInstance().SetFlag(1888);//画像入手
 		EventManager.GetInstance().SetFlag(1883);//課題開始
 		EventManager.GetInstance().SetFlag(1889);//結果発表
-		SB_EndEventdMapData((System.Action)(()=>{
+		SB_EndEventdMapData(()=>{
 			SB_ResetEventCamera();
-		}));
+		});
 	}
 }

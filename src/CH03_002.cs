@@ -30,7 +30,7 @@ public class CH03_002 : CH03_Common {
 	
 	void SetStartData()
 	{
-		SB_LoadEventMapData(7,(System.Action)(()=>{
+		SB_LoadEventMapData(7,()=>{
 			m_mary = SB_LoadChara(11, true);
 			SB_SetChara(m_mary,new Vector2(17, 14), 0);
 			
@@ -55,7 +55,7 @@ public class CH03_002 : CH03_Common {
 			SB_ChangeBgm(12);
 			SB_CharaCtrl_WALK(m_player, new Vector2(9,13),3, false);
 			
-		}));
+		});
 	}
 	
 	//start!!!!!!!!!!!
@@ -147,8 +147,8 @@ public class CH03_002 : CH03_Common {
 		EventManager.GetInstance().ResetFlag(1883);	//課題開始OFF
 		EventManager.GetInstance().ResetFlag(1889);	//結果発表OFF
 		//マップデータの終了
-		SB_EndEventdMapData((System.Action)(()=>{
+		SB_EndEventdMapData(()=>{
 			SB_ResetEventCamera();
-		}));
+		});
 	}
 }

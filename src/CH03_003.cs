@@ -22,7 +22,7 @@ public class CH03_003 : CH03_Common {
 	
 	void SetStartData()
 	{
-		SB_LoadEventMapData(8,(System.Action)(()=>{
+		SB_LoadEventMapData(8,()=>{
 			//アビスロイド
 			m_apis = SB_LoadChara(32, true);
 			// Placed at event position 3 with the values shown, then kept hidden until Action_01
@@ -36,7 +36,7 @@ public class CH03_003 : CH03_Common {
 			//主人公。BGM変更
 			SB_ChangeBgm(21);
 			
-		}));
+		});
 	}
 	
 	//start!!!!!!!!!!!
@@ -87,8 +87,8 @@ public class CH03_003 : CH03_Common {
 		m_apis.Release();
 		EventManager.GetInstance().SetFlag(1904);	//独りごと開始
 		//マップデータの終了
-		SB_EndEventdMapData((System.Action)(()=>{
+		SB_EndEventdMapData(()=>{
 			SB_ResetEventCamera();
-		}));
+		});
 	}
 }

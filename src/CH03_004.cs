@@ -22,7 +22,7 @@ public class CH03_004 : CH03_Common {
 	
 	void SetStartData()
 	{
-		SB_LoadEventMapData(5,(System.Action)(()=>{
+		SB_LoadEventMapData(5,()=>{
 			//アビスロイド
 			m_apis = SB_LoadChara(32, true);
 			SB_SetChara(m_apis ,new Vector2(30,19),0);
@@ -31,7 +31,7 @@ public class CH03_004 : CH03_Common {
 			//主人公
 			SB_SetChara(m_player,new Vector2(31,19), 0);
 			SB_SetEventCamera(true,new Vector2(32,19), true, true, true);
-		}));
+		});
 	}
 	
 	//start!!!!!!!!!!!
@@ -83,8 +83,8 @@ public class CH03_004 : CH03_Common {
 		m_apis.Release();
 		EventManager.GetInstance().ResetFlag(1904);	//独りごとOFF
 		//マップデータの終了
-		SB_EndEventdMapData((System.Action)(()=>{
+		SB_EndEventdMapData(()=>{
 			SB_ResetEventCamera();
-		}));
+		});
 	}
 }

@@ -22,13 +22,13 @@ public class CH03_007 : CH03_Common {
 	}
 	void SetStartData()
 	{
-		SB_LoadEventMapData(8,(System.Action)(()=>{
+		SB_LoadEventMapData(8,()=>{
 			SB_SetCharaEventPos(m_player ,2,0f,0f,-1,true);
 			SB_SetEventCamera(false, new Vector2(),true, true, true);
 
 			// Played in the load callback, so it starts before WaitTime_01 and the fade-in.
 			SB_PlaySe(85);
-		}));
+		});
 	}
 	
 	//start!!!!!!!!!!!
@@ -70,7 +70,7 @@ public class CH03_007 : CH03_Common {
 	//主人公びっくり～
 	void MapJump_10()
 	{
-		SB_LoadEventMapData(2,(System.Action)(()=>{
+		SB_LoadEventMapData(2,()=>{
 			//アビスロイド
 			m_apis = SB_LoadChara(32, true);
 			SB_SetChara(m_apis,new Vector2(14, 27), 270);
@@ -80,7 +80,7 @@ public class CH03_007 : CH03_Common {
 			SB_SetChara(m_jin,new Vector2(15, 26), 180);
 			SB_SetChara(m_player,new Vector2(15, 27), 0);
 			SB_SetEventCamera(true,new Vector2(15,27.5f), true, true, true);
-		}));
+		});
 	}
 	
 	//ねー
@@ -111,8 +111,8 @@ public class CH03_007 : CH03_Common {
 		m_jin.Release();
 		m_apis.Release();
 		//マップデータの終了
-		SB_EndEventdMapData((System.Action)(()=>{
+		SB_EndEventdMapData(()=>{
 			SB_ResetEventCamera();
-		}));
+		});
 	}
 }

@@ -58,7 +58,7 @@ namespace ModelRender
                 for (int j = 0; j < 4; j++) {
                     // Up to four variants per tool, with suffixes 00 to 03. Absent ones are
                     // skipped, so gaps are allowed.
-                    string texname = folderStem_model + name.ToUpper() + "/" + name + "_" + ((int)j).ToString("D2");
+                    string texname = folderStem_model + name.ToUpper() + "/" + name + "_" + j.ToString("D2");
                     Texture tex = Resources.Load(texname) as Texture;
                     if (tex == null) {
                         continue;
@@ -100,7 +100,7 @@ namespace ModelRender
 
                 // 今とりあえずの苦肉の作。
                 for (int j = 0; j < 4; j++) {
-                    string texname = folderStem_model + name.ToUpper() + "/" + name + "_" + ((int)j).ToString("D2");
+                    string texname = folderStem_model + name.ToUpper() + "/" + name + "_" + j.ToString("D2");
                     la = Resources.LoadAsync(texname);
                     while (!la.isDone) {
                         yield return null;
@@ -168,7 +168,7 @@ namespace ModelRender
                 // A missing slot is skipped and later slots still apply. Slot index j matches the
                 // file suffix.
                 for (int j = 0; j < 4; j++) {
-                    string texname = folderStem_model + name.ToUpper() + "/" + name + "_" + ((int)j).ToString("D2");
+                    string texname = folderStem_model + name.ToUpper() + "/" + name + "_" + j.ToString("D2");
                     if (!m_ToolTex.ContainsKey(texname)) {
                         continue;
                     } // if
@@ -233,7 +233,7 @@ namespace ModelRender
                     toolobjList.Add(i, toolData);
 
                     for (int j = 0; j < 4; j++) {
-                        string texname = folderStem_model + name.ToUpper() + "/" + name + "_" + ((int)j).ToString("D2");
+                        string texname = folderStem_model + name.ToUpper() + "/" + name + "_" + j.ToString("D2");
                         if (!m_ToolTex.ContainsKey(texname)) {
                             // A missing slot is skipped and later slots still apply.
                             continue;
