@@ -134,12 +134,12 @@ public class C014_001 : Dear_Common
 	{
 		// Answer 0 gives +50 and answers 1 or 2 give +10. Any other value leaves 0, so 0 is added.
 		int value = 0;
-		int num = this.m_nSelect;
-		if (num != 0)
+		int answer = this.m_nSelect;
+		if (answer != 0)
 		{
-			if (num != 1)
+			if (answer != 1)
 			{
-				if (num == 2)
+				if (answer == 2)
 				{
 					value = 10;
 				}

@@ -155,39 +155,39 @@ public class C101_000 : Dear_Common
 
 	private void Talk_20()
 	{
-		int num = 0;
+		int talkIndex = 0;
 		switch (m_nSelect)
 		{
 		case 0:
-			num = 255;
+			talkIndex = 255;
 			break;
 		case 1:
-			num = 262;
+			talkIndex = 262;
 			break;
 		case 2:
-			num = 269;
+			talkIndex = 269;
 			break;
 		}
-		SetEvenTable(num);
+		SetEvenTable(talkIndex);
 	}
 
 	private void SetEndEvent()
 	{
 		// Answer 0 adds 50 affection, and answers 1 and 2 add 10. Any other value adds 0.
-		int num = 0;
+		int affection = 0;
 		switch (m_nSelect)
 		{
 		case 0:
-			num = 50;
+			affection = 50;
 			break;
 		case 1:
-			num = 10;
+			affection = 10;
 			break;
 		case 2:
-			num = 10;
+			affection = 10;
 			break;
 		}
-		SB_AddHavorable(10, num);
+		SB_AddHavorable(10, affection);
 		SB_CharaCtrl_DettachItem(m_player, m_holditem);
 		m_elma.Release();
 		// The camera resets only when the end-map callback runs.
