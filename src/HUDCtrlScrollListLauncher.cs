@@ -60,7 +60,7 @@ public class HUDCtrlScrollListLauncher : MonoBehaviour
 		{
 			if( m_prefabCtrlScroll != null )
 			{
-				GameObject objScroll = (GameObject)Instantiate( m_prefabCtrlScroll );
+				GameObject objScroll = Instantiate( m_prefabCtrlScroll );
 				objScroll.transform.SetParent( this.transform, false );
 				// Anchors 0..1 with zero offsets make the list fill this object whatever the
 				// prefab's own layout.

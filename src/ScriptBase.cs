@@ -679,7 +679,7 @@ public class ScriptBase : BaseBehaviour
       DBaccessor.EVENTCHARAPOSITION_SETDATA? evsd = this._GetSetEvPosData(g_db.EventCharaPosition[eventposId]);
       // The table position is truncated to whole cells.
       _m_jt.pos = new IVec2((int)evsd.Value.posx, (int)evsd.Value.posy);
-      _m_jt.dir = (BlgCharController.CharDirection)SB_ConversionCommonDefDir((int)evsd.Value.dir);
+      _m_jt.dir = (BlgCharController.CharDirection)SB_ConversionCommonDefDir(evsd.Value.dir);
    }
    
 
