@@ -419,8 +419,8 @@ public class ScriptBase : BaseBehaviour
                   GameTimeController.GetInstance().ResetStopTime(GameTimeController.StopTimeFlag.stopEvent);
                }
                
-               BlgCharController m_bc = CharManager.GetInstance().Get(PlayerController.GetInstance().GetCharID());
-               PlayerController.GetInstance().ExitControll(m_bc);
+               BlgCharController playerChara = CharManager.GetInstance().Get(PlayerController.GetInstance().GetCharID());
+               PlayerController.GetInstance().ExitControll(playerChara);
                EventManager.GetInstance().EndEventScriptFlag();
 				
             }
@@ -444,7 +444,7 @@ public class ScriptBase : BaseBehaviour
       if (PlayerController.GetInstance().m_hold.IsHoldItem())
       {
 			SetWaitFlag(SB_WaitType.act);
-			PlayerController.GetInstance().SetActionMode(PlayerController.ActionMode.FarmMode, true, m_isMapJump, (BlgCharController m_player) => {
+			PlayerController.GetInstance().SetActionMode(PlayerController.ActionMode.FarmMode, true, m_isMapJump, (BlgCharController player) => {
 				ResetWaitFlag(SB_WaitType.act);
 			});
 		}
