@@ -2422,8 +2422,7 @@ public class ScriptBase : BaseBehaviour
    public void SB_InputName(HUDWndDlgSettingName.eTarget target)
    {
       this.SetWaitFlag(SB_WaitType.ui);
-      string inp = string.Empty;
-      HUDManager.GetInstance().dlgSettingNameActive(target, inp, SB_OnFinished_NameInputCB);
+      HUDManager.GetInstance().dlgSettingNameActive(target, string.Empty, SB_OnFinished_NameInputCB);
    }
 
    /// <summary>
