@@ -2201,11 +2201,11 @@ public class ScriptBase : BaseBehaviour
       
 		switch(g_db.ItemInfo[in_itemInfoId].classification_type)
       {
-			case 4:
-			case 5:
-			case 6:
-         case 7:
-         case 8:
+			case (sbyte)DataDefineEnumItemClassification.seed_vegetable:
+			case (sbyte)DataDefineEnumItemClassification.seed_fruit:
+			case (sbyte)DataDefineEnumItemClassification.fertillizer:
+         case (sbyte)DataDefineEnumItemClassification.feed_aqua:
+         case (sbyte)DataDefineEnumItemClassification.feed_livestock:
             return true;
 		}
 		return false;
