@@ -250,12 +250,12 @@ public class C100_001 : Dear_Common
 	{
 		// Reply talk per answer: 0 -> 84, 1 -> 92, 2 -> 100. Any other value passes 0.
 		int value = 0;
-		int num = this.m_nSelect;
-		if (num != 0)
+		int answer = this.m_nSelect;
+		if (answer != 0)
 		{
-			if (num != 1)
+			if (answer != 1)
 			{
-				if (num == 2)
+				if (answer == 2)
 				{
 					value = 100;
 				}
@@ -276,12 +276,12 @@ public class C100_001 : Dear_Common
 	{
 		// Answer 0 gives +50, 1 or 2 give +10, and anything else gives 0.
 		int value = 0;
-		int num = this.m_nSelect;
-		if (num != 0)
+		int answer = this.m_nSelect;
+		if (answer != 0)
 		{
-			if (num != 1)
+			if (answer != 1)
 			{
-				if (num == 2)
+				if (answer == 2)
 				{
 					value = 10;
 				}
