@@ -52,8 +52,8 @@ public class CH06_005 : CH06_Common
 			EventManager.GetInstance().SetFlag(1918);
 		}
 		EventManager.GetInstance().SetChildGrowthLevel(4);
-		int num = EventManager.GetInstance().GetFirstChildID();
-		base.SB_SetCharaCloth(num, 1, false);
+		int childId = EventManager.GetInstance().GetFirstChildID();
+		base.SB_SetCharaCloth(childId, 1, false);
 		base.SB_LoadEventMapData(8, delegate
 		{
 			// Partner 18 sets m_isVerze, partner 9 leaves both flags false, and any other ID sets
