@@ -122,8 +122,8 @@ public class CH01_011 : CH01_Common
     void Talk_25() {
         // The localized text for key QUEST_REWARD_MES04 goes into tag 16 of the talk window before
         // dialogue table 173 starts, so the tag is already filled when that table runs.
-        string nid = MessageData.GetLocal("QUEST_REWARD_MES04");
-        UITalkWindow.GetInstance().TW_SetTagWord(16, nid, 0);
+        string rewardWord = MessageData.GetLocal("QUEST_REWARD_MES04");
+        UITalkWindow.GetInstance().TW_SetTagWord(16, rewardWord, 0);
 
         SetEvenTable( 173 );
     }
