@@ -9,30 +9,30 @@ public class CH04_Common : ScriptBase
 	{
 		SetWaitFlag(SB_WaitType.talk);
 		int i = index;
-		DBaccessor.EVENTTABLECHAPTER04 list = g_db.EventTableChapter04[i];
+		DBaccessor.EVENTTABLECHAPTER04 row = g_db.EventTableChapter04[i];
 
 
-		while (list.eventEnd != 1)
+		while (row.eventEnd != 1)
 		{
 			SetWindowMessageData
 				(
-				list.nametype,
-				list.msgCharacter,
-				list.msgFile,
-				list.wait,
-				list.se,
-				list.bgm,
-				list.character[0].id,
-				list.character[0].face,
-				list.character[0].motion,
-				list.character[0].effect,
-				list.character[1].id,
-				list.character[1].face,
-				list.character[1].motion,
-				list.character[1].effect
+				row.nametype,
+				row.msgCharacter,
+				row.msgFile,
+				row.wait,
+				row.se,
+				row.bgm,
+				row.character[0].id,
+				row.character[0].face,
+				row.character[0].motion,
+				row.character[0].effect,
+				row.character[1].id,
+				row.character[1].face,
+				row.character[1].motion,
+				row.character[1].effect
 				);
 			++i;
-			list = g_db.EventTableChapter04[i];
+			row = g_db.EventTableChapter04[i];
 
 		}
 
