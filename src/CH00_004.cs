@@ -64,9 +64,9 @@ public class CH00_004 : CH00_Common
 	private void SetEndEvent()
 	{
 		this.m_chara.Release();
-		base.SB_EndEventdMapData(new Action(() =>{
+		base.SB_EndEventdMapData(() =>{
 			this.m_player.SetPos(this.m_playerPos, true);
 			base.SB_ResetEventCamera(false);
-		}));
+		});
 	}
 }
