@@ -135,10 +135,10 @@ public class HUDWndShipList : HUDWndListBase
 				case HUDId.eIdType.shipItem:
 				{
 					//----------
-					int num = m_shipIdSelling.getCount() - decide.m_num;
+					int remainingCount = m_shipIdSelling.getCount() - decide.m_num;
 					// SetHaveItem takes an absolute count. For example, holding 10 and selling 3
 					// stores 7.
-					SaveDataManager.GetInstance().GetSaveData().m_PlayerData.SetHaveItem(((HUDIdShipItem)m_shipIdSelling).getItemInfoId(), num, /*play_sound*/true);
+					SaveDataManager.GetInstance().GetSaveData().m_PlayerData.SetHaveItem(((HUDIdShipItem)m_shipIdSelling).getItemInfoId(), remainingCount, /*play_sound*/true);
 					enableSE = true;
 					break;
 				}
