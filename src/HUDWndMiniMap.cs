@@ -1033,7 +1033,7 @@ public class HUDWndMiniMap : HUDWndDlgBase
         }
 
         var allChara = g_db.CharDefine;
-        int charaNum = (int)allChara.GetSize();
+        int charaNum = allChara.GetSize();
         for(int i = 0; i < charaNum; ++i)
         {
             // Only character definitions with isAct equal to 1 get icons.
@@ -1117,7 +1117,7 @@ public class HUDWndMiniMap : HUDWndDlgBase
                 var cs = canvas.gameObject.GetComponent<UnityEngine.UI.CanvasScaler>();
                 if(cs != null)
                 {
-                    float refAspect = (float)cs.referenceResolution.x / (float)cs.referenceResolution.y;
+                    float refAspect = cs.referenceResolution.x / cs.referenceResolution.y;
                     if(scrAspect < refAspect)
                     {
                         // For example, a 16:9 reference (1.777) on a 4:3 screen (1.333) scales by
@@ -1340,8 +1340,8 @@ public class HUDWndMiniMap : HUDWndDlgBase
                 int miniMapDataIdx = getMiniMapDataIndex(m_confirmMapJumpArea);
                 // The arrival point comes from the data row of the area chosen when the dialog
                 // opened, not from the current focus.
-                IVec2 pos = new IVec2((int)g_db.MiniMapData[miniMapDataIdx].jump_posx
-                                     ,(int)g_db.MiniMapData[miniMapDataIdx].jump_posy);
+                IVec2 pos = new IVec2(g_db.MiniMapData[miniMapDataIdx].jump_posx
+                                     ,g_db.MiniMapData[miniMapDataIdx].jump_posy);
                 // The player always arrives facing front.
                 var result = HUDRsltWndMiniMap.create(g_db.MiniMapData[miniMapDataIdx].mapId,pos,BlgCharController.CharDirection.front);
                 
