@@ -65,7 +65,7 @@ public class HUDWndDlgItemConfirmShop : HUDWndDlgBase
 		if (is_dirty)
 		{
 			// The price text is written only on dirty updates, which setup requests.
-			this.m_textPrice.text = HUDIdAssetsSheet.convertValueToStringMoney(this.m_price, 9999999);
+			this.m_textPrice.text = HUDIdAssetsSheet.convertValueToStringMoney(this.m_price, DBaccessor.COMMONDEF.COMMONDEF_MONEY_MAX);
 		}
 		base.updateValueImpl(in_value, is_dirty);
 	}
