@@ -108,10 +108,10 @@ public class CH01_017 : CH01_Common
 	/// </summary>
 	public void OnFinished(HUDRsltWnd in_result)
 	{
-		int n = g_db.CharDefine[(int)DBaccessor.CharDefineData.Define.ANA].orderQuestId;//依頼ID
-		int m = g_db.CharDefine[(int)DBaccessor.CharDefineData.Define.ANA].isQuestReceive;
-		EventManager.GetInstance().SetFlagValue(n, 1);
-		EventManager.GetInstance().SetFlag(m);
+		int questId = g_db.CharDefine[(int)DBaccessor.CharDefineData.Define.ANA].orderQuestId;//依頼ID
+		int questReceiveFlag = g_db.CharDefine[(int)DBaccessor.CharDefineData.Define.ANA].isQuestReceive;
+		EventManager.GetInstance().SetFlagValue(questId, 1);
+		EventManager.GetInstance().SetFlag(questReceiveFlag);
 		EventManager.GetInstance().SetQuestReceivedOrder(1);			//依頼を受けている
 	}
 }

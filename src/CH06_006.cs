@@ -50,8 +50,8 @@ public class CH06_006 : CH06_Common
 			{
 				SaveDataManager.GetInstance().GetSaveData().m_eventParamData.AddNPC(6);
 				EventManager.GetInstance().SetChildGrowthLevel(4);
-				int num = EventManager.GetInstance().GetFirstChildID();
-				base.SB_SetCharaCloth(num, 1, false);
+				int childId = EventManager.GetInstance().GetFirstChildID();
+				base.SB_SetCharaCloth(childId, 1, false);
 			}
 			EventManager.GetInstance().SetFlag(1918);
 		}
