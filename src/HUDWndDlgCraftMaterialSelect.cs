@@ -17,7 +17,7 @@ public class HUDWndDlgCraftMaterialSelect : HUDWndDlgBase
 		base.gameObject.GetComponent<HUDCtrlIdContainer>().setHUDId(in_materialSet);
 		int selectableIdNum = in_materialSet.getSelectableIdNum();
 		List<Button> list = new List<Button>();
-		int num = 0;
+		int focusIndex = 0;
 		for (int i = 0; i < this.m_itemButtonAry.Length; i++)
 		{
 			Button button = this.m_itemButtonAry[i];
@@ -25,9 +25,9 @@ public class HUDWndDlgCraftMaterialSelect : HUDWndDlgBase
 			{
 				if (i == in_materialSet.getCurrentIndex())
 				{
-					// num is the position in the shown list of the current material, so focus
+					// focusIndex is the position in the shown list of the current material, so focus
 					// lands on it. It stays 0 if the current index is not among the shown buttons.
-					num = list.Count;
+					focusIndex = list.Count;
 				}
 				list.Add(button);
 				button.gameObject.GetComponent<HUDCtrlIdContainer>().setHUDId(in_materialSet.getMaterial(i));
@@ -70,7 +70,7 @@ public class HUDWndDlgCraftMaterialSelect : HUDWndDlgBase
 					};
 				}
 			}
-			HUDManager.GetInstance().SetFocusControl(list[num].gameObject);
+			HUDManager.GetInstance().SetFocusControl(list[focusIndex].gameObject);
 		}
 	}
 
