@@ -337,9 +337,9 @@ public class HUDWndMainMenuShortcut : HUDWndValueBase
         // Zoom in lowers the slider rate by 0.01, which raises the stored zoom ratio. For example,
         // rate 0.30 becomes 0.29 and the ratio goes from 0.70 to 0.71.
         ratio -= ZOOM_MOVE_RATE_BY_ONE_CLICK;
-        float ratio2 = Mathf.Clamp( ratio, 0.0f, 1.0f );
-        zoomSliderRateSet( ratio2 );
-        fieldCameraZoomRange_Set( ratio2 );
+        float clampedRatio = Mathf.Clamp( ratio, 0.0f, 1.0f );
+        zoomSliderRateSet( clampedRatio );
+        fieldCameraZoomRange_Set( clampedRatio );
 
         if ( m_zoomSlider != null )
         {
@@ -351,9 +351,9 @@ public class HUDWndMainMenuShortcut : HUDWndValueBase
     {
         float ratio = zoomSliderRateGet();
         ratio += ZOOM_MOVE_RATE_BY_ONE_CLICK;
-        float ratio2 = Mathf.Clamp( ratio, 0.0f, 1.0f );
-        zoomSliderRateSet( ratio2 );
-        fieldCameraZoomRange_Set( ratio2 );
+        float clampedRatio = Mathf.Clamp( ratio, 0.0f, 1.0f );
+        zoomSliderRateSet( clampedRatio );
+        fieldCameraZoomRange_Set( clampedRatio );
 
         if ( m_zoomSlider != null )
         {
@@ -467,18 +467,18 @@ public class HUDWndMainMenuShortcut : HUDWndValueBase
 				// Refreshed every frame so zoom changes made elsewhere show on the slider.
 				zoomSliderRateSet( fieldCameraZoomRange_Get() );
 				// The zoom controls are usable only while IsPinchi() reports true.
-				bool b = InputController.GetInstance().IsPinchi();
+				bool canZoom = InputController.GetInstance().IsPinchi();
 				if( m_zoomSlider != null )
 				{
-					m_zoomSlider.interactable = b;
+					m_zoomSlider.interactable = canZoom;
 				}
 				if( m_buttonZoomIn != null )
 				{
-					m_buttonZoomIn.interactable = b;
+					m_buttonZoomIn.interactable = canZoom;
 				}
 				if( m_buttonZoomOut != null )
 				{
-					m_buttonZoomOut.interactable = b;
+					m_buttonZoomOut.interactable = canZoom;
 				}
 				setValueDirty();
 			}
