@@ -95,9 +95,9 @@ public class CalendarEvent_InvitedMorning : CalendarEvent_Common
     {
         // The partner's partherevent column keys the EventEachPartner table, so each partner has
         // its own reply for each invite type.
-        int flagpartherid = g_db.CharDefine[this.m_nCharaId].partherevent;
-        int partherevent  = g_db.EventEachPartner.get_invitefestival_invited_event_id(flagpartherid, this.m_nInviteType);
-        SetEvenTable( partherevent);
+        int partherEventId = g_db.CharDefine[this.m_nCharaId].partherevent;
+        int invitedEventId = g_db.EventEachPartner.get_invitefestival_invited_event_id(partherEventId, this.m_nInviteType);
+        SetEvenTable( invitedEventId);
     }
 
     /// <summary>
@@ -105,8 +105,8 @@ public class CalendarEvent_InvitedMorning : CalendarEvent_Common
     /// </summary>
     private void EndEvent()
     {
-        int flagpartherid  = g_db.CharDefine[this.m_nCharaId].partherevent;
-        int invitationflag = g_db.EventEachPartner.get_invitefestival_invite_flag_id( flagpartherid, this.m_nInviteType);
+        int partherEventId = g_db.CharDefine[this.m_nCharaId].partherevent;
+        int invitationflag = g_db.EventEachPartner.get_invitefestival_invite_flag_id( partherEventId, this.m_nInviteType);
         EventManager.GetInstance().SetFlag( invitationflag);
 
         int flag = 0;
