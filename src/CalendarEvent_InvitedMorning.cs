@@ -70,8 +70,8 @@ public class CalendarEvent_InvitedMorning : CalendarEvent_Common
             m_charaPartner = SB_LoadChara( this.m_nCharaId, true);
             // Both stand at the same anchor, the partner one unit left facing 270 and the player
             // one unit right facing 90, so they face each other.
-            SB_SetCharaEventPos( this.m_charaPartner, (int)CHARA_EVENT.CHARACTERHOUSE3_PRAYER1, -1.0f, 0.0f, 270, false);        // 位置調整
-            SB_SetCharaEventPos( this.m_player, (int)CHARA_EVENT.CHARACTERHOUSE3_PRAYER1, 1.0f, 0.0f, 90, false);        // 位置調整
+            SB_SetCharaEventPos( this.m_charaPartner, (int)CHARA_EVENT.CHARACTERHOUSE3_PRAYER1, -1.0f, 0.0f, AnimationChara.RIGHT, false);        // 位置調整
+            SB_SetCharaEventPos( this.m_player, (int)CHARA_EVENT.CHARACTERHOUSE3_PRAYER1, 1.0f, 0.0f, AnimationChara.LEFT, false);        // 位置調整
             SB_SetEventCameraMyHouse( (int)CHARA_EVENT.CHARACTERHOUSE4_KEEPER);       // カメラの設定
         });
     }
