@@ -220,7 +220,7 @@ public class CalendarEvent_StaryNight : CalendarEvent_Common
 
         m_charaPartner.Release();
         // 親密度を表示
-        this.SB_AddHavorable( m_nCharaId, ( 30 ) );
+        this.SB_AddHavorable( m_nCharaId, ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_starynight ) );
 
         // By this point the partner controller has been released and 30 affection added to
         // m_nCharaId, whatever the marriage value; nothing touches m_charaPartner afterwards.
