@@ -234,13 +234,13 @@ public class C013_000 : Dear_Common
         // adds 0.
         switch( m_nSelect ){
         case 0:
-            nHavorUp    = ( 50 );
+            nHavorUp    = ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_high );
             break;
         case 1:
-            nHavorUp    = ( 10 );
+            nHavorUp    = ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_low );
             break;
         case 2:
-            nHavorUp    = ( 10 );
+            nHavorUp    = ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_low );
             break;
         }
         this.SB_AddHavorable( 17 , nHavorUp );
