@@ -63,7 +63,7 @@ public class CH00_006 : CH00_Common
 	{
 		this.m_chara.Release();
 		// The camera reset waits for the callback, so it applies after the event map is left.
-		base.SB_EndEventdMapData(new Action(() => 
-			base.SB_ResetEventCamera(false)));
+		base.SB_EndEventdMapData(() => 
+			base.SB_ResetEventCamera(false));
 	}
 }

@@ -54,7 +54,7 @@ public class CH00_009 : CH00_Common
 	private void SetEndEvent()
 	{
 		// The FadeIn queued after SetEndEvent reveals the map once the camera has been reset.
-		base.SB_EndEventdMapData(new Action(() => 
-			base.SB_ResetEventCamera(false)));
+		base.SB_EndEventdMapData(() => 
+			base.SB_ResetEventCamera(false));
 	}
 }
