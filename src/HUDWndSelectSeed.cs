@@ -58,7 +58,7 @@ public class HUDWndSelectSeed : HUDWndValueBase
 		feeding_animal,
 	}
 	//--------------------
-	private eTargetType m_targetType = (eTargetType)0;
+	private eTargetType m_targetType = eTargetType.sowing;
 
 	/// <summary>
 	/// Last remembered item for this mode. It is reset to 0 once that item is found in the list, so
@@ -194,11 +194,11 @@ public class HUDWndSelectSeed : HUDWndValueBase
 	{
 		if ( ! this.isClosing() )
 		{
-			bool isScriptActive = false;
+			bool needClose = false;
 			//--------------------
 			if ( HUDManager.isScriptActive() )
 			{
-				isScriptActive = true;
+				needClose = true;
 			}
 			else
 			{
@@ -207,10 +207,10 @@ public class HUDWndSelectSeed : HUDWndValueBase
 				// cancel.
 				if ( hudmanager.isOccupyInput() && hudmanager.inputFocusHasOccupyTarget(this) )
 				{
-					isScriptActive = true;
+					needClose = true;
 				}
 			}
-			if ( isScriptActive )
+			if ( needClose )
 			{
 				this.execCloseHUD(HUDRsltWnd.createCancel());
 			}
