@@ -145,12 +145,12 @@ public class C100_000 : Dear_Common
 	{
 		// Reply talk per answer: 0 -> 21, 1 -> 30, 2 -> 39. Any other value passes 0.
 		int value = 0;
-		int num = this.m_nSelect;
-		if (num != 0)
+		int answer = this.m_nSelect;
+		if (answer != 0)
 		{
-			if (num != 1)
+			if (answer != 1)
 			{
-				if (num == 2)
+				if (answer == 2)
 				{
 					value = 39;
 				}
@@ -172,12 +172,12 @@ public class C100_000 : Dear_Common
 		// Answer 0 gives +50, 1 or 2 give +10, and anything else gives 0. It is applied to
 		// character 9 before ana is released.
 		int value = 0;
-		int num = this.m_nSelect;
-		if (num != 0)
+		int answer = this.m_nSelect;
+		if (answer != 0)
 		{
-			if (num != 1)
+			if (answer != 1)
 			{
-				if (num == 2)
+				if (answer == 2)
 				{
 					value = 10;
 				}

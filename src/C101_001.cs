@@ -162,33 +162,33 @@ public class C101_001 : Dear_Common
 
 	private void Talk_20()
 	{
-		int num = 0;
+		int talkIndex = 0;
 		switch (m_nSelect)
 		{
 		case 0:
-			num = 303;
+			talkIndex = 303;
 			break;
 		case 1:
-			num = 305;
+			talkIndex = 305;
 			break;
 		}
-		SetEvenTable(num);
+		SetEvenTable(talkIndex);
 	}
 
 	private void SetEndEvent()
 	{
 		// Answer 0 adds 50 affection and answer 1 adds 10. Any other value adds 0.
-		int num = 0;
+		int point = 0;
 		switch (m_nSelect)
 		{
 		case 0:
-			num = 50;
+			point = 50;
 			break;
 		case 1:
-			num = 10;
+			point = 10;
 			break;
 		}
-		SB_AddHavorable(10, num);
+		SB_AddHavorable(10, point);
 		m_elma.Release();
 		SB_EndEventdMapData(delegate
 		{
