@@ -219,7 +219,7 @@ public class CH00_002 : CH00_Common
 		SB_EntryPictureBook_Chara(9, false);
 		// The camera reset runs in the callback, after the event map has been left, and the FadeIn
 		// queued next shows the result.
-		base.SB_EndEventdMapData(new Action(() =>
-			SB_ResetEventCamera(false)));
+		base.SB_EndEventdMapData(() =>
+			SB_ResetEventCamera(false));
 	}
 }
