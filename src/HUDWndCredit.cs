@@ -36,27 +36,26 @@ public class HUDWndCredit : HUDWndValueBase, HUDMdlAnimatorTriggerBeginPlaing.Re
 
 	protected override void AwakeImpl()
 	{
-		RectTransform component = base.gameObject.GetComponent<RectTransform>();
-		HUDManager instance = HUDManager.GetInstance();
-		RectTransform component2 = instance.gameObject.GetComponent<RectTransform>();
+		RectTransform rect = base.gameObject.GetComponent<RectTransform>();
+		RectTransform managerRect = HUDManager.GetInstance().gameObject.GetComponent<RectTransform>();
 		// Dividing by the manager's scale cancels it out, and the 1.1 then enlarges the window.
 		// For example, a manager scale of 0.5 gives 2.2 here.
-		component.localScale = new Vector3(1.1f / component2.localScale.x, 1.1f / component2.localScale.y, 1f);
+		rect.localScale = new Vector3(1.1f / managerRect.localScale.x, 1.1f / managerRect.localScale.y, 1f);
 		// The anchors mirror the manager's anchors outward. Manager anchors of (0.1)-(0.9) give
 		// this window (-0.1)-(1.1).
-		component.anchorMin = -component2.anchorMin;
-		component.anchorMax = Vector2.one * 2f - component2.anchorMax;
+		rect.anchorMin = -managerRect.anchorMin;
+		rect.anchorMax = Vector2.one * 2f - managerRect.anchorMax;
 		base.AwakeImpl();
 		// Buttons already held when the window opens must be released before they count, so the
 		// press that opened it cannot close it at once.
 		this.m_ignoreActionTriggerWhileReleased = true;
 		this.m_ignoreCanceledTriggerWhileReleased = true;
-		SoundScheduleManager instance2 = SoundScheduleManager.GetInstance();
+		SoundScheduleManager soundSchedule = SoundScheduleManager.GetInstance();
 		// The schedule is switched off only if it was on. The flag records this so closing
 		// re-enables only what was changed here.
-		if (instance2.IsEnableBgmSchedule())
+		if (soundSchedule.IsEnableBgmSchedule())
 		{
-			instance2.SetEnableBgmSchedule(false);
+			soundSchedule.SetEnableBgmSchedule(false);
 			this.m_revertBGMToEnable = true;
 		}
 	}
@@ -64,18 +63,18 @@ public class HUDWndCredit : HUDWndValueBase, HUDMdlAnimatorTriggerBeginPlaing.Re
 	protected override void StartImpl()
 	{
 		base.StartImpl();
-		BgmManager instance = BgmManager.GetInstance();
+		BgmManager bgm = BgmManager.GetInstance();
 		// The current track is stored so onClosed can resume it after the credits music.
-		this.m_enterBGM = instance.GetID();
-		instance.Play(25, -1f, null);
-		float num = 0.7f;
+		this.m_enterBGM = bgm.GetID();
+		bgm.Play(25, -1f, null);
+		float animatorSpeed = 0.7f;
 		if (this.m_anmWork != null)
 		{
-			this.m_anmWork.speed = num;
+			this.m_anmWork.speed = animatorSpeed;
 		}
 		if (this.m_anmEfc != null)
 		{
-			this.m_anmEfc.speed = num;
+			this.m_anmEfc.speed = animatorSpeed;
 		}
 	}
 
