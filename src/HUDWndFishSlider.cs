@@ -26,8 +26,7 @@ public class HUDWndFishSlider : HUDWndValueBase
 	public void setValue(float in_value)
 	{
 		// Values outside 0..1 are clamped, e.g. 1.3 shows a full gauge.
-		float value = Mathf.Clamp(in_value, 0f, 1f);
-		m_slider.value = value;
+		m_slider.value = Mathf.Clamp(in_value, 0f, 1f);
 	}
 
 	public float getValue(float in_value)
