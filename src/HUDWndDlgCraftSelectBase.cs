@@ -127,15 +127,15 @@ public class HUDWndDlgCraftSelectBase : HUDWndDlgBase
 			}
 			else
 			{
-				// Wrap example: with num = 3, Up from 0 goes to 2 and Down from 2 goes to 0.
-				int num = in_buttonMaterialList.Length;
-				for (int i = 0; i < num; i++)
+				// Wrap example: with count = 3, Up from 0 goes to 2 and Down from 2 goes to 0.
+				int count = in_buttonMaterialList.Length;
+				for (int i = 0; i < count; i++)
 				{
 					in_buttonMaterialList[i].navigation = new Navigation
 					{
 						mode = Navigation.Mode.Explicit,
-						selectOnDown = in_buttonMaterialList[(i + 1) % num],
-						selectOnUp = in_buttonMaterialList[(i + (num - 1)) % num],
+						selectOnDown = in_buttonMaterialList[(i + 1) % count],
+						selectOnUp = in_buttonMaterialList[(i + (count - 1)) % count],
 						selectOnLeft = in_rightSide,
 						selectOnRight = in_rightSide
 					};
@@ -151,8 +151,8 @@ public class HUDWndDlgCraftSelectBase : HUDWndDlgBase
 
 	protected bool isEnoughMoney()
 	{
-		HUDIdRecipeBase hUDIdRecipeBase = this.getIdContainer().getHUDId() as HUDIdRecipeBase;
-		return !object.ReferenceEquals(hUDIdRecipeBase, null) && hUDIdRecipeBase.isEnoughMoney();
+		HUDIdRecipeBase recipe = this.getIdContainer().getHUDId() as HUDIdRecipeBase;
+		return !object.ReferenceEquals(recipe, null) && recipe.isEnoughMoney();
 	}
 
 	/// <summary>
@@ -161,19 +161,19 @@ public class HUDWndDlgCraftSelectBase : HUDWndDlgBase
 	/// </summary>
 	protected bool isConsumable()
 	{
-		HUDIdRecipeBase hUDIdRecipeBase = this.getIdContainer().getHUDId() as HUDIdRecipeBase;
-		if (object.ReferenceEquals(hUDIdRecipeBase, null))
+		HUDIdRecipeBase recipe = this.getIdContainer().getHUDId() as HUDIdRecipeBase;
+		if (object.ReferenceEquals(recipe, null))
 		{
 			return false;
 		}
-		int productCount = hUDIdRecipeBase.getProductCount();
-		return productCount > 0 && this.isCraftableCapacity(productCount) && hUDIdRecipeBase.isConsumable();
+		int productCount = recipe.getProductCount();
+		return productCount > 0 && this.isCraftableCapacity(productCount) && recipe.isConsumable();
 	}
 
 	protected bool isCraftableCapacity(int in_productCount)
 	{
-		HUDIdRecipeBase hUDIdRecipeBase = this.getIdContainer().getHUDId() as HUDIdRecipeBase;
-		return !object.ReferenceEquals(hUDIdRecipeBase, null) && hUDIdRecipeBase.isCraftableCapacity(in_productCount);
+		HUDIdRecipeBase recipe = this.getIdContainer().getHUDId() as HUDIdRecipeBase;
+		return !object.ReferenceEquals(recipe, null) && recipe.isCraftableCapacity(in_productCount);
 	}
 
 	protected void updatePriceTextColor()
@@ -207,28 +207,28 @@ public class HUDWndDlgCraftSelectBase : HUDWndDlgBase
 
 	private void setupRecipe()
 	{
-		HUDIdRecipeBase hUDIdRecipeBase = this.getIdContainer().getHUDId() as HUDIdRecipeBase;
-		if (object.ReferenceEquals(hUDIdRecipeBase, null))
+		HUDIdRecipeBase recipe = this.getIdContainer().getHUDId() as HUDIdRecipeBase;
+		if (object.ReferenceEquals(recipe, null))
 		{
 			return;
 		}
 		List<Button> list = new List<Button>();
-		int materialSetNum = hUDIdRecipeBase.getMaterialSetNum();
+		int materialSetNum = recipe.getMaterialSetNum();
 		// Panels past the recipe's material set count are given null. Null panel slots are skipped
 		// and add no button, so navigation order follows panel order.
 		for (int i = 0; i < this.m_materialPanelAry.Length; i++)
 		{
-			HUDCtrlMaterialPanel hUDCtrlMaterialPanel = this.m_materialPanelAry[i];
-			if (!(hUDCtrlMaterialPanel == null))
+			HUDCtrlMaterialPanel panel = this.m_materialPanelAry[i];
+			if (!(panel == null))
 			{
 				if (i < materialSetNum)
 				{
-					list.Add(hUDCtrlMaterialPanel.getMaterialChangeButton());
-					hUDCtrlMaterialPanel.setMaterialSet(hUDIdRecipeBase.getMaterialSet(i));
+					list.Add(panel.getMaterialChangeButton());
+					panel.setMaterialSet(recipe.getMaterialSet(i));
 				}
 				else
 				{
-					hUDCtrlMaterialPanel.setMaterialSet(null);
+					panel.setMaterialSet(null);
 				}
 			}
 		}
@@ -242,23 +242,22 @@ public class HUDWndDlgCraftSelectBase : HUDWndDlgBase
 	{
 		for (int i = 0; i < this.m_materialPanelAry.Length; i++)
 		{
-			HUDCtrlMaterialPanel hUDCtrlMaterialPanel = this.m_materialPanelAry[i];
-			if (!(hUDCtrlMaterialPanel == null))
+			HUDCtrlMaterialPanel panel = this.m_materialPanelAry[i];
+			if (!(panel == null))
 			{
-				hUDCtrlMaterialPanel.updateItem();
+				panel.updateItem();
 			}
 		}
 	}
 
 	public void OnChangeButton(HUDCtrlMaterialPanel in_panel)
 	{
-		HUDCtrlIdContainer component = in_panel.GetComponent<HUDCtrlIdContainer>();
-		HUDIdRecipeMaterialSet in_id = (HUDIdRecipeMaterialSet)component.getHUDId();
+		HUDIdRecipeMaterialSet materialSet = (HUDIdRecipeMaterialSet)in_panel.GetComponent<HUDCtrlIdContainer>().getHUDId();
 		// The panel is remembered so the result callback updates the right one. Input stays
 		// stopped until the child dialog finishes.
 		this.m_targetMaterialPanelInMaterialSetting = in_panel;
 		base.stopInput();
-		HUDManager.GetInstance().craftMaterialSelectActive(in_id, new HUDWndBase.FinishDelegate(this.OnFinishedMaterialSelect));
+		HUDManager.GetInstance().craftMaterialSelectActive(materialSet, new HUDWndBase.FinishDelegate(this.OnFinishedMaterialSelect));
 	}
 
 	private void OnFinishedMaterialSelect(HUDRsltWnd in_result)
@@ -279,21 +278,21 @@ public class HUDWndDlgCraftSelectBase : HUDWndDlgBase
 	/// </summary>
 	protected void consumeMaterialItemByRecipeId()
 	{
-		HUDIdRecipeBase hUDIdRecipeBase = this.getIdContainer().getHUDId() as HUDIdRecipeBase;
+		HUDIdRecipeBase recipe = this.getIdContainer().getHUDId() as HUDIdRecipeBase;
 		SaveData saveData = SaveDataManager.GetInstance().GetSaveData();
-		int materialSetNum = hUDIdRecipeBase.getMaterialSetNum();
+		int materialSetNum = recipe.getMaterialSetNum();
 		for (int i = 0; i < materialSetNum; i++)
 		{
-			HUDIdRecipeMaterialSet materialSet = hUDIdRecipeBase.getMaterialSet(i);
+			HUDIdRecipeMaterialSet materialSet = recipe.getMaterialSet(i);
 			HUDIdRecipeMaterial material = materialSet.getMaterial(materialSet.getCurrentIndex());
 			int itemInfoId = ((HUDIdItem)material.getId()).m_itemInfoId;
 			int consumeCount = material.getConsumeCount();
 			// The new held count is count minus consumeCount. For example, 10 held and 3 consumed
 			// stores 7.
-			int in_count = material.getCount() - consumeCount;
-			saveData.m_PlayerData.SetHaveItem(itemInfoId, in_count, true);
+			int newCount = material.getCount() - consumeCount;
+			saveData.m_PlayerData.SetHaveItem(itemInfoId, newCount, true);
 		}
-		int bidPrice = hUDIdRecipeBase.getBidPrice();
+		int bidPrice = recipe.getBidPrice();
 		// Money is deducted only for a positive price.
 		if (bidPrice > 0)
 		{
