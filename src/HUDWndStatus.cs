@@ -265,7 +265,7 @@ public class HUDWndStatus : HUDWndBase
 	//==============================================================================
 	eHeartType calcHeartType(int in_indexHeart, condition in_condition)
 	{
-		int check_tmp = this.calcCheckValue(in_indexHeart);
+		int halfValue = this.calcCheckValue(in_indexHeart);
 		//----------
 		int current = in_condition.m_heartCurrentValue;
 		int max = in_condition.m_heartMaxValue;
@@ -276,16 +276,16 @@ public class HUDWndStatus : HUDWndBase
 		}
 		//----------
 		// フルハート判定
-		if ( max < check_tmp && in_indexHeart > 0 )
+		if ( max < halfValue && in_indexHeart > 0 )
 		{
 			// The first heart is never hidden, even when max is 0.
 			return eHeartType.hide;
 		}
-		else if ( current < check_tmp )
+		else if ( current < halfValue )
 		{
 			return eHeartType.none;
 		}
-		else if ( current == check_tmp )
+		else if ( current == halfValue )
 		{
 			return eHeartType.half;
 		}
