@@ -123,12 +123,12 @@ public class C014_002 : Dear_Common
 		// Reply talk per answer: 0 -> 751, 1 -> 753, 2 -> 755. Any other value passes 0 to
 		// SetEvenTable.
 		int value = 0;
-		int num = this.m_nSelect;
-		if (num != 0)
+		int answer = this.m_nSelect;
+		if (answer != 0)
 		{
-			if (num != 1)
+			if (answer != 1)
 			{
-				if (num == 2)
+				if (answer == 2)
 				{
 					value = 755;
 				}
@@ -160,12 +160,12 @@ public class C014_002 : Dear_Common
 		// Uses the same answer index as Talk_20. Answer 0 gives +50, 1 or 2 give +10, and anything
 		// else gives 0.
 		int value = 0;
-		int num = this.m_nSelect;
-		if (num != 0)
+		int answer = this.m_nSelect;
+		if (answer != 0)
 		{
-			if (num != 1)
+			if (answer != 1)
 			{
-				if (num == 2)
+				if (answer == 2)
 				{
 					value = 10;
 				}

@@ -103,10 +103,10 @@ public class C100_002 : Dear_Common
 	{
 		// Only two answers are handled: 0 -> talk 153, 1 -> 158. Anything else passes 0.
 		int value = 0;
-		int num = this.m_nSelect;
-		if (num != 0)
+		int answer = this.m_nSelect;
+		if (answer != 0)
 		{
-			if (num == 1)
+			if (answer == 1)
 			{
 				value = 158;
 			}
@@ -132,10 +132,10 @@ public class C100_002 : Dear_Common
 	{
 		// Answer 0 gives +50, 1 gives +10, and anything else gives 0.
 		int value = 0;
-		int num = this.m_nSelect;
-		if (num != 0)
+		int answer = this.m_nSelect;
+		if (answer != 0)
 		{
-			if (num == 1)
+			if (answer == 1)
 			{
 				value = 10;
 			}

@@ -60,8 +60,8 @@ public class CH06_004 : CH06_Common
 		EventManager.GetInstance().SetChildGrowthLevel(2);
 		// The child ID is read again only after the optional AddNPC(6), so the clothing call uses
 		// the value as it stands after that step.
-		int num = EventManager.GetInstance().GetFirstChildID();
-		base.SB_SetCharaCloth(num, 1, false);
+		int childId = EventManager.GetInstance().GetFirstChildID();
+		base.SB_SetCharaCloth(childId, 1, false);
 		base.SB_LoadEventMapData(8, delegate
 		{
 			this.m_child = base.SB_LoadChild();

@@ -29,12 +29,12 @@ public class CH06_008 : CH06_Common
 	private void Talk_00()
 	{
 		int id = 1594;
-		int num = EventManager.GetInstance().GetPartnerID();
+		int partnerId = EventManager.GetInstance().GetPartnerID();
 		if (this.arg_f == 1)
 		{
-			num = this.arg_c;
+			partnerId = this.arg_c;
 		}
-		if (num == 13)
+		if (partnerId == 13)
 		{
 			id = 1616;
 		}

@@ -14,8 +14,8 @@ public class Debug_Dear_C109 : ScriptBase
 
 	protected override void _Start()
 	{
-		int num = this.arg_a;
-		this.debugEvent = "C109_" + num.ToString("000");
+		int eventNumber = this.arg_a;
+		this.debugEvent = "C109_" + eventNumber.ToString("000");
 		UnityEngine.Debug.Log("### Debug_Start::" + this.debugEvent);
 	}
 
