@@ -32,7 +32,7 @@ namespace ModelRender
 
         public static void LoadTools()
         {
-            int maxAnime = (int)(g_db.AnimeSetName.GetSize());
+            int maxAnime = g_db.AnimeSetName.GetSize();
             for (int i = 0; i < maxAnime; i++)
             {
                 DBaccessor.ANIMESETNAME? asn = g_db.AnimeSetName[i];
@@ -74,7 +74,7 @@ namespace ModelRender
         public static IEnumerator LoadToolsAsync()
         {
 // 初めにモデルを持ってくる
-            int maxAnime = (int)(g_db.AnimeSetName.GetSize());
+            int maxAnime = g_db.AnimeSetName.GetSize();
             for (int i = 0; i < maxAnime; i++)
             {
                 DBaccessor.ANIMESETNAME? asn = g_db.AnimeSetName[i];
@@ -129,7 +129,7 @@ namespace ModelRender
 
             // Returned keys are anime set indices, so entries that share a tool each get their own
             // instance.
-            int maxAnime = (int)(g_db.AnimeSetName.GetSize());
+            int maxAnime = g_db.AnimeSetName.GetSize();
             for (int i = 0; i < maxAnime; i++)
             {
                 DBaccessor.ANIMESETNAME? asn = g_db.AnimeSetName[i];
@@ -200,7 +200,7 @@ namespace ModelRender
             if (toolobjList == null) {
                 Debug.LogError("memory allocation error");
             } else {
-                int maxAnime = (int)(g_db.AnimeSetName.GetSize());
+                int maxAnime = g_db.AnimeSetName.GetSize();
 
                 for (int i = 0; i < maxAnime; i++) {
                     DBaccessor.ANIMESETNAME? asn = g_db.AnimeSetName[i];
