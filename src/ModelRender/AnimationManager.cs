@@ -64,7 +64,7 @@ namespace ModelRender
                         continue;
                     } // if
 
-                    int oldHeight = tex.width;
+                    int oldWidth = tex.width;
                     m_ToolTex.Add(texname, tex);
                 }
             }
@@ -110,7 +110,7 @@ namespace ModelRender
                         continue;
                     } // if
 
-                    int oldHeight = tex.width;
+                    int oldWidth = tex.width;
                     m_ToolTex.Add(texname, tex);
                 }
             }
@@ -307,7 +307,7 @@ namespace ModelRender
             // ID 0 always yields false, without a database lookup.
             if (m_charID == 0) {
             }
-            else if ( g_db.CharDefine[m_charID].type == 1) {
+            else if ( g_db.CharDefine[m_charID].type == DBaccessor.COMMONDEF.COMMONDEF_CTYPE_PLAYER) {
                 // Only type 1 counts as player.
                 ret = true;
             } // if
@@ -317,7 +317,7 @@ namespace ModelRender
             bool ret = false;
             if (m_charID == 0) {
             }
-            else if (g_db.CharDefine[m_charID].type == 3 || g_db.CharDefine[m_charID].type == 4) {
+            else if (g_db.CharDefine[m_charID].type == DBaccessor.COMMONDEF.COMMONDEF_CTYPE_ANIMAL || g_db.CharDefine[m_charID].type == DBaccessor.COMMONDEF.COMMONDEF_CTYPE_PET) {
                 // Types 3 and 4 both count as animal.
                 ret = true;
             } // if
