@@ -40,7 +40,7 @@ public class HUDWndDlgBuildingInfoMaterial : HUDWndDlgCraftSelectBase
 		{
 			// The recipe is read before consuming and closing, because execEvent runs only after
 			// this window has closed.
-			HUDIdRecipeBuilding hUDIdRecipeBuilding = (HUDIdRecipeBuilding)base.getIdContainer().getHUDId();
+			HUDIdRecipeBuilding recipe = (HUDIdRecipeBuilding)base.getIdContainer().getHUDId();
 			base.consumeMaterialItemByRecipeId();
 			base.closeHUD(false, HUDRsltWnd.createDecide());
 			if (this.m_moneyWindow != null)
@@ -50,7 +50,7 @@ public class HUDWndDlgBuildingInfoMaterial : HUDWndDlgCraftSelectBase
 				this.m_moneyWindow = null;
 			}
 			HUDManager.PlaySEDecide();
-			hUDIdRecipeBuilding.execEvent();
+			recipe.execEvent();
 		}
 	}
 }
