@@ -14,8 +14,8 @@ public class Debug_Dear_C107 : ScriptBase
 
 	protected override void _Start()
 	{
-		int num = this.arg_a;
-		this.debugEvent = "C107_" + num.ToString("000");
+		int eventNumber = this.arg_a;
+		this.debugEvent = "C107_" + eventNumber.ToString("000");
 		UnityEngine.Debug.Log("### Debug_Start::" + this.debugEvent);
 	}
 
