@@ -27,12 +27,12 @@ public class CH01_018 : CH01_Common
 
 	void SetStartData()
 	{
-		bool b = false;
-		string[] s = { "SYSTEM_QUEST_CONFIRMATION" };
+		bool goalMet = false;
+		string[] messageKeys = { "SYSTEM_QUEST_CONFIRMATION" };
 		if (EventManager.GetInstance().Check_HiIteam(m_questId, SaveDataManager.GetInstance().GetSaveData().m_PlayerData))// 達成条件を満たしているか
 		{
-			s[0] = "SYSTEM_QUEST_CONFIRMATION2";
-			b = true;
+			messageKeys[0] = "SYSTEM_QUEST_CONFIRMATION2";
+			goalMet = true;
 		}
 
 		SB_StartDialogYN(delegate(int select)
@@ -46,7 +46,7 @@ public class CH01_018 : CH01_Common
 				SetScriptAction(SetEventChancel);
 				break;
 			}
-		}, s, b);
+		}, messageKeys, goalMet);
 	}
 	//--------------------------------------------------
 	void SetStartData2()
