@@ -153,7 +153,7 @@ public class CH03_009 : CH03_Common
         // arg_d picks the FoodRecipe entry and must be a valid index, or this lookup fails. The
         // local name is put into tag word 16 before table 219 is started.
         string recipe_name = MessageData.GetLocal(g_db.FoodRecipe[arg_d].name_msg_id);
-        UITalkWindow.GetInstance().TW_SetTagWord(16, recipe_name);
+        UITalkWindow.GetInstance().TW_SetTagWord((int)DBManager.W_TAGID.WORD00, recipe_name);
 
         SetEvenTable(219);
     }
