@@ -64,12 +64,12 @@ public class CalendarEvent_NewYearsEve : CalendarEvent_Common {
 		}
 		m_nPartherEventId = arg_c;
 
-		SB_LoadEventMapData(8, () => {
+		SB_LoadEventMapData((int)MAP_EVENT.CHARACTERHOUSE3, () => {
 			m_charaPartner = SB_LoadChara(m_nCharaId, true);
-			SB_SetCharaEventPos(m_charaPartner, 1, -1f, 0f, AnimationChara.RIGHT, true);
-			SB_SetCharaEventPos(m_player, 1, 1f, 0f, AnimationChara.LEFT, true);
+			SB_SetCharaEventPos(m_charaPartner, (int)CHARA_EVENT.CHARACTERHOUSE3_PRAYER1, -1f, 0f, AnimationChara.RIGHT, true);
+			SB_SetCharaEventPos(m_player, (int)CHARA_EVENT.CHARACTERHOUSE3_PRAYER1, 1f, 0f, AnimationChara.LEFT, true);
 
-			SB_SetEventCameraMyHouse(13);
+			SB_SetEventCameraMyHouse((int)CHARA_EVENT.CHARACTERHOUSE4_KEEPER);
 			
 			SB_ChangeBgm(27);
 		} );
