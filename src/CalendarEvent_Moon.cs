@@ -213,7 +213,7 @@ public class CalendarEvent_Moon : CalendarEvent_Common
         // Runs after the fade out and map load queued before it, and releases the partner loaded
         // in SetStartData.
         this.m_charaPartner.Release();
-        SB_AddHavorable( this.m_nCharaId, 30);  // 好感度追加
+        SB_AddHavorable( this.m_nCharaId, DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_MOON);  // 好感度追加
         SB_SetTime( 21, 0);
 
         SB_EndEventdMapData( (int)MAP_EVENT.CHARACTERHOUSE3, () => 

@@ -187,7 +187,7 @@ public class CalendarEvent_NewYearsEve : CalendarEvent_Common {
 		SB_ReleaseMapSprite(m_iteam9);
 
 		// Every completed date raises the partner's favor by 30.
-		SB_AddHavorable(m_nCharaId, 30);
+		SB_AddHavorable(m_nCharaId, DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_newyearseve);
 
 		SB_EndEventdMapData(() => {
 			SB_ResetEventCamera(false);
