@@ -35,8 +35,7 @@ public class HUDWndDlgItemInfo : HUDWndDlgBase
 	/// </summary>
 	private void setupCore(HUDId in_id)
 	{
-		HUDCtrlIdContainer component = base.gameObject.GetComponent<HUDCtrlIdContainer>();
-		component.setHUDId(in_id);
+		base.gameObject.GetComponent<HUDCtrlIdContainer>().setHUDId(in_id);
 		this.clearVariable();
 		this.setValueDirty();
 	}
