@@ -119,7 +119,7 @@ public class HUDWndMainMenu : HUDWndValueBase, HUDCtrlScrollList.IScrollListHand
             {
                 // Assumes the id set of the mainMenu list type is a HUDIdSetMainMenu with
                 // HUDIdSetMainMenu.FilterParams; any other type throws on the cast.
-                HUDIdSetMainMenu.FilterParams filter = (HUDIdSetMainMenu.FilterParams)((HUDIdSetMainMenu)visibleStatus.m_idSet).getFilter();
+                HUDIdSetMainMenu.FilterParams filter = ((HUDIdSetMainMenu)visibleStatus.m_idSet).getFilter();
                 if(!object.ReferenceEquals(filter,null))
                 {
                     // Without DI params, both credit and mini map entries are shown.
