@@ -80,9 +80,7 @@ public class HUDWndStorageList : HUDWndListBase
 
         if (in_result.m_finishStatus == HUDRsltWnd.eFinishStatus.decide)
         {
-            HUDRsltWndDlgItemSelectStorage rslt = (HUDRsltWndDlgItemSelectStorage)in_result;
-
-            OnSelectCountSendingOnDecide(rslt);
+            OnSelectCountSendingOnDecide((HUDRsltWndDlgItemSelectStorage)in_result);
         }
         else if (in_result.m_finishStatus == HUDRsltWnd.eFinishStatus.cancel)
         {
