@@ -185,7 +185,7 @@ public class MapCellData
 	*/
 	public void SetCollision(CollisionType nCollision)
 	{
-		SetAttr((uint)nCollision, CellAttr.ATTR_COLLISION, CellAttr.ATTR_NONE);
+		SetAttr((uint)nCollision, CellAttr.ATTR_COLLISION, CellAttr.ATTR_COLLISION_SHIFT);
 	}
 
 	/*!
@@ -201,7 +201,7 @@ public class MapCellData
 	*/
 	public CollisionType GetCollision()
 	{
-		return (CollisionType)GetAttr(CellAttr.ATTR_COLLISION, CellAttr.ATTR_NONE);
+		return (CollisionType)GetAttr(CellAttr.ATTR_COLLISION, CellAttr.ATTR_COLLISION_SHIFT);
 	}
 
 	/*!
@@ -210,7 +210,7 @@ public class MapCellData
 	*/
 	public void SetFlipH(bool isFlip)
 	{
-		SetAttr((uint)(isFlip ? 1 : 0), CellAttr.ATTR_H_FLIP, CellAttr.ATTR_COLLISION);
+		SetAttr((uint)(isFlip ? 1 : 0), CellAttr.ATTR_H_FLIP, CellAttr.ATTR_H_FLIP_SHIFT);
 	}
 
 	/*!
@@ -218,7 +218,7 @@ public class MapCellData
 	*/
 	public bool IsFlipH()
 	{
-		return GetAttr(CellAttr.ATTR_H_FLIP, CellAttr.ATTR_COLLISION) != 0;
+		return GetAttr(CellAttr.ATTR_H_FLIP, CellAttr.ATTR_H_FLIP_SHIFT) != 0;
 	}
 
 	/*!
