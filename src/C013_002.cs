@@ -181,13 +181,13 @@ public class C013_002 : Dear_Common
         // Answer 0 adds 50 to character 17 and answer 1 adds 10.
         switch( m_nSelect ){
         case 0:
-            nHavorUp    = ( 50 );
+            nHavorUp    = ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_high );
             break;
         case 1:
-            nHavorUp    = ( 10 );
+            nHavorUp    = ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_low );
             break;
         case 2:
-            nHavorUp    = ( 10 );
+            nHavorUp    = ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_low );
             break;
         }
         this.SB_AddHavorable( 17 , nHavorUp );

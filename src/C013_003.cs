@@ -160,25 +160,25 @@ public class C013_003 : Dear_Common
         int nHavorUp    = 0;
         switch( m_nSelect1 ){
         case 0:
-            nHavorUp    = ( 50 );
+            nHavorUp    = ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_high );
             break;
         case 1:
-            nHavorUp    = ( 10 );
+            nHavorUp    = ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_low );
             break;
         case 2:
-            nHavorUp    = ( 10 );
+            nHavorUp    = ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_low );
             break;
         }
         // 親密度を上げる
         switch( m_nSelect2 ){
         case 0:
-            nHavorUp    += ( 50 );
+            nHavorUp    += ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_high );
             break;
         case 1:
-            nHavorUp    += ( 10 );
+            nHavorUp    += ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_low );
             break;
         case 2:
-            nHavorUp    += ( 10 );
+            nHavorUp    += ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_low );
             break;
         }
         // Character 17 receives the sum of both answers.

@@ -262,13 +262,13 @@ public class C014_000 : Dear_Common
         // Answer 0 adds 50 to character 12, and answers 1 and 2 add 10.
         switch( m_nSelect ){
         case 0:
-            nHavorUp    = ( 50 );
+            nHavorUp    = ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_high );
             break;
         case 1:
-            nHavorUp    = ( 10 );
+            nHavorUp    = ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_low );
             break;
         case 2:
-            nHavorUp    = ( 10 );
+            nHavorUp    = ( DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_low );
             break;
         }
         this.SB_AddHavorable( 12 , nHavorUp );

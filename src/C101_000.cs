@@ -178,13 +178,13 @@ public class C101_000 : Dear_Common
 		switch (m_nSelect)
 		{
 		case 0:
-			affection = 50;
+			affection = DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_high;
 			break;
 		case 1:
-			affection = 10;
+			affection = DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_low;
 			break;
 		case 2:
-			affection = 10;
+			affection = DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_low;
 			break;
 		}
 		SB_AddHavorable(10, affection);

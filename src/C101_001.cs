@@ -182,10 +182,10 @@ public class C101_001 : Dear_Common
 		switch (m_nSelect)
 		{
 		case 0:
-			point = 50;
+			point = DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_high;
 			break;
 		case 1:
-			point = 10;
+			point = DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_select_low;
 			break;
 		}
 		SB_AddHavorable(10, point);

@@ -237,7 +237,7 @@ public class CalendarEvent_FireWork : CalendarEvent_Common
         // The partner loaded in SetStartData is released here, after the fade out and map load
         // queued before this step.
         this.m_charaPartner.Release();
-        SB_AddHavorable( this.m_nCharaId, 30);  // 好感度追加
+        SB_AddHavorable( this.m_nCharaId, DBaccessor.COMMONDEF.COMMONDEF_AFFECTION_firework);  // 好感度追加
         SB_SetTime( 21, 0);
         SB_EndEventdMapData( (int)MAP_EVENT.CHARACTERHOUSE3, () => 
         {
